@@ -1,0 +1,12 @@
+namespace fenlarix.shared.BusinessLayer
+{
+	/// <summary>
+	/// Holds no state or behavior.
+	/// </summary>
+	public class LastDownloadTimeManager
+	{
+		public LastDownloadTimeManager ()
+		{
+		}
+	}
+}

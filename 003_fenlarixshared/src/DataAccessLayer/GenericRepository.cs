@@ -1,0 +1,12 @@
+using fenlarix.shared.Helper;
+using SQLite.Net;
+
+namespace fenlarix.shared.DataAccessLayer
+{
+    /// <summary>
+    /// Empty generic type with no members.
+    /// </summary>
+    public class GenericRepository<T>
+    {
+    }
+}

@@ -1,0 +1,42 @@
+using System;
+using System.Threading.Tasks;
+namespace fenlarix.shared.DataLayer
+{
+    public class AsyncLock
+    {
+        private readonly AsyncSemaphore m_semaphore;
+        private readonly Task<Releaser> m_releaser;
+
+        public AsyncLock()
+        {
+            m_semaphore = new AsyncSemaphore(1);
+            // One releaser task is made up front and returned whenever the lock is free, so that
+            // path creates no new task.
+            m_releaser = Task.FromResult(new Releaser(this));
+        }
+
+        public Task<Releaser> LockAsync()
+        {
+            var wait = m_semaphore.WaitAsync();
+            return wait.IsCompleted ?
+                m_releaser :
+                wait.ContinueWith((_, state) => new Releaser((AsyncLock)state),
+                    this, System.Threading.CancellationToken.None,
+                    TaskContinuationOptions.ExecuteSynchronously, TaskScheduler.Default);
+        }
+
+        public struct Releaser : IDisposable
+        {
+            private readonly AsyncLock m_toRelease;
+
+            internal Releaser(AsyncLock toRelease) { m_toRelease = toRelease; }
+
+            public void Dispose()
+            {
+                // A default Releaser holds null, so disposing it releases nothing.
+                if (m_toRelease != null)
+                    m_toRelease.m_semaphore.Release();
+            }
+        }
+    }
+}

@@ -23,7 +23,7 @@ namespace fenlarix.shared
 
         public async Task<bool> DeleteEvaluateResultViewList(List<EvaluateResultView> evaluateResultViews)
         {
-            await this._sqLiteImplementation.DeleteListOfData<EvaluateResultView>(evaluateResultViews);
+            await this._sqLiteImplementation.DeleteListOfData(evaluateResultViews);
             return true;
         }
 

@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using fenlarix.shared.Entities;
 using fenlarix.shared.DataAccessLayer;
 using fenlarix.shared.ServiceLayer;
-using fenlarix.shared.Logic;
 using System.Runtime.CompilerServices;
 
 namespace fenlarix.shared

@@ -6,7 +6,6 @@ using System.Runtime.CompilerServices;
 using fenlarix.shared.Entities;
 using fenlarix.shared.DataAccessLayer;
 using fenlarix.shared.ServiceLayer;
-using fenlarix.shared.Logic;
 
 namespace fenlarix.shared
 {
@@ -67,7 +66,7 @@ namespace fenlarix.shared
 	            // server has stopped offering them.
 	            if (offlineEvent != null && listFromOnline.FirstOrDefault(onlineEvent => onlineEvent.id == offlineEvent.id) == null)
 	            {
-	                await (new EventManager(_connectionToSQLite).DeleteSingleEvent(manager, offlineEvent, localStorageOnly: true));
+	                await (new EventManager(_connectionToSQLite).DeleteSingleEvent(manager, offlineEvent, deleteEventAlso: true));
 	            }
 	        }
 

@@ -3,9 +3,7 @@ using System.Threading.Tasks;
 using RestSharp.Portable;
 using fenlarix.shared.ServiceLayer;
 using fenlarix.shared.DataAccessLayer;
-using fenlarix.shared.DataAccessLayer.PlatformExtensions;
 using fenlarix.shared.Entities;
-using fenlarix.shared.Others;
 using SQLite.Net.Async;
 
 namespace fenlarix.shared

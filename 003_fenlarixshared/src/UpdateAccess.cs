@@ -4,9 +4,7 @@ using RestSharp.Portable;
 using fenlarix.shared.ServiceLayer;
 using System.Collections.Generic;
 using fenlarix.shared.DataAccessLayer;
-using fenlarix.shared.DataAccessLayer.PlatformExtensions;
 using fenlarix.shared.Entities;
-using fenlarix.shared.Others;
 using System.Linq;
 using SQLite.Net.Async;
 

@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using fenlarix.shared.BusinessLayer.FatEntities;
 using fenlarix.shared.DataAccessLayer;
 using fenlarix.shared.Entities;
-using fenlarix.shared.PushListener;
 using SQLite.Net.Async;
 
 namespace fenlarix.shared.BusinessLayer

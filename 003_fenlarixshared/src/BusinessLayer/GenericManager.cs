@@ -2,7 +2,6 @@ using fenlarix.shared.DataAccessLayer;
 using fenlarix.shared.Entities;
 using System.Net.Http;
 using Newtonsoft.Json.Linq;
-using fenlarix.shared.Helper;
 using Newtonsoft.Json;
 
 namespace fenlarix.shared.BusinessLayer

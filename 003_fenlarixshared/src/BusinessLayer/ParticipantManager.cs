@@ -99,7 +99,7 @@ namespace fenlarix.shared.BusinessLayer
 
             if (deleteCRUD.Any())
             {
-                IEnumerable<PersonView> toDeleteChann =
+                List<PersonView> toDeleteChann =
                     (await participantAccess.GetParticipantListWithoutNull(manager, eventView))
                     .Where(x => deleteCRUD.Any(y => y.EnitiyId.Equals(x.id.ToString()))).ToList();
 

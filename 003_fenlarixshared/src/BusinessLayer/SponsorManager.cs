@@ -150,7 +150,7 @@ namespace fenlarix.shared.BusinessLayer
                 {
                     // Old resources for the sponsor are removed before any new download, so a
                     // changed picture does not leave the previous file.
-                    manager.DeleteRessourcesForEntity(eventView.id.ToString(), entityType : "SponsorView", entityId : sponsor.id.ToString());
+                    manager.DeleteRessourcesForEntity(eventView.id.ToString(), entityName : "SponsorView", entityId : sponsor.id.ToString());
                 }
                 // Nothing to download counts as finished; a sponsor gone from the database also
                 // finishes its update.

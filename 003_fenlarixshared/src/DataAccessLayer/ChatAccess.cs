@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using PubNubMessaging.Core;
-using PubNubMessaging;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using fenlarix.shared.Entities;

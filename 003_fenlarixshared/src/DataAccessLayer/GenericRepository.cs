@@ -1,4 +1,3 @@
-using fenlarix.shared.Helper;
 using SQLite.Net;
 
 namespace fenlarix.shared.DataAccessLayer

@@ -1,7 +1,6 @@
 using System;
 using SQLite.Net.Attributes;
 using SQLiteNetExtensions.Attributes;
-using PubnubMessaging.Core;
 
 namespace fenlarix.shared.Entities
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using PubnubMessaging.Core;
 
 
 namespace fenlarix.shared.Entities

@@ -1,6 +1,5 @@
 using System;
 using fenlarix.shared;
-using fenlarix.shared.EntityPlatformExtension;
 using fenlarix.shared.BusinessLayer.Contracts;
 using SQLite.Net.Attributes;
 

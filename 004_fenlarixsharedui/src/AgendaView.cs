@@ -576,7 +576,7 @@ WriteLiteral("\t\t\t                            </tr>\n");
 
 WriteLiteral("\n");
       
-                        for (int hour = Model._agenda.MinHourFrontend[Model._agenda.AgendaDays[dayIndex]]+1; hour < Model._agenda.MaxHourFrontend[Model._agenda.AgendaDays[dayIndex]]; ++hour)
+                        for (int hour = Model._agenda.MinHourFrontend[Model._agenda.AgendaDays[dayIndex]]+1; hour <= Model._agenda.MaxHourFrontend[Model._agenda.AgendaDays[dayIndex]]; ++hour)
                         {
                             for (int minutes = 0; minutes < 60; minutes += 5)
                             {

@@ -1,0 +1,9 @@
+// Stand-in for Android's activity result codes.
+namespace Android.App
+{
+    public enum Result
+    {
+        Canceled = 0,
+        Ok = -1
+    }
+}

@@ -3,7 +3,6 @@ using Android.App;
 using Android.OS;
 using Android.Content;
 using Android.Widget;
-using Listener;
 using Newtonsoft.Json;
 using fenlarix.shared;
 using Android.Views;

@@ -6,14 +6,13 @@ using fenlarix.shared;
 using fenlarix.shared.BusinessLayer.FatEntities;
 using fenlarix.shared.Entities;
 using fenlarix.shared.ServiceLayer;
-using fenlarix.shared.SyncEntities;
 using SQLite.Net;
 using SQLite.Net.Platform.XamarinAndroid;
 using ElnoNix;
 
 namespace fenlaRix.droid
 {
-	[Activity(Name = "de.fenvilia.fenlaRix.droid.App")]
+	[Application(Name = "de.fenvilia.fenlaRix.droid.App")]
 	class App : Application
     {
 		static Guid _agendaEventGuid;

@@ -7,7 +7,6 @@ using Android.Util;
 using Android.Views;
 using Android.Content;
 using Android.Widget;
-using Android.Preferences;
 using Android.Support.V4.App;
 using Android.Support.V7.App;
 using Android.Graphics;
@@ -15,7 +14,6 @@ using Android.Graphics;
 using fenlarix.shared;
 using fenlarix.shared.Entities;
 using fenlarix.shared.BusinessLayer;
-using fenlarix.shared.Sync;
 using Microsoft.AppCenter.Analytics;
 using Microsoft.AppCenter.Crashes;
 

@@ -15,7 +15,6 @@ using fenlaRix.droid.data;
 using fenlarix.shared;
 using fenlarix.shared.BusinessLayer;
 using fenlarix.shared.DataAccessLayer;
-using fenlarix.shared.DataAccessLayer.Entities;
 using fenlarix.shared.Entities;
 using Newtonsoft.Json;
 

@@ -8,7 +8,6 @@ using Android.Widget;
 using fenlarix.shared;
 using fenlarix.shared.DataAccessLayer;
 using fenlarix.shared.Entities;
-using fenlarix.shared.Exceptions;
 using fenlarix.shared.Interfaces;
 using Newtonsoft.Json;
 

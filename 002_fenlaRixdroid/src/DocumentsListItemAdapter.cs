@@ -17,7 +17,6 @@ using fenlarix.shared;
 
 namespace fenlaRix.droid
 {
-    [Activity(Label = "DocumentItemAdapter")]
     public class DocumentsListItemAdapter : BaseAdapter
     {
         const int NO_INTERNET_RETRY_DELAY_MS = 1000;

@@ -65,7 +65,7 @@ namespace fenlaRix.droid
                         // A choice value is a comma list, so "a,b" becomes two entries.
                         AnswerView answerChoice = new AnswerView
                         {
-                            Type = QuestionType.CHOICE,
+                            Type = QuestionType.Choice,
                             AnswerChoices = param[key].ToString().Split(',').ToList(),
                             QuestionID = Guid.Parse(keyToken[1]),
                             FK_EvaluateResult = evaluateResult.id,
@@ -82,7 +82,7 @@ namespace fenlaRix.droid
                         // A range value must be an integer, so "4" becomes 4.
                         AnswerView answerRange = new AnswerView
                         {
-                            Type = QuestionType.RANGE,
+                            Type = QuestionType.Range,
                             AnswerRange = Int32.Parse(param[key].ToString()),
                             QuestionID = Guid.Parse(keyToken[1]),
                             FK_EvaluateResult = evaluateResult.id,
@@ -96,7 +96,7 @@ namespace fenlaRix.droid
                         System.Console.WriteLine("Text found");
                         AnswerView answerText = new AnswerView
                         {
-                            Type = QuestionType.TEXT,
+                            Type = QuestionType.Text,
                             AnswerText = param[key].ToString(),
                             QuestionID = Guid.Parse(keyToken[1]),
                             FK_EvaluateResult = evaluateResult.id,

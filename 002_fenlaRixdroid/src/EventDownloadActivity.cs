@@ -219,9 +219,9 @@ namespace fenlaRix.droid
 				// WiFi | GSM | 3G
 				ReachabilityUtility networkService = await ReachabilityUtility.BuildReachabilityUtility ();
 				await initialDownloadManager.GetDataAsync (ondataready, OnEventViewChanged, _eventView, 
-					androidRessourceManager: new AndroidRessourceManager(this),
-					progress: _progressReporter,
-					networkService: networkService);
+					manager: new AndroidRessourceManager(this),
+					progressReporter: _progressReporter,
+					Service: networkService);
 
 			}catch(Exception e){
 				Console.WriteLine(e.Message);

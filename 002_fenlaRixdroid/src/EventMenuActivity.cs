@@ -18,10 +18,8 @@ using fenlarix.shared.CustomExceptions;
 using Microsoft.AppCenter.Analytics;
 using System.Diagnostics;
 using Android.Content.PM;
-using fenlaRix.droid.UserInterfaceLayer.Dialogs;
 using fenlarix.shared.BusinessLayer.FatEntities;
 using fenlarix.shared.BusinessLayer;
-using fenlaRix.droid.SQLiteLayer;
 using fenlaRix.droid.data;
 using ElnoNix;
 

@@ -4,7 +4,6 @@ using Android.Content;
 using Android.App;
 using Android.Content.PM;
 using Android.Net;
-using Android.Os;
 using Android.Widget;
 using Android.Views;
 using Android.Util;

@@ -9,7 +9,7 @@ namespace fenlaRix.droid
 	/// Only chat push messages are handled; anything else is ignored and its result code is left
 	/// unchanged.
 	/// </summary>
-	[Activity(Name = "de.fenvilia.fenlaRix.droid.GcmBroadcastReceiver")]
+	[BroadcastReceiver(Name = "de.fenvilia.fenlaRix.droid.GcmBroadcastReceiver")]
 	public class GcmBroadcastReceiver : WakefulBroadcastReceiver
 	{
 		public override void OnReceive(Context context, Intent intent)

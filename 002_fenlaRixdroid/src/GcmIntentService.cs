@@ -17,7 +17,7 @@ using System.Linq;
 
 namespace fenlaRix.droid
 {
-    [Activity(Name = "de.fenvilia.fenlaRix.droid.GcmIntentService")]
+    [Service(Name = "de.fenvilia.fenlaRix.droid.GcmIntentService")]
     public class GcmIntentService : IntentService
     {
         private const string KEY_TITLE = "title";

@@ -5,7 +5,6 @@ using Android.Content;
 using Android.Content.Res;
 using Android.Graphics;
 using Android.Graphics.Drawables;
-using fenlarix.shared.coreBusinessLogic;
 
 namespace fenlaRix.droid
 {

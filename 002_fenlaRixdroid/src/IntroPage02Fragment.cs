@@ -5,6 +5,7 @@ using Android.Runtime;
 using Android.Support.V4.App;
 using Android.Views;
 using Android.Widget;
+using fenlarix.shared;
 
 namespace fenlaRix.droid
 {

@@ -35,12 +35,12 @@ namespace fenlaRix.droid
                     // access.
                     switch (AppThemeProperties.CurrentConference.Language)
                     {
-                        case EventLanguage.GERMAN:
+                        case EventLanguage.German:
                             // German dates use the de-DE culture for day and month names.
                             _cultureInfo = new CultureInfo("de-DE");
                             break;
 
-                        case EventLanguage.ENGLISH:
+                        case EventLanguage.English:
                             // English uses en-GB names, while the format strings below choose the
                             // month/day order themselves.
                             _cultureInfo = new CultureInfo("en-GB");
@@ -66,11 +66,11 @@ namespace fenlaRix.droid
             // conference changed.
             switch (AppThemeProperties.CurrentConference.Language)
             {
-                case EventLanguage.GERMAN:
+                case EventLanguage.German:
                     // Example: 8 March 2017 gives "08.03.17".
                     return dateTime.ToString("dd.MM.yy", ConferenceCultureInfo);
 
-                case EventLanguage.ENGLISH:
+                case EventLanguage.English:
                     // US-style month first: 8 March 2017 gives "03/08/17"; "/" is replaced by the
                     // culture's date separator.
                     return dateTime.ToString("MM/dd/yy", ConferenceCultureInfo);
@@ -89,11 +89,11 @@ namespace fenlaRix.droid
         {
             switch (AppThemeProperties.CurrentConference.Language)
             {
-                case EventLanguage.GERMAN:
+                case EventLanguage.German:
                     // Example: "Mittwoch, 08.03.17".
                     return dateTime.ToString("dddd, dd.MM.yy", ConferenceCultureInfo);
 
-                case EventLanguage.ENGLISH:
+                case EventLanguage.English:
                     // Example: "Wednesday, 03/08/17".
                     return dateTime.ToString("dddd, MM/dd/yy", ConferenceCultureInfo);
 
@@ -115,7 +115,7 @@ namespace fenlaRix.droid
 
             switch (AppThemeProperties.CurrentConference.Language)
             {
-                case EventLanguage.GERMAN:
+                case EventLanguage.German:
                     // Anything under two minutes, including negative spans, reads as one minute.
                     if (timeSpan.TotalMinutes < 2)
                     {
@@ -149,7 +149,7 @@ namespace fenlaRix.droid
                         return "vor " + timeSpan.Days + " Tagen";
                     }
 
-                case EventLanguage.ENGLISH:
+                case EventLanguage.English:
                     // Same thresholds as the German branch.
                     if (timeSpan.TotalMinutes < 2)
                     {
@@ -210,12 +210,12 @@ namespace fenlaRix.droid
         {
             switch (AppThemeProperties.CurrentConference.Language)
             {
-                case EventLanguage.GERMAN:
+                case EventLanguage.German:
                     // "yyy" prints at least three digits, so a four-digit year prints as is, e.g.
                     // "08. März 2017".
                     return dateTime.ToString("dd. MMMM yyy", ConferenceCultureInfo);
 
-                case EventLanguage.ENGLISH:
+                case EventLanguage.English:
                     // Lower-cased in the English culture, so 8 March 2017 gives "08 march 2017".
                     return dateTime.ToString("dd MMMM yyy", ConferenceCultureInfo).ToLower(ConferenceCultureInfo);
 
@@ -250,7 +250,7 @@ namespace fenlaRix.droid
             // Without the German branch the month and day use the current thread culture, not
             // ConferenceCultureInfo.
             var month = string.Format("{0:MMM}", startdate);
-            if (AppThemeProperties.CurrentConference.Language == EventLanguage.GERMAN)
+            if (AppThemeProperties.CurrentConference.Language == EventLanguage.German)
             {
                 // German appends a dot after the day, e.g. "08 - 10. Mär 2017".
                 startDateString += ".";
@@ -282,10 +282,10 @@ namespace fenlaRix.droid
         {
             switch (AppThemeProperties.CurrentConference.Language)
             {
-                case EventLanguage.GERMAN:
+                case EventLanguage.German:
                     return dateTime.ToString("dd.MM.yy, HH:mm", ConferenceCultureInfo);
 
-                case EventLanguage.ENGLISH:
+                case EventLanguage.English:
                     // 12-hour clock with AM/PM, lower-cased: "03/08/17, 02:05 pm".
                     return dateTime.ToString("MM/dd/yy, hh:mm tt", ConferenceCultureInfo).ToLower(ConferenceCultureInfo);
 

@@ -13,7 +13,6 @@ using fenlaRix.droid.data;
 using fenlarix.shared;
 using fenlarix.shared.BusinessLayer;
 using fenlarix.shared.CustomExceptions;
-using fenlarix.shared.DataAccessLayer.Entities;
 using fenlarix.shared.Entities;
 using ElnoNix;
 using AlertDialog = Android.Support.V7.App.AlertDialog;

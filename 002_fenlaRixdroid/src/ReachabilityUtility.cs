@@ -33,7 +33,7 @@ namespace fenlaRix.droid
 
         private async Task Init()
         {
-            Func<bool> hostReacheabilityTest = () => IsHostReachable("http://google.com");
+            Func<bool> hostReacheabilityTest = () => IsHostReachable(Environment.GetEnvironmentVariable("FENLARIX_PROBE_URL") ?? "http://google.com");
             // The host request runs only when a network is connected. It runs on a worker thread
             // because it blocks on network I/O.
             bool internetAvailable = InternetConnectionStatus() != NetworkStatus.NotReachable;           

@@ -1,9 +1,7 @@
 using System;
 using Android.Graphics;
-using Android.Media;
 using Android.OS;
 using Android.Runtime;
-using Android.Support.V4.Media;
 using Android.Text;
 using Android.Views;
 using Android.Widget;

@@ -8,7 +8,6 @@ using Android.Content;
 using Android.Support.V4.App;
 using Android.Support.V4.View;
 using Android.Widget;
-using fenlaRix.droid.config;
 using fenlarix.shared;
 using fenlarix.shared.BusinessLayer;
 using fenlarix.shared.BusinessLayer.FatEntities;

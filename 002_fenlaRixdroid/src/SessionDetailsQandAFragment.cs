@@ -65,7 +65,7 @@ namespace fenlaRix.droid
 
             // set up webview
             _webView.SetWebChromeClient(new WebChromeClient());
-            // The client reports Loading/Complete back to OnWebViewClientLoadingStateChanged,
+            // The client reports Loading/Finished back to OnWebViewClientLoadingStateChanged,
             // which drives the progress layout.
             _webViewClient = new SharedWebViewClient(OnWebViewClientLoadingStateChanged);
             _webView.SetWebViewClient(_webViewClient);
@@ -176,7 +176,7 @@ namespace fenlaRix.droid
                     _linearLayoutProgress.Visibility = ViewStates.Visible;
                     StartProgressAnimationTimeoutHandler();
                 }
-                else if (loadingState == SharedWebViewClient.LoadingState.Complete)
+                else if (loadingState == SharedWebViewClient.LoadingState.Finished)
                 {
                     _linearLayoutProgress.Visibility = ViewStates.Gone;
                 }
@@ -184,7 +184,7 @@ namespace fenlaRix.droid
         }
 
         /// <summary>
-        /// This is a fallback so the progress layout cannot stay visible forever if Complete never
+        /// This is a fallback so the progress layout cannot stay visible forever if Finished never
         /// arrives. After 30000 ms it hides the layout, even when a later load is still running.
         /// </summary>
         private async void StartProgressAnimationTimeoutHandler()

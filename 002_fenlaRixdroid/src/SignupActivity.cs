@@ -2,7 +2,6 @@ using System;
 using fenlarix.shared;
 using fenlarix.shared.BusinessLayer;
 using fenlarix.shared.CustomExceptions;
-using fenlarix.shared.Entities.Enums;
 using fenlaRix.droid.data;
 using fenlarix.shared.Entities;
 using fenlarix.shared.DataAccessLayer;

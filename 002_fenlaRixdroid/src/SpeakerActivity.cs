@@ -207,7 +207,7 @@ namespace fenlaRix.droid
         /// <summary>
         /// Collapses the search field after the user dismisses the not-found alert.
         /// </summary>
-        private void HandlerOkButton(object sender, DialogClickEventArgs e)
+        private void HandlerOkButton(object sender, Android.Content.DialogClickEventArgs e)
         {
             _dialogAlertBuilder.Dispose();
             _searchView.OnActionViewCollapsed();

@@ -8,14 +8,10 @@ using Android.Views;
 using Android.Views.InputMethods;
 using Android.Graphics;
 using fenlaRix.droid.data;
-using fenlarix.shared.DataAccessLayer.Entities.User;
 using System.Threading.Tasks;
 using System.IO;
-using fenlarix.shared.DataAccessLayer.Entities.Question;
-using fenlarix.shared.ObserverHelper;
 using Android.Content.Res;
 using Android.Support.V4.App;
-using Android.Preferences;
 using Java.Util;
 
 using Newtonsoft.Json;
@@ -23,7 +19,6 @@ using Java.Lang;
 using fenlarix.shared;
 using fenlarix.shared.Entities;
 using fenlarix.shared.BusinessLayer;
-using fenlarix.shared.DataAccessLayer.Entities;
 using fenlaRix.droid;
 using Android.Content;
 

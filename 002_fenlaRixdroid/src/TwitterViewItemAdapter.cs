@@ -278,7 +278,7 @@ namespace fenlaRix.droid
             }
         }
 
-        public class ImageDownloader : AsyncTask
+        public class ImageDownloader : Android.OS.AsyncTask
         {
 
             string _imageUrl = "";

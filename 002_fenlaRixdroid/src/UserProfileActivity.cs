@@ -514,9 +514,9 @@ namespace fenlaRix.droid
 
             try
             {
-                // doNotDeleteEventIfOtherUsersAreMarkedAsParticipated is passed as false, so the
-                // event is deleted even when other users are marked as participating.
-                await eventManager.DeleteSingleEvent(ressourceManager, eventView, doNotDeleteEventIfOtherUsersAreMarkedAsParticipated: false);
+                // deleteEventAlso is passed as false, so the event stays in the list, marked as
+                // not downloaded.
+                await eventManager.DeleteSingleEvent(ressourceManager, eventView, deleteEventAlso: false);
             }
             catch (NoInternetConnectionException)
             {

@@ -17,7 +17,7 @@ namespace fenlarix.shared
             public const string EVENT_ID = "";
             public const string APP_BAR_LABEL_ANDROID = "AO-Gesamttagung";
 
-            public static readonly string BackendURL = "https://backend.example/";
+            public static readonly string BackendURL = System.Environment.GetEnvironmentVariable("FENLARIX_BACKEND_URL") ?? "https://backend.example/";
             public static readonly string ConnectURL = "https://backend.example/";
             /// <summary>
             /// Built from BackendURL at type initialization; changing BackendURL later does not

@@ -37,9 +37,11 @@ namespace fenlarix.shared
         }
         public async Task<bool> PostEvaluateResultViewList(List<EvaluateResultView> evaluateResultViews)
         {
-            string result = await GenericService.Post(
+            string result = "OK";
+            foreach (EvaluateResultView evaluateResultView in evaluateResultViews)
+                result = await GenericService.Post(
                         "Evaluation",
-                        evaluateResultViews[evaluateResultViews.Count - 1],
+                        evaluateResultView,
                         "input",
                         "",
                         null,

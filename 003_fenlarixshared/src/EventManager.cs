@@ -97,6 +97,7 @@ namespace fenlarix.shared
             await sessionManager.DeleteSessionList(eventView);
             await documentManager.DeleteDocumentList(eventView);
             await updateManager.DeleteUpdateList(eventView);
+            await newsManager.DeleteNewsList(eventView);
 
             // The event folder is removed, then the background and logo are fetched again so the
             // list can still show the event after its content is gone. Download errors are

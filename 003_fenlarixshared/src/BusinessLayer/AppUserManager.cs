@@ -113,7 +113,7 @@ namespace fenlarix.shared.BusinessLayer
 				ServiceLayer.GenericService.CurrentAppUser = appUserView;
 				appUserViewFromOnline = await CallWebApi();
 			}
-			catch (NoInternetConnectionException e)
+			catch (Exception e) when (e is NoInternetConnectionException || e is InvalidCredentialException)
 			{
 				// Either no Internet Connection or User Authentication failed => reset current User
 				ServiceLayer.GenericService.CurrentAppUser = currentAppUserView;

@@ -507,7 +507,7 @@ namespace fenlarix.shared.BusinessLayer
         }
 
         /// <summary>
-        /// Sends all locally stored evaluation results in one call. The method returns false when
+        /// Sends all locally stored evaluation results, one call each. The method returns false when
         /// there is nothing to send or the list is null. Otherwise it returns the result of the
         /// post.
         /// </summary>

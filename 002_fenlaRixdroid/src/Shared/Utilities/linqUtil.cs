@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace fenlaRix.droid.Shared.Utilities
 {
-    public class LinqUtil
+    public static class LinqUtil
     {
         /// <summary>
         /// Null and empty strings sort after all other strings; two empty values compare as equal.
@@ -28,7 +28,7 @@ namespace fenlaRix.droid.Shared.Utilities
         /// Sorts by last name, or by first name when the last name is empty; users with neither
         /// come last. Ties are broken by first name. Returns a new list.
         /// </summary>
-        public static List<T> OrderByLastNameFallbackFirstNameThenFirstName<T>(List<T> list) where T : IUser
+        public static List<T> OrderByLastNameFallbackFirstNameThenFirstName<T>(this List<T> list) where T : IUser
         {
             var result = list
                 .OrderBy(

@@ -65,6 +65,7 @@ namespace Backend
             app.Use((c, next) => { c.Request.Path = new PathString(Regex.Replace(c.Request.Path.Value, "/{2,}", "/")); return next(); });
             app.UseRouting();
             app.MapGet("/", () => "OK");
+            app.MapPubSub(Path.Combine(AppContext.BaseDirectory, "pubsub.json"));
             app.MapGet("/files/{name}", (string name) => { lock (s.data) return Results.File(s.files.GetValueOrDefault(name) ?? BlankPng, "image/png"); });
 
             var api = app.MapGroup("/api").AddEndpointFilter(async (c, next) => s.Account(c.HttpContext) == null ? Results.Unauthorized() : await next(c));

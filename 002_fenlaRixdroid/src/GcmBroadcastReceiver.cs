@@ -10,6 +10,7 @@ namespace fenlaRix.droid
 	/// unchanged.
 	/// </summary>
 	[BroadcastReceiver(Name = "de.fenvilia.fenlaRix.droid.GcmBroadcastReceiver")]
+	[IntentFilter(new[] { "com.google.android.c2dm.intent.RECEIVE" }, Categories = new[] { "@PACKAGE_NAME@" })]
 	public class GcmBroadcastReceiver : WakefulBroadcastReceiver
 	{
 		public override void OnReceive(Context context, Intent intent)

@@ -21,6 +21,7 @@ using Android.Net;
 namespace fenlaRix.droid
 {
     [Activity(Name = "de.fenvilia.fenlaRix.droid.ParseDeeplinkActivity")]
+    [IntentFilter(new[] { Intent.ActionView }, Categories = new[] { Intent.CategoryDefault, Intent.CategoryBrowsable }, DataScheme = "fenlarix")]
     public class ParseDeeplinkActivity : Activity
     {
         protected override void OnCreate(Bundle savedInstanceState)

@@ -52,9 +52,10 @@ namespace Backend
         }
 
         /// <summary>
-        /// Starts a server on 127.0.0.1:port with a fresh copy of the seed data.
+        /// Starts a server on 127.0.0.1:port with a fresh copy of the seed data; the chat service keeps its data in
+        /// <paramref name="pubSubFile"/> (default: pubsub.json beside seed.json).
         /// </summary>
-        public static WebApplication Start(int port, out BackendServer server)
+        public static WebApplication Start(int port, out BackendServer server, string pubSubFile = null)
         {
             var builder = WebApplication.CreateBuilder();
             builder.Logging.ClearProviders();
@@ -65,7 +66,7 @@ namespace Backend
             app.Use((c, next) => { c.Request.Path = new PathString(Regex.Replace(c.Request.Path.Value, "/{2,}", "/")); return next(); });
             app.UseRouting();
             app.MapGet("/", () => "OK");
-            app.MapPubSub(Path.Combine(AppContext.BaseDirectory, "pubsub.json"));
+            app.MapPubSub(pubSubFile ?? Path.Combine(AppContext.BaseDirectory, "pubsub.json"));
             app.MapGet("/files/{name}", (string name) => { lock (s.data) return Results.File(s.files.GetValueOrDefault(name) ?? BlankPng, "image/png"); });
 
             var api = app.MapGroup("/api").AddEndpointFilter(async (c, next) => s.Account(c.HttpContext) == null ? Results.Unauthorized() : await next(c));

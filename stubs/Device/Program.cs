@@ -40,14 +40,14 @@ static class Program
         return 0;
     }
 
-    /// <summary>Without a backend setting, the backend stand-in runs in this process on a free loopback port.</summary>
+    /// <summary>Without a backend setting, the backend stand-in runs in this process on a free loopback port; its chat service keeps its data in the device's data folder.</summary>
     static void StartBackend()
     {
         var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
         listener.Start();
         int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
         listener.Stop();
-        Backend.BackendServer.Start(port, out _);
+        Backend.BackendServer.Start(port, out _, Path.Combine(Device.DataFolder, "pubsub.json"));
         Environment.SetEnvironmentVariable("FENLARIX_BACKEND_URL", "http://127.0.0.1:" + port + "/");
         Environment.SetEnvironmentVariable("FENLARIX_PROBE_URL", "http://127.0.0.1:" + port + "/");
         Console.WriteLine("backend stand-in on http://127.0.0.1:" + port + "/");

@@ -14,7 +14,8 @@ namespace fenlarix.Device.Tests
     {
         readonly Process process;
 
-        public DeviceSession()
+        /// <param name="backendUrl">The backend of another device (its <see cref="BackendUrl"/>); by default the device starts its own.</param>
+        public DeviceSession(string backendUrl = null)
         {
             DataFolder = Path.Combine(Path.GetTempPath(), "fenlarix-test-" + Guid.NewGuid());
             var info = new ProcessStartInfo("dotnet", $"\"{Path.Combine(AppContext.BaseDirectory, "Device.dll")}\" \"{DataFolder}\"")
@@ -25,11 +26,16 @@ namespace fenlarix.Device.Tests
             };
             info.Environment.Remove("FENLARIX_BACKEND_URL");
             info.Environment.Remove("FENLARIX_PROBE_URL");
+            if (backendUrl != null)
+                info.Environment["FENLARIX_BACKEND_URL"] = info.Environment["FENLARIX_PROBE_URL"] = BackendUrl = backendUrl;
             process = Process.Start(info);
             Screen = ReadScreen();
         }
 
         public string DataFolder { get; }
+
+        /// <summary>The backend the device uses (the one it printed on starting its own).</summary>
+        public string BackendUrl { get; private set; }
 
         /// <summary>The last screen the device printed.</summary>
         public string Screen { get; private set; }
@@ -47,6 +53,7 @@ namespace fenlarix.Device.Tests
             bool inScreen = false;
             for (string line; (line = process.StandardOutput.ReadLine()) != null;)
             {
+                if (line.StartsWith("backend stand-in on ")) BackendUrl = line.Substring(20);
                 if (line.StartsWith("--- screen")) inScreen = true;
                 else if (inScreen && line == "---") return screen.ToString();
                 else if (inScreen) screen.AppendLine(line);

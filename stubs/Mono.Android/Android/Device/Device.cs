@@ -88,7 +88,7 @@ namespace Android.App
             return false;
         }
 
-        /// <summary>The screen as text: the top activity and its views, its open dialogs, the last toast, notifications and a crash.</summary>
+        /// <summary>The screen as text: the top activity and its views, its open dialogs, an in-app banner, the last toast, notifications and a crash.</summary>
         public static string Screen() => Run(() =>
         {
             var sb = new StringBuilder();
@@ -102,6 +102,7 @@ namespace Android.App
                 if (top.ContentView != null && top.ContentView.Shows) top.ContentView.Render(sb, "");
             }
             foreach (var dialog in Shown()) dialog.Render(sb);
+            if (Banner() is string banner) sb.Append("banner: ").AppendLine(banner);
             if (Toast != null) sb.Append("toast: ").AppendLine(Toast);
             foreach (var n in Notifications) sb.AppendLine($"notification {n.Key}: {n.Value.Title}: {n.Value.Text}");
             if (_crash != null) sb.Append("crash: ").AppendLine(_crash.GetType().Name + ": " + _crash.Message);

@@ -1,4 +1,4 @@
-// Stand-in for the CropImage library's activity: shows the picture at "image-path"; Save crops it to the asked aspect ratio (aspectX:aspectY, centred) and returns the bitmap under "data".
+// Stand-in for the CropImage library's activity: shows the picture at "image-path" and its crop frame (the asked aspect ratio aspectX:aspectY, centred); Save crops it and returns the bitmap under "data".
 using Android.App;
 using Android.Content;
 using Android.Graphics;
@@ -12,6 +12,7 @@ namespace CropImage
     public partial class CropImage : Activity
     {
         Bitmap _bitmap;
+        int _width, _height;
 
         protected internal override void OnCreate(Bundle savedInstanceState)
         {
@@ -22,6 +23,15 @@ namespace CropImage
                 SetResult(Result.Canceled);
                 Finish();
                 return;
+            }
+            // The crop frame: the largest centred part with the asked aspect ratio (the whole picture without one).
+            int aspectX = Intent.GetIntExtra("aspectX", 0), aspectY = Intent.GetIntExtra("aspectY", 0);
+            _width = _bitmap.Width;
+            _height = _bitmap.Height;
+            if (aspectX > 0 && aspectY > 0)
+            {
+                if ((long)_width * aspectY > (long)_height * aspectX) _width = (int)((long)_height * aspectX / aspectY);
+                else _height = (int)((long)_width * aspectY / aspectX);
             }
             var layout = new LinearLayout(this) { Orientation = Orientation.Vertical };
             var image = new ImageView(this);
@@ -35,22 +45,15 @@ namespace CropImage
                 Finish();
             };
             layout.AddView(image);
+            layout.AddView(new TextView(this) { Text = "crop " + _width + "x" + _height });
             layout.AddView(discard);
             layout.AddView(save);
             SetContentView(layout);
         }
 
-        /// <summary>The largest centred part with the asked aspect ratio (the whole picture without one).</summary>
         void Save()
         {
-            int aspectX = Intent.GetIntExtra("aspectX", 0), aspectY = Intent.GetIntExtra("aspectY", 0);
-            int width = _bitmap.Width, height = _bitmap.Height;
-            if (aspectX > 0 && aspectY > 0)
-            {
-                if ((long)width * aspectY > (long)height * aspectX) width = (int)((long)height * aspectX / aspectY);
-                else height = (int)((long)width * aspectY / aspectX);
-            }
-            var cropped = Bitmap.CreateBitmap(_bitmap, (_bitmap.Width - width) / 2, (_bitmap.Height - height) / 2, width, height);
+            var cropped = Bitmap.CreateBitmap(_bitmap, (_bitmap.Width - _width) / 2, (_bitmap.Height - _height) / 2, _width, _height);
             var data = new Intent();
             if (Intent.GetBooleanExtra("return-data", false)) data.PutExtra("data", cropped);
             SetResult(Result.Ok, data);

@@ -94,7 +94,11 @@ namespace Android.App
             var sb = new StringBuilder();
             var top = Top;
             if (top == null) sb.AppendLine("(home screen)");
-            else if (top is OtherApp other) sb.Append("opened: ").AppendLine(other.Opened);
+            else if (top is OtherApp other)
+            {
+                sb.Append("opened: ").AppendLine(other.Opened);
+                top.ContentView?.Render(sb, "");
+            }
             else
             {
                 var label = top.GetType().GetCustomAttribute<ActivityAttribute>()?.Label;
@@ -301,19 +305,24 @@ namespace Android.App
                 Stop(leaving);
                 if (leaving.GetType().GetCustomAttribute<ActivityAttribute>()?.NoHistory == true) leaving.Finish();
             }
-            if (intent.Action == Provider.MediaStore.ActionImageCapture) TakePicture(next, intent);
+            if (intent.Action == Provider.MediaStore.ActionImageCapture) OpenCamera(next, intent);
         }
 
-        /// <summary>The camera app: writes a placeholder photo to the requested output and answers OK.</summary>
-        static void TakePicture(Activity camera, Intent intent)
+        /// <summary>The camera app: its shutter writes a placeholder photo to the requested output and answers OK; back answers "canceled".</summary>
+        static void OpenCamera(Activity camera, Intent intent)
         {
-            var output = intent.GetParcelableExtra(Provider.MediaStore.ExtraOutput) as Net.Uri;
-            var path = Support.V4.Content.FileProvider.PathOf(output) ?? (output?.Scheme == "file" ? output.Path : null);
-            if (path != null)
-                using (var file = File.Create(path))
-                    Graphics.Bitmap.CreateBitmap(1280, 960, Graphics.Bitmap.Config.Argb8888).Compress(Graphics.Bitmap.CompressFormat.Jpeg, 90, file);
-            camera.SetResult(Result.Ok);
-            camera.Finish();
+            var shutter = new Widget.Button(camera) { Text = "Take picture" };
+            shutter.Click += (s, e) =>
+            {
+                var output = intent.GetParcelableExtra(Provider.MediaStore.ExtraOutput) as Net.Uri;
+                var path = Support.V4.Content.FileProvider.PathOf(output) ?? (output?.Scheme == "file" ? output.Path : null);
+                if (path != null)
+                    using (var file = File.Create(path))
+                        Graphics.Bitmap.CreateBitmap(1280, 960, Graphics.Bitmap.Config.Argb8888).Compress(Graphics.Bitmap.CompressFormat.Jpeg, 90, file);
+                camera.SetResult(Result.Ok);
+                camera.Finish();
+            };
+            camera.SetContentView(shutter);
         }
 
         /// <summary>Brings the activity to the front: created, started and resumed as needed; a pending result arrives before OnResume.</summary>

@@ -209,6 +209,17 @@ namespace fenlaRix.droid
         {
             var eventView = _adapter.GetEventView(e.Position);
 
+            // The backend refuses the data of an event the user is not registered for.
+            if (!eventView.AccessAllowed)
+            {
+                new AlertDialog.Builder(this, Resource.Style.Theme_Fenlarix_AlertDialog)
+                    .SetTitle(StringConfig.access_denied_title)
+                    .SetMessage(StringConfig.access_denied_message)
+                    .SetPositiveButton("Ok", (s, a) => { })
+                    .Create().Show();
+                return;
+            }
+
             // Event JSON at index 0 and user JSON at index 1, as both targets read it.
             var intent = new Intent(this, eventView.IsDownloaded ? typeof(EventMenuActivity) : typeof(EventDownloadSalutationActivity));
             intent.PutExtra("EventAndUserInfo", new[] { JsonConvert.SerializeObject(eventView), JsonConvert.SerializeObject(_appUserView) });

@@ -24,8 +24,8 @@ namespace Backend
     public class BackendServer
     {
         static readonly JsonNodeOptions Options = new JsonNodeOptions { PropertyNameCaseInsensitive = true };
-        /// <summary>A blank (white) 1x1 PNG, the picture behind every seed picture URL.</summary>
-        static readonly byte[] BlankPng = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAIAAACQd1PeAAAADElEQVR42mP4//8/AAX+Av4zEpUUAAAAAElFTkSuQmCC");
+        /// <summary>A blank (white) 480x480 PNG, the picture behind every seed picture URL (big enough for the app to crop).</summary>
+        static readonly byte[] BlankPng = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAeAAAAHgAQAAAABVr4M4AAAAbklEQVR42u3LIQEAAAACIP+f1hFW6KSHyLIsy7Isy7Isy7Isy7Isy7Isy7Isy7Isy7Isy7Isy7Isy7Isy7Isy7Isy7Isy7Isy7Isy7Isy7Isy7Isy7Isy7Isy7Isy7Isy7Isy7Isy7Isy7Isy28eb1IWEZ6DIRUAAAAASUVORK5CYII=");
         static readonly string[] Profile = { "Title", "FirstName", "LastName", "Company", "Description", "URL_Facebook", "URL_Xing", "URL_LinkedIn", "URL_Twitter", "ShowPicture" };
 
         readonly JsonObject data;
@@ -67,6 +67,20 @@ namespace Backend
             app.MapGet("/", () => "OK");
             app.MapPubSub(Path.Combine(AppContext.BaseDirectory, "pubsub.json"));
             app.MapGet("/files/{name}", (string name) => { lock (s.data) return Results.File(s.files.GetValueOrDefault(name) ?? BlankPng, "image/png"); });
+
+            // The forgot-password page the app links to, reduced to its result: the form sets a new password for an e-mail.
+            app.MapPost("/frontend/Account/ResetPassword", async (HttpContext c) =>
+            {
+                var form = await c.Request.ReadFormAsync();
+                lock (s.data)
+                {
+                    var account = s.data["AppUser"].AsArray().FirstOrDefault(a => string.Equals((string)a["Email"], form["Email"], StringComparison.OrdinalIgnoreCase));
+                    if (account == null || string.IsNullOrEmpty(form["Password"]))
+                        return Results.NotFound();
+                    account["Password"] = (string)form["Password"];
+                    return Results.Ok();
+                }
+            });
 
             var api = app.MapGroup("/api").AddEndpointFilter(async (c, next) => s.Account(c.HttpContext) == null ? Results.Unauthorized() : await next(c));
             api.MapGet("/event", () => s.Answer(s.data["event"]));

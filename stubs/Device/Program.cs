@@ -17,6 +17,9 @@ static class Program
         Device.DataFolder = Path.GetFullPath(args.Length > 0 ? args[0] : Environment.GetEnvironmentVariable("DEVICE_DATA") ?? Path.Combine(Path.GetTempPath(), "fenlarix-device"));
         if (Environment.GetEnvironmentVariable("FENLARIX_BACKEND_URL") == null)
             StartBackend();
+        // Feature switches the app's code leaves off (e.g. IntroSlidesAndRegistrationEnabled) that this run turns on.
+        foreach (var name in (Environment.GetEnvironmentVariable("FENLARIX_SWITCHES") ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries))
+            typeof(fenlarix.shared.AppThemeProperties.CurrentConference).GetField(name).SetValue(null, true);
         Device.Start(Assembly.Load("fenlaRix.droid"));
         Print(null, Device.WaitIdle());
         for (string line; (line = Console.ReadLine()) != null;)

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Text;
 using Xunit;
 
@@ -14,7 +15,8 @@ namespace fenlarix.Device.Tests
     {
         readonly Process process;
 
-        public DeviceSession()
+        /// <param name="settings">Environment settings of the run, as NAME=value.</param>
+        public DeviceSession(params string[] settings)
         {
             DataFolder = Path.Combine(Path.GetTempPath(), "fenlarix-test-" + Guid.NewGuid());
             var info = new ProcessStartInfo("dotnet", $"\"{Path.Combine(AppContext.BaseDirectory, "Device.dll")}\" \"{DataFolder}\"")
@@ -25,11 +27,16 @@ namespace fenlarix.Device.Tests
             };
             info.Environment.Remove("FENLARIX_BACKEND_URL");
             info.Environment.Remove("FENLARIX_PROBE_URL");
+            foreach (var pair in settings.Select(s => s.Split('=', 2)))
+                info.Environment[pair[0]] = pair[1];
             process = Process.Start(info);
             Screen = ReadScreen();
         }
 
         public string DataFolder { get; }
+
+        /// <summary>The address of the session's backend stand-in.</summary>
+        public string BackendUrl { get; private set; }
 
         /// <summary>The last screen the device printed.</summary>
         public string Screen { get; private set; }
@@ -47,7 +54,8 @@ namespace fenlarix.Device.Tests
             bool inScreen = false;
             for (string line; (line = process.StandardOutput.ReadLine()) != null;)
             {
-                if (line.StartsWith("--- screen")) inScreen = true;
+                if (line.StartsWith("backend stand-in on ")) BackendUrl = line.Substring(20);
+                else if (line.StartsWith("--- screen")) inScreen = true;
                 else if (inScreen && line == "---") return screen.ToString();
                 else if (inScreen) screen.AppendLine(line);
             }

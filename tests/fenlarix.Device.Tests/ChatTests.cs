@@ -41,7 +41,7 @@ namespace fenlarix.Device.Tests
         public void TwoUsersChatThroughTheirDevices()
         {
             using var anna = new DeviceSession();
-            using var ben = new DeviceSession(anna.BackendUrl);
+            using var ben = new DeviceSession("FENLARIX_BACKEND_URL=" + anna.BackendUrl, "FENLARIX_PROBE_URL=" + anna.BackendUrl);
             SignIn(anna, "anna@events.example", "anna-secret", true);
             SignIn(ben, "ben@events.example", "ben-secret", true);
 

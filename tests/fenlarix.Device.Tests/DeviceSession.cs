@@ -1,8 +1,12 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Text;
 using Xunit;
+
+// One device at a time: the console waits for the app by time, which a loaded machine stretches.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace fenlarix.Device.Tests
 {
@@ -14,8 +18,8 @@ namespace fenlarix.Device.Tests
     {
         readonly Process process;
 
-        /// <param name="backendUrl">The backend of another device (its <see cref="BackendUrl"/>); by default the device starts its own.</param>
-        public DeviceSession(string backendUrl = null)
+        /// <param name="settings">Environment settings of the run, as NAME=value.</param>
+        public DeviceSession(params string[] settings)
         {
             DataFolder = Path.Combine(Path.GetTempPath(), "fenlarix-test-" + Guid.NewGuid());
             var info = new ProcessStartInfo("dotnet", $"\"{Path.Combine(AppContext.BaseDirectory, "Device.dll")}\" \"{DataFolder}\"")
@@ -26,15 +30,17 @@ namespace fenlarix.Device.Tests
             };
             info.Environment.Remove("FENLARIX_BACKEND_URL");
             info.Environment.Remove("FENLARIX_PROBE_URL");
-            if (backendUrl != null)
-                info.Environment["FENLARIX_BACKEND_URL"] = info.Environment["FENLARIX_PROBE_URL"] = BackendUrl = backendUrl;
+            foreach (var pair in settings.Select(s => s.Split('=', 2)))
+                info.Environment[pair[0]] = pair[1];
+            if (info.Environment.TryGetValue("FENLARIX_BACKEND_URL", out var url))
+                BackendUrl = url;
             process = Process.Start(info);
             Screen = ReadScreen();
         }
 
         public string DataFolder { get; }
 
-        /// <summary>The backend the device uses (the one it printed on starting its own).</summary>
+        /// <summary>The address of the session's backend stand-in.</summary>
         public string BackendUrl { get; private set; }
 
         /// <summary>The last screen the device printed.</summary>
@@ -54,7 +60,7 @@ namespace fenlarix.Device.Tests
             for (string line; (line = process.StandardOutput.ReadLine()) != null;)
             {
                 if (line.StartsWith("backend stand-in on ")) BackendUrl = line.Substring(20);
-                if (line.StartsWith("--- screen")) inScreen = true;
+                else if (line.StartsWith("--- screen")) inScreen = true;
                 else if (inScreen && line == "---") return screen.ToString();
                 else if (inScreen) screen.AppendLine(line);
             }

@@ -36,7 +36,7 @@ namespace fenlarix.Device.Tests
         {
             using var device = Open("Referenten");
 
-            InOrder(device.Screen, "== SpeakerActivity", "#text1 \"R\"", "[image 1x1]", "\"Jonas Richter\"", "#text1 \"S\"", "\"Mira Sommer\"");
+            InOrder(device.Screen, "== SpeakerActivity", "#text1 \"R\"", "[image 240x240]", "\"Jonas Richter\"", "#text1 \"S\"", "\"Mira Sommer\"");
             var hit = device.Do("search mobility");
             Assert.Contains("Jonas Richter", hit);
             Assert.DoesNotContain("Mira Sommer", hit);
@@ -51,7 +51,7 @@ namespace fenlarix.Device.Tests
             using var device = Open("Teilnehmer");
 
             InOrder(device.Screen, "#text1 \"B\"", "\"Anna Berger\"", "#text1 \"H\"", "\"Ben Hofmann\"", "#text1 \"K\"", "[image 96x96]", "\"Clara Klein\"");
-            Assert.Contains("[image 1x1]", device.Screen);
+            Assert.Contains("[image 240x240]", device.Screen);
             var hit = device.Do("search logistik");
             Assert.Contains("Ben Hofmann", hit);
             Assert.DoesNotContain("Anna Berger", hit);

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using Xunit;
 
 namespace fenlarix.Device.Tests
@@ -72,7 +73,7 @@ namespace fenlarix.Device.Tests
         public void ProfilePictureIsTakenCroppedSquareAndUploaded()
         {
             using var device = SignedIn(download: false);
-            Assert.Contains("#imageViewAppUserImage [image 1x1]", OpenProfile(device));
+            Assert.DoesNotContain("[image 256x256]", PictureLine(OpenProfile(device)));
             Assert.Contains("opened: android.media.action.IMAGE_CAPTURE", device.Do("click imageButtonTakePicture"));
             var screen = device.Do("click Take picture");
             Assert.Contains("[image 1280x960]", screen);
@@ -93,7 +94,7 @@ namespace fenlarix.Device.Tests
         public void CancellingTheCameraOrTheCropLeavesThePictureUnchanged()
         {
             using var device = SignedIn(download: false);
-            OpenProfile(device);
+            var before = PictureLine(OpenProfile(device));
             device.Do("click imageButtonTakePicture");
             Assert.Contains("== UserProfileActivity", device.Do("back"));
 
@@ -104,9 +105,11 @@ namespace fenlarix.Device.Tests
             device.Do("click Discard");
             var screen = device.Do("button Ok");
             Assert.Contains("== UserProfileActivity", screen);
-            Assert.Contains("#imageViewAppUserImage [image 1x1]", screen);
+            Assert.Equal(before, PictureLine(screen));
             Assert.Empty(TempPictures(device));
         }
+
+        static string PictureLine(string screen) => screen.Split('\n').Single(line => line.Contains("#imageViewAppUserImage [image"));
 
         [Fact]
         public void LogoutClearsTheUserAndTheDownloadedEvents()

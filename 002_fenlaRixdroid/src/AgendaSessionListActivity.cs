@@ -146,10 +146,8 @@ namespace fenlaRix.droid
             // _agendaPrepared stays unfiltered for later searches.
             var filteredAgendaTrack = _agendaPrepared.GetFilteredCopy(e.NewText).GetTrack(_trackToDisplayGuid);
 
-            // If no session of the track matches, the list keeps whatever it showed before.
-            if (filteredAgendaTrack != null) {
-                _agendaSessionListItemAdapter.SetSessionData(filteredAgendaTrack);
-            }
+            // If no session of the track matches, the list is emptied.
+            _agendaSessionListItemAdapter.SetSessionData(filteredAgendaTrack);
         }
 
         protected override void OnRestart()

@@ -71,9 +71,12 @@ namespace fenlaRix.droid
             return position >= 0 && position < _sessionViews.Count ? _sessionViews[position] : null;
         }
 
+        /// <summary>
+        /// A null track (no session matched a search) empties the list.
+        /// </summary>
         public void SetSessionData(AgendaTrack agendaTrack)
         {
-            _sessionViews = agendaTrack.SessionViews.OrderBy(x => x.Startdate).ToList();
+            _sessionViews = agendaTrack?.SessionViews.OrderBy(x => x.Startdate).ToList() ?? new List<SessionView>();
             _headerTitles = _sessionViews.Select(x => x.Startdate.ToShortTimeString()).ToList();
             _headerIds = _sessionViews.Select(x => x.Startdate.Ticks).ToList();
             NotifyDataSetChanged();

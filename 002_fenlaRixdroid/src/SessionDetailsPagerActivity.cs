@@ -155,6 +155,11 @@ namespace fenlaRix.droid
                 titles.Add(_eventView.Module_Evaluation_Title);
             }
 
+            if (_eventView.Module_ZM_QA && _eventView.Frontend_QandA_Opened)
+            {
+                titles.Add(_eventView.Module_QandA_Title);
+            }
+
             // live stream
             if (_eventView.Module_ZM_Live && _eventView.Frontend_Live_Opened)
             {

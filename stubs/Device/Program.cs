@@ -8,7 +8,7 @@ using Android.Content;
 
 static class Program
 {
-    const string Usage = "commands: click <key> | row [<list>] <n> | type <key> <text> | search <text> | button <text> | back | home | menu <id> | page <n>"
+    const string Usage = "commands: click <key> | row [<list>] <n> | type <key> <text> | search <text> | button <text> | back | home | menu <id> | page <n> | navigate <url>"
         + " | intent <uri or action> [key=value|key=\"value\" ...] | notification <id> | network on|off | wait [<ms>] | screen | quit";
 
     /// <summary>Args: the device data folder (else the DEVICE_DATA setting, else a folder in the temp folder).</summary>
@@ -71,6 +71,7 @@ static class Program
             case "home": Device.Home(); break;
             case "menu": Device.Menu(int.Parse(arg)); break;
             case "page": Device.Page(int.Parse(arg)); break;
+            case "navigate": Device.Navigate(arg); break;
             case "intent": Device.Deliver(ParseIntent(arg)); break;
             case "notification": Device.OpenNotification(int.Parse(arg)); break;
             case "network": Device.Network = arg == "on"; break;

@@ -14,7 +14,8 @@ namespace fenlarix.Device.Tests
     {
         readonly Process process;
 
-        public DeviceSession()
+        /// <summary>Without a backend URL the console starts its own backend stand-in.</summary>
+        public DeviceSession(string backendUrl = null)
         {
             DataFolder = Path.Combine(Path.GetTempPath(), "fenlarix-test-" + Guid.NewGuid());
             var info = new ProcessStartInfo("dotnet", $"\"{Path.Combine(AppContext.BaseDirectory, "Device.dll")}\" \"{DataFolder}\"")
@@ -25,6 +26,8 @@ namespace fenlarix.Device.Tests
             };
             info.Environment.Remove("FENLARIX_BACKEND_URL");
             info.Environment.Remove("FENLARIX_PROBE_URL");
+            if (backendUrl != null)
+                info.Environment["FENLARIX_BACKEND_URL"] = info.Environment["FENLARIX_PROBE_URL"] = backendUrl;
             process = Process.Start(info);
             Screen = ReadScreen();
         }

@@ -166,6 +166,10 @@ namespace Android.App
             pager.CurrentItem = index;
         });
 
+        /// <summary>The page in the first visible web view navigates to the URL (a link or a form followed there).</summary>
+        public static void Navigate(string url) => Input(() =>
+            (Roots().SelectMany(View.Walk).OfType<Webkit.WebView>().FirstOrDefault() ?? throw new InvalidOperationException("No web view")).Navigate(url));
+
         /// <summary>
         /// Delivers an intent from outside the app (a push, a deep link): to the receivers whose filter takes it,
         /// else to the activity it names or whose filter takes it.

@@ -35,7 +35,7 @@ namespace Android.Support.V4.View
             }
         }
 
-        /// <summary>Setting another page tells the listeners and PageSelected (the page itself is made when shown).</summary>
+        /// <summary>Setting another page makes it and its neighbours, then tells the listeners and PageSelected, as Android does.</summary>
         public int CurrentItem
         {
             get => _current;
@@ -44,6 +44,7 @@ namespace Android.Support.V4.View
                 int item = Math.Max(0, Math.Min(value, (_adapter?.Count ?? 1) - 1));
                 if (item == _current) return;
                 _current = item;
+                Populate();
                 foreach (var l in _listeners.ToList())
                 {
                     l.OnPageSelected(item);

@@ -38,6 +38,9 @@ namespace fenlarix.Device.Tests
             Screen = ReadScreen();
         }
 
+        /// <summary>A device on the backend of another (its <see cref="BackendUrl"/>).</summary>
+        public static DeviceSession OnBackend(string url) => new DeviceSession("FENLARIX_BACKEND_URL=" + url, "FENLARIX_PROBE_URL=" + url);
+
         public string DataFolder { get; }
 
         /// <summary>The address of the session's backend stand-in.</summary>

@@ -8,7 +8,7 @@ using Android.Content;
 
 static class Program
 {
-    const string Usage = "commands: click <key> | row [<list>] <n> | type <key> <text> | search <text> | button <text> | back | home | menu <id> | page <n>"
+    const string Usage = "commands: click <key> | row [<list>] <n> | swipe <n> left|right | type <key> <text> | search <text> | button <text> | back | home | menu <id> | page <n>"
         + " | intent <uri or action> [key=value|key=\"value\" ...] | notification <id> | network on|off | wait [<ms>] | screen | quit";
 
     /// <summary>Args: the device data folder (else the DEVICE_DATA setting, else a folder in the temp folder).</summary>
@@ -64,6 +64,7 @@ static class Program
                 if (words.Length == 2) Device.ClickRow(words[0], int.Parse(words[1]));
                 else Device.ClickRow(int.Parse(arg));
                 break;
+            case "swipe": Device.SwipeRow(int.Parse(words[0]), words.Length > 1 && words[1] == "left"); break;
             case "type": Device.Type(words[0], words.Length > 1 ? words[1] : ""); break;
             case "search": Device.Search(arg); break;
             case "button": Device.DialogButton(arg); break;

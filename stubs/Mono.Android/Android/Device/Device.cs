@@ -122,6 +122,13 @@ namespace Android.App
         /// <summary>Taps row n (from 0) of the list found by id name.</summary>
         public static void ClickRow(string listKey, int n) => Input(() => Row(Roots().Select(r => View.Find(r, listKey)).FirstOrDefault(v => v != null), n));
 
+        /// <summary>Swipes row n (from 0) of the first visible recycler view away to the left or the right.</summary>
+        public static void SwipeRow(int n, bool left) => Input(() =>
+        {
+            var list = Roots().SelectMany(View.Walk).OfType<Support.V7.Widget.RecyclerView>().FirstOrDefault() ?? throw new InvalidOperationException("No recycler view");
+            if (!list.SwipeRow(n, left ? Support.V7.Widget.Helper.ItemTouchHelper.Left : Support.V7.Widget.Helper.ItemTouchHelper.Right)) throw new InvalidOperationException("Row " + n + " does not swipe");
+        });
+
         /// <summary>Types the text into the edit view found by id name or text.</summary>
         public static void Type(string key, string text) => Input(() =>
         {
@@ -373,6 +380,7 @@ namespace Android.App
             a.State = Activity.States.Destroyed;
             a.OnDestroy();
             Dialogs.RemoveAll(d => d.Context == a);
+            Support.Design.Widget.Snackbar.Detached(a);
         }
 
         /// <summary>Removes a finished activity after the current work: its result goes to the caller, the one below it comes back.</summary>

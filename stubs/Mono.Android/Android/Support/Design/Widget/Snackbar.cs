@@ -71,6 +71,12 @@ namespace Android.Support.Design.Widget
             new Handler(Looper.MainLooper).PostDelayed(() => Dismiss(Callback.DismissEventTimeout), _duration == LengthShort ? 1500 : 2750);
         }
 
+        /// <summary>The activity's window goes away: a snackbar shown in it is dismissed as Android does when its view is detached.</summary>
+        internal static void Detached(Content.Context activity)
+        {
+            if (shown?._parent.Context == activity) shown.Dismiss(Callback.DismissEventManual);
+        }
+
         void Dismiss(int dismissEvent)
         {
             if (!_showing) return;
@@ -84,6 +90,7 @@ namespace Android.Support.Design.Widget
         {
             public const int DismissEventAction = 1;
             public const int DismissEventTimeout = 2;
+            public const int DismissEventManual = 3;
             public const int DismissEventConsecutive = 4;
 
             public virtual void OnDismissed(Snackbar transientBottomBar, int e)

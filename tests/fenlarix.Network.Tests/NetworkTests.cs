@@ -193,7 +193,7 @@ namespace fenlarix.Network.Tests
             var sessions = await new SessionManager(conn).GetSessionListTaskAsync(files, ev);
             Assert.Equal(2, sessions.Single(s => s.Title == "Panel: last mile").Speakers.Count);
             Assert.Equal(2, sessions.Select(s => s.Startdate.Date).Distinct().Count());
-            Assert.Equal(2, (await new DocumentManager(conn).GetDocumentList(files, ev)).Count);
+            Assert.Equal(3, (await new DocumentManager(conn).GetDocumentList(files, ev)).Count);
             Assert.Equal(2, (await new NewsManager(conn).GetNewsList(ev)).Count);
         }
 

@@ -14,8 +14,10 @@ namespace fenlarix.Device.Tests
     {
         readonly Process process;
 
-        public DeviceSession()
+        /// <summary>Starts the device with its own backend, or with the one at <paramref name="backendUrl"/>.</summary>
+        public DeviceSession(string backendUrl = null)
         {
+            BackendUrl = backendUrl;
             DataFolder = Path.Combine(Path.GetTempPath(), "fenlarix-test-" + Guid.NewGuid());
             var info = new ProcessStartInfo("dotnet", $"\"{Path.Combine(AppContext.BaseDirectory, "Device.dll")}\" \"{DataFolder}\"")
             {
@@ -25,11 +27,16 @@ namespace fenlarix.Device.Tests
             };
             info.Environment.Remove("FENLARIX_BACKEND_URL");
             info.Environment.Remove("FENLARIX_PROBE_URL");
+            if (backendUrl != null)
+                info.Environment["FENLARIX_BACKEND_URL"] = info.Environment["FENLARIX_PROBE_URL"] = backendUrl;
             process = Process.Start(info);
             Screen = ReadScreen();
         }
 
         public string DataFolder { get; }
+
+        /// <summary>The backend the device uses (the console prints the one it starts).</summary>
+        public string BackendUrl { get; private set; }
 
         /// <summary>The last screen the device printed.</summary>
         public string Screen { get; private set; }
@@ -47,7 +54,8 @@ namespace fenlarix.Device.Tests
             bool inScreen = false;
             for (string line; (line = process.StandardOutput.ReadLine()) != null;)
             {
-                if (line.StartsWith("--- screen")) inScreen = true;
+                if (line.StartsWith("backend stand-in on ")) BackendUrl = line.Substring(20);
+                else if (line.StartsWith("--- screen")) inScreen = true;
                 else if (inScreen && line == "---") return screen.ToString();
                 else if (inScreen) screen.AppendLine(line);
             }

@@ -116,13 +116,12 @@ namespace fenlaRix.droid
 			// The list is hidden until the history arrives; the timeout below shows it anyway
 			// after 5000 ms if no history comes.
 			ShowLoading();
-			UpdateChatData();
 			StartRefreshingAnimationTimeoutHandler();
 		}
 
 		/// <summary>
 		/// The handlers are attached on start and removed on stop, so they run only while the
-		/// screen is visible.
+		/// screen is visible; the history is requested after them, so its reply is not missed.
 		/// </summary>
 		protected override void OnStart()
 		{
@@ -130,16 +129,16 @@ namespace fenlaRix.droid
 			_chatHelper.RegisterActivity(this);
 			_chatHelper.Manager.HistoryReceived += Manager_HistoryReceived;
 			_chatHelper.Manager.ChannelGotNewMessage += Manager_ChannelGotNewMessage;
+			UpdateChatData();
 		}
 
 		/// <summary>
-		/// Coming back from the stopped state reloads the history, because events were not received
-		/// while stopped.
+		/// Coming back from the stopped state reloads the history (in OnStart), because events were
+		/// not received while stopped.
 		/// </summary>
 		protected override void OnRestart()
 		{
 			base.OnRestart();
-			UpdateChatData();
 		}
 
 		protected override void OnStop()

@@ -12,6 +12,8 @@ namespace StickyListHeaders
     public partial class StickyListHeadersListView : ListView
     {
         readonly Dictionary<long, View> _headers = new Dictionary<long, View>();
+        readonly Dictionary<int, View> _above = new Dictionary<int, View>();
+        int _generation = -1;
 
         public StickyListHeadersListView(Context context) : base(context)
         {
@@ -21,16 +23,22 @@ namespace StickyListHeaders
         {
         }
 
-        /// <summary>The header view above the adapter row, or null when the row continues the group before it.</summary>
+        /// <summary>The header view above the adapter row, or null when the row continues the group before it; asked for again only after a data change, as the rows.</summary>
         View HeaderAbove(int position)
         {
             if (!(Adapter is IStickyListHeadersAdapter adapter) || position < 0 || position >= adapter.Count) return null;
+            if (Sync() != _generation)
+            {
+                _above.Clear();
+                _generation = Generation;
+            }
+            if (_above.TryGetValue(position, out var shown)) return shown;
             long id = adapter.GetHeaderId(position);
-            if (position > 0 && adapter.GetHeaderId(position - 1) == id) return null;
+            if (position > 0 && adapter.GetHeaderId(position - 1) == id) return _above[position] = null;
             _headers.TryGetValue(id, out var old);
             var header = adapter.GetHeaderView(position, old, this);
             if (header != null) _headers[id] = header;
-            return header;
+            return _above[position] = header;
         }
 
         internal override IEnumerable<View> Shown() => base.Shown().SelectMany((row, i) => new[] { HeaderAbove(i - Headers.Count), row }).Where(v => v != null);

@@ -70,8 +70,9 @@ namespace Android.App
         }
 
         /// <summary>
-        /// Waits until the UI looper has no work queued and no app work (async void methods, services, AsyncTasks) is pending,
-        /// or what is pending has been quiet for 2 s with no HTTP request under way (it waits on a timer); false on timeout.
+        /// Waits until the UI looper has no work due, no background work runs, no app HTTP request is open (the chat's long
+        /// poll aside) and no app work (async void methods, services, AsyncTasks) is pending, or what is pending has been
+        /// quiet for 2 s (it waits on a timer); false on timeout.
         /// </summary>
         /// <remarks>
         /// Then a layout pass runs (lists get their rows, pagers their pages, as Android lays out the screen); if that started work, it waits again.

@@ -13,12 +13,13 @@ namespace Android.OS
 
         public AsyncTask Execute(params Java.Lang.Object[] @params)
         {
-            Looper.MainLooper.OperationStarted();
+            var context = Looper.MainLooper.Context;
+            context.OperationStarted();
             Looper.LooperContext.Background(() =>
             {
                 Java.Lang.Object result = null;
                 try { result = DoInBackground(@params); }
-                finally { Looper.MainLooper.Post(() => { try { OnPostExecute(result); } finally { Looper.MainLooper.OperationCompleted(); } }); }
+                finally { Looper.MainLooper.Post(() => { try { OnPostExecute(result); } finally { context.OperationCompleted(); } }); }
             });
             return this;
         }

@@ -16,19 +16,28 @@ namespace Android.OS
         readonly HttpWatch _http;
         Thread _thread;
         bool _busy;
-        int _operations;
+        LooperContext _ui;
+        List<LooperContext> _recent;
         long _lastActivity;
         long _steps;
 
         /// <summary>How long pending app work must stay quiet (no UI work, no HTTP traffic) to count as waiting on a timer.</summary>
         const int Settle = 2000;
 
-        internal SynchronizationContext Context { get; }
+        /// <summary>The UI thread's context for the work started from now on: a new one each time the device is idle, so the work started before (then waiting on a timer) is told apart.</summary>
+        internal SynchronizationContext Context => _ui;
 
         Looper()
         {
-            Context = new LooperContext(this, false);
             _http = new HttpWatch(this);
+            Renew();
+        }
+
+        /// <summary>New contexts (the UI thread's, then those of background work started) for the work from now on.</summary>
+        void Renew()
+        {
+            _ui = new LooperContext(this, false);
+            _recent = new List<LooperContext> { _ui };
         }
 
         void Touch() => Volatile.Write(ref _lastActivity, _clock.ElapsedMilliseconds);
@@ -71,24 +80,25 @@ namespace Android.OS
             return result;
         }
 
-        /// <summary>Counts app work still running (async void methods, background tasks), so the device can wait for it.</summary>
-        internal void OperationStarted()
+        /// <summary>App work (async void methods, background tasks) started under one of the looper's contexts, which counts it.</summary>
+        void OperationStarted()
         {
-            Interlocked.Increment(ref _operations);
             Interlocked.Increment(ref _steps);
             Touch();
         }
 
-        internal void OperationCompleted()
+        void OperationCompleted()
         {
-            Interlocked.Decrement(ref _operations);
             Touch();
             lock (_gate) Monitor.PulseAll(_gate);
         }
 
         /// <summary>
-        /// Waits until no work is due or runs, and no counted operation is pending, or those pending have been quiet for
-        /// <see cref="Settle"/> ms with no young HTTP request open (they wait on timers, such as a 30 s progress timeout); false on timeout.
+        /// Waits until no work is due or runs on the UI thread, none runs or waits on the thread pool, no app HTTP request is
+        /// open (the chat service's long poll aside), and no operation started since the last idle point is pending, or those
+        /// pending have been quiet for <see cref="Settle"/> ms (they wait on a timer, such as a 30 s progress timeout); false on timeout.
+        /// Work posted for later (a delayed post, a timer) is not work in progress: operations still pending at an idle point
+        /// do not hold the device again.
         /// </summary>
         internal bool WaitIdle(int timeoutMillis)
         {
@@ -98,20 +108,32 @@ namespace Android.OS
                 while (true)
                 {
                     long now = _clock.ElapsedMilliseconds;
-                    bool quiet = now - Volatile.Read(ref _lastActivity) >= Settle && _http.Quiet(now);
-                    if (!_busy && (_queue.Count == 0 || _queue[0].Due > now) && (Volatile.Read(ref _operations) == 0 || quiet)) return true;
+                    bool quiet = _recent.TrueForAll(c => c.Pending == 0) || now - Volatile.Read(ref _lastActivity) >= Settle;
+                    if (!_busy && (_queue.Count == 0 || _queue[0].Due > now) && quiet && _http.Idle && PoolIdle())
+                    {
+                        Renew();
+                        return true;
+                    }
                     if (now >= end) return false;
                     Monitor.Wait(_gate, (int)Math.Min(50, end - now));
                 }
             }
         }
 
+        /// <summary>No thread-pool thread runs work and none is queued (background tasks, their continuations, the in-process backend).</summary>
+        static bool PoolIdle()
+        {
+            ThreadPool.GetAvailableThreads(out int available, out _);
+            ThreadPool.GetMaxThreads(out int max, out _);
+            return available == max && ThreadPool.PendingWorkItemCount == 0;
+        }
+
         void Loop()
         {
-            SynchronizationContext.SetSynchronizationContext(Context);
             while (true)
             {
                 Action work;
+                LooperContext context;
                 lock (_gate)
                 {
                     _busy = false;
@@ -120,8 +142,10 @@ namespace Android.OS
                         Monitor.Wait(_gate, _queue.Count == 0 ? Timeout.Infinite : (int)Math.Max(1, _queue[0].Due - _clock.ElapsedMilliseconds));
                     work = _queue[0].Work;
                     _queue.RemoveAt(0);
+                    context = _ui;
                     _busy = true;
                 }
+                SynchronizationContext.SetSynchronizationContext(context);
                 try { work(); }
                 catch (Exception e) { Android.App.Device.Crash(e); }
                 Interlocked.Increment(ref _steps);
@@ -129,20 +153,20 @@ namespace Android.OS
             }
         }
 
-        /// <summary>Counts the app's HTTP requests in flight (HttpClient's events), so waiting for a response is not taken for quiet.</summary>
+        /// <summary>Counts the app's HTTP requests in flight (HttpClient's events), so waiting for a response is not taken for quiet; the chat service's long poll (its subscribe call) is not counted.</summary>
         sealed class HttpWatch : System.Diagnostics.Tracing.EventListener
         {
+            /// <summary>Whether the request of this flow is a long poll: HttpClient writes its start and stop events in one async method.</summary>
+            static readonly AsyncLocal<bool> LongPoll = new AsyncLocal<bool>();
             readonly Looper _looper;
             int _open;
-            long _last;
 
             internal HttpWatch(Looper looper)
             {
                 _looper = looper;
             }
 
-            /// <summary>No request open, or the last HTTP event is 10 s old (a long poll).</summary>
-            internal bool Quiet(long now) => Volatile.Read(ref _open) <= 0 || now - Volatile.Read(ref _last) >= 10000;
+            internal bool Idle => Volatile.Read(ref _open) <= 0;
 
             protected override void OnEventSourceCreated(System.Diagnostics.Tracing.EventSource source)
             {
@@ -152,9 +176,12 @@ namespace Android.OS
             protected override void OnEventWritten(System.Diagnostics.Tracing.EventWrittenEventArgs e)
             {
                 if (_looper == null) return;
-                if (e.EventName == "RequestStart") Interlocked.Increment(ref _open);
-                else if (e.EventName == "RequestStop") Interlocked.Decrement(ref _open);
-                Volatile.Write(ref _last, _looper._clock.ElapsedMilliseconds);
+                if (e.EventName == "RequestStart")
+                {
+                    LongPoll.Value = e.Payload[e.PayloadNames.IndexOf("pathAndQuery")] is string path && path.Contains("/subscribe?");
+                    if (!LongPoll.Value) Interlocked.Increment(ref _open);
+                }
+                else if (e.EventName == "RequestStop" && !LongPoll.Value) Interlocked.Decrement(ref _open);
                 _looper.Touch();
             }
         }
@@ -167,12 +194,16 @@ namespace Android.OS
         {
             readonly Looper _looper;
             readonly bool _background;
+            int _pending;
 
             internal LooperContext(Looper looper, bool background)
             {
                 _looper = looper;
                 _background = background;
             }
+
+            /// <summary>The operations started under this context and not completed yet.</summary>
+            internal int Pending => Volatile.Read(ref _pending);
 
             public override void Post(SendOrPostCallback d, object state)
             {
@@ -181,15 +212,23 @@ namespace Android.OS
                     _looper.Post(() => d(state));
                     return;
                 }
-                _looper.OperationStarted();
+                OperationStarted();
                 ThreadPool.QueueUserWorkItem(_ => RunInBackground(() => d(state)));
             }
 
             public override void Send(SendOrPostCallback d, object state) => d(state);
 
-            public override void OperationStarted() => _looper.OperationStarted();
+            public override void OperationStarted()
+            {
+                Interlocked.Increment(ref _pending);
+                _looper.OperationStarted();
+            }
 
-            public override void OperationCompleted() => _looper.OperationCompleted();
+            public override void OperationCompleted()
+            {
+                Interlocked.Decrement(ref _pending);
+                _looper.OperationCompleted();
+            }
 
             public override SynchronizationContext CreateCopy() => this;
 
@@ -202,14 +241,16 @@ namespace Android.OS
                 finally
                 {
                     SetSynchronizationContext(previous);
-                    _looper.OperationCompleted();
+                    OperationCompleted();
                 }
             }
 
             /// <summary>Runs work on a worker thread as counted app work (services, AsyncTask).</summary>
             internal static void Background(Action work)
             {
-                new LooperContext(MainLooper, true).Post(_ => work(), null);
+                var context = new LooperContext(MainLooper, true);
+                lock (MainLooper._gate) MainLooper._recent.Add(context);
+                context.Post(_ => work(), null);
             }
         }
     }

@@ -1,4 +1,4 @@
-// Stand-in for Android's adapter views (AdapterView, ListView, GridView): rows come from the adapter when shown or clicked; a row click raises ItemClick.
+// Stand-in for Android's adapter views (AdapterView, ListView, GridView): rows come from the adapter when first shown and again after a data change; a row click raises ItemClick.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -18,6 +18,8 @@ namespace Android.Widget
 
         IListAdapter _adapter;
         readonly Dictionary<int, (int Type, View View)> _rows = new Dictionary<int, (int, View)>();
+        readonly HashSet<int> _bound = new HashSet<int>();
+        int _changes, _count;
         internal readonly List<View> Headers = new List<View>(), Footers = new List<View>();
 
         protected AdapterView(Context context) : base(context)
@@ -35,7 +37,26 @@ namespace Android.Widget
             {
                 _adapter = value;
                 _rows.Clear();
+                _bound.Clear();
+                Generation++;
             }
+        }
+
+        /// <summary>Changes each time the rows are dropped (new adapter, data change, other row count), so views kept beside them (sticky headers) are dropped too.</summary>
+        internal int Generation { get; private set; }
+
+        /// <summary>After NotifyDataSetChanged or with another row count, the rows shown are asked for again; until then they stay as they are, as on Android.</summary>
+        internal int Sync()
+        {
+            int changes = (Adapter as BaseAdapter)?.Changes ?? 0, count = Adapter?.Count ?? 0;
+            if (changes != _changes || count != _count)
+            {
+                _changes = changes;
+                _count = count;
+                _bound.Clear();
+                Generation++;
+            }
+            return Generation;
         }
 
         /// <summary>Rows with header and footer views.</summary>
@@ -47,12 +68,14 @@ namespace Android.Widget
 
         public void SetOnItemClickListener(IOnItemClickListener listener) => OnItemClickListener = listener;
 
-        /// <summary>The row view at the position (headers first, then the adapter's rows, then footers); adapter rows are asked for again, reusing the last view of the same type.</summary>
+        /// <summary>The row view at the position (headers first, then the adapter's rows, then footers); an adapter row not asked for since the last change is asked for, reusing the last view of the same type.</summary>
         internal View Row(int position)
         {
             if (position < Headers.Count) return Headers[position];
             int p = position - Headers.Count, n = Adapter?.Count ?? 0;
             if (p >= n) return Footers[p - n];
+            Sync();
+            if (_bound.Contains(p)) return _rows[p].View;
             int type = Adapter.GetItemViewType(p);
             var old = _rows.TryGetValue(p, out var row) && row.Type == type ? row.View : null;
             var view = Adapter.GetView(p, old, this);
@@ -62,6 +85,7 @@ namespace Android.Widget
                 view.parent = this;
             }
             _rows[p] = (type, view);
+            _bound.Add(p);
             return view;
         }
 

@@ -36,10 +36,10 @@ namespace Android.Widget
 
         public virtual bool IsEnabled(int position) => true;
 
-        /// <summary>Lists ask the adapter again each time they are shown, so there is no one to tell.</summary>
-        public void NotifyDataSetChanged()
-        {
-        }
+        /// <summary>How often the data changed: lists showing the adapter ask it for their rows again.</summary>
+        internal int Changes { get; private set; }
+
+        public void NotifyDataSetChanged() => Changes++;
     }
 
     public abstract partial class BaseAdapter<T> : BaseAdapter

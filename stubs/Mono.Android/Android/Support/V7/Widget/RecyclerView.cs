@@ -1,4 +1,4 @@
-// Stand-in for the support library's RecyclerView: rows come from the adapter (view holders created, then bound) when shown or clicked.
+// Stand-in for the support library's RecyclerView: rows come from the adapter (view holders created, then bound) when first shown and again after a data change.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,6 +14,8 @@ namespace Android.Support.V7.Widget
     {
         Adapter _adapter;
         readonly Dictionary<int, ViewHolder> _holders = new Dictionary<int, ViewHolder>();
+        readonly HashSet<int> _bound = new HashSet<int>();
+        int _changes, _count;
 
         public RecyclerView(Context context) : base(context)
         {
@@ -33,13 +35,21 @@ namespace Android.Support.V7.Widget
         {
             _adapter = adapter;
             _holders.Clear();
+            _bound.Clear();
         }
 
         int Count => _adapter?.ItemCount ?? 0;
 
-        /// <summary>The bound view holder for the position, reusing the last one of the same view type.</summary>
+        /// <summary>The bound view holder for the position; one not bound since the last data change (or row count) is bound again, reusing the last one of the same view type.</summary>
         internal ViewHolder Row(int position)
         {
+            if (_adapter.Changes != _changes || Count != _count)
+            {
+                _changes = _adapter.Changes;
+                _count = Count;
+                _bound.Clear();
+            }
+            if (_bound.Contains(position)) return _holders[position];
             int type = _adapter.GetItemViewType(position);
             if (!_holders.TryGetValue(position, out var holder) || holder.ItemViewType != type)
             {
@@ -51,6 +61,7 @@ namespace Android.Support.V7.Widget
             }
             holder.AdapterPosition = position;
             _adapter.OnBindViewHolder(holder, position);
+            _bound.Add(position);
             return holder;
         }
 
@@ -86,10 +97,10 @@ namespace Android.Support.V7.Widget
 
             public abstract void OnBindViewHolder(ViewHolder holder, int position);
 
-            /// <summary>The recycler view binds its rows again each time they are shown, so there is no one to tell.</summary>
-            public void NotifyDataSetChanged()
-            {
-            }
+            /// <summary>How often the data changed: the recycler view binds its rows again.</summary>
+            internal int Changes { get; private set; }
+
+            public void NotifyDataSetChanged() => Changes++;
         }
 
         public abstract partial class ViewHolder : Java.Lang.Object

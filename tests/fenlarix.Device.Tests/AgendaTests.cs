@@ -13,9 +13,7 @@ namespace fenlarix.Device.Tests
         /// <summary>Downloads the Sample Conference and opens its tile menu.</summary>
         static void OpenConference(DeviceSession device)
         {
-            device.Do("row 1");
-            device.Do("button Herunterladen");
-            Assert.Contains("== EventMenuActivity", device.Do("click Weiter"));
+            Assert.Contains("== EventMenuActivity", device.DownloadSampleConference());
         }
 
         static void AssertInOrder(string screen, params string[] parts)

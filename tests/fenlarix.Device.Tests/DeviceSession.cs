@@ -41,6 +41,23 @@ namespace fenlarix.Device.Tests
         /// <summary>A device on the backend of another (its <see cref="BackendUrl"/>).</summary>
         public static DeviceSession OnBackend(string url) => new DeviceSession("FENLARIX_BACKEND_URL=" + url, "FENLARIX_PROBE_URL=" + url);
 
+        /// <summary>A new device that has downloaded Sample Conference 2026, on the screen behind the tile given (else on its event home).</summary>
+        public static DeviceSession WithSampleConference(string tile = null)
+        {
+            var device = new DeviceSession();
+            device.DownloadSampleConference();
+            if (tile != null) device.Do("click " + tile);
+            return device;
+        }
+
+        /// <summary>Downloads Sample Conference 2026 from the event list; returns its event home.</summary>
+        public string DownloadSampleConference()
+        {
+            Do("row 1");
+            Do("button Herunterladen");
+            return Do("click Weiter");
+        }
+
         public string DataFolder { get; }
 
         /// <summary>The address of the session's backend stand-in.</summary>

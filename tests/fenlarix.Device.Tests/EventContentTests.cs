@@ -6,21 +6,10 @@ namespace fenlarix.Device.Tests
     /// <summary>Documents, locations, information, news and the twitter wall of a downloaded event.</summary>
     public class EventContentTests
     {
-        /// <summary>A new device with Sample Conference 2026 downloaded, on the screen behind the tile given (else on the event's menu).</summary>
-        static DeviceSession OpenEvent(string tile = null)
-        {
-            var device = new DeviceSession();
-            device.Do("click Sample Conference 2026");
-            device.Do("button Herunterladen");
-            device.Do("click Weiter");
-            if (tile != null) device.Do("click " + tile);
-            return device;
-        }
-
         [Fact]
         public void DocumentsOpenInTheViewerOrThePlayer()
         {
-            using var device = OpenEvent("Dokumente");
+            using var device = DeviceSession.WithSampleConference("Dokumente");
             Assert.Contains("Größe: 69 B", device.Screen);
             Assert.Contains("Größe: 1,5 MB", device.Screen);
             Assert.Contains("1 row", device.Do("search work"));
@@ -39,7 +28,7 @@ namespace fenlarix.Device.Tests
         [Fact]
         public void LocationsShowTheirMapAndZoomIt()
         {
-            using var device = OpenEvent("Lageplan");
+            using var device = DeviceSession.WithSampleConference("Lageplan");
             Assert.Matches("(?s)\"Congress Centre\".*\"Exhibition Hall\"", device.Screen);
             Assert.Contains("1 row", device.Do("search hall"));
 
@@ -54,7 +43,7 @@ namespace fenlarix.Device.Tests
         [Fact]
         public void InformationShowsTheEventsPage()
         {
-            using var device = OpenEvent("Informationen");
+            using var device = DeviceSession.WithSampleConference("Informationen");
             Assert.Contains("WebView #webView_Information", device.Screen);
             Assert.Contains("Registration opens at 8:00 in the foyer.", device.Screen);
         }
@@ -62,7 +51,7 @@ namespace fenlarix.Device.Tests
         [Fact]
         public void NewsSwipedAwayCanBeUndoneElseStaysRemoved()
         {
-            using var device = OpenEvent("News");
+            using var device = DeviceSession.WithSampleConference("News");
             Assert.Matches("(?s)\"Programme online\".*\"Room change\"", device.Screen);
             Assert.Contains("1 row", device.Do("search room"));
             device.Do("search ");
@@ -89,7 +78,7 @@ namespace fenlarix.Device.Tests
         [Fact]
         public void TwitterWallRetriesWithoutNetworkAndOpensProfiles()
         {
-            using var device = OpenEvent();
+            using var device = DeviceSession.WithSampleConference();
             device.Do("network off");
             var offline = device.Do("click imageViewTwitter");
             Assert.Contains("Bitte überprüfen Sie ihre Internetverbindung.", offline);

@@ -24,14 +24,6 @@ namespace fenlarix.Device.Tests
     /// </summary>
     public class EventHomeTests
     {
-        /// <summary>Downloads Sample Conference from the event list; returns the event home.</summary>
-        static string Download(DeviceSession device)
-        {
-            device.Do("row 1");
-            device.Do("button Herunterladen");
-            return device.Do("click Weiter");
-        }
-
         static HttpClient Client(string user, string password)
         {
             var http = new HttpClient();
@@ -90,7 +82,7 @@ namespace fenlarix.Device.Tests
         {
             using var device = new DeviceSession();
 
-            Assert.Contains("#gridEventMenuTile 15 rows", Download(device));
+            Assert.Contains("#gridEventMenuTile 15 rows", device.DownloadSampleConference());
             foreach (var (tile, screen) in new[] { (1, "== AgendaTrackListActvity"), (4, "InteractiveV2?clientid=0a000000-0000-0000-0000-000000000000"), (14, "#TextViewEmptyMessage") })
             {
                 Assert.Contains(screen, device.Do("row gridEventMenuTile " + tile));
@@ -103,7 +95,7 @@ namespace fenlarix.Device.Tests
         public async Task AChangeByAnotherUserIsFoundAndTheUpdateScreenBringsItsPicture()
         {
             using var device = new DeviceSession();
-            Download(device);
+            device.DownloadSampleConference();
 
             var picture = new MemoryStream();
             Bitmap.CreateBitmap(40, 30, Bitmap.Config.Argb8888).Compress(Bitmap.CompressFormat.Jpeg, 90, picture);

@@ -10,20 +10,6 @@ namespace fenlarix.Device.Tests
     /// <summary>Speakers, participants, connect, exhibitors and sponsors of the downloaded sample conference.</summary>
     public class PeopleAndPartnersTests
     {
-        /// <summary>A device that has downloaded the sample conference and opened the tile.</summary>
-        static DeviceSession Open(string tile)
-        {
-            var device = new DeviceSession();
-            device.Do("row 1");
-            device.Do("button Herunterladen");
-            device.Do("wait");
-            device.Do("click Weiter");
-            device.Do("wait");
-            device.Do("click " + tile);
-            device.Do("wait");
-            return device;
-        }
-
         static void InOrder(string screen, params string[] texts)
         {
             var at = texts.Select(t => screen.IndexOf(t)).ToList();
@@ -34,7 +20,7 @@ namespace fenlarix.Device.Tests
         [Fact]
         public void SpeakersShowUnderLetterHeadersSearchAndOpenTheConnectDialog()
         {
-            using var device = Open("Referenten");
+            using var device = DeviceSession.WithSampleConference("Referenten");
 
             InOrder(device.Screen, "== SpeakerActivity", "#text1 \"R\"", "[image 240x240]", "\"Jonas Richter\"", "#text1 \"S\"", "\"Mira Sommer\"");
             var hit = device.Do("search mobility");
@@ -48,7 +34,7 @@ namespace fenlarix.Device.Tests
         [Fact]
         public void ParticipantsAreSortedByLastNameAndAHiddenPictureShowsThePlaceholder()
         {
-            using var device = Open("Teilnehmer");
+            using var device = DeviceSession.WithSampleConference("Teilnehmer");
 
             InOrder(device.Screen, "#text1 \"B\"", "\"Anna Berger\"", "#text1 \"H\"", "\"Ben Hofmann\"", "#text1 \"K\"", "[image 96x96]", "\"Clara Klein\"");
             Assert.Contains("[image 240x240]", device.Screen);
@@ -60,7 +46,7 @@ namespace fenlarix.Device.Tests
         [Fact]
         public void ConnectOffersChatMailAndProfilesAndOpensThem()
         {
-            using var device = Open("Referenten");
+            using var device = DeviceSession.WithSampleConference("Referenten");
 
             InOrder(device.Do("row 0"), "\"Chat starten\"", "\"Twitter\"", "\"Linked In\"", "\"Email\"", "\"Cancel\"");
             Assert.Contains("opened: mailto:richter@events.example", device.Do("click Email"));
@@ -77,7 +63,7 @@ namespace fenlarix.Device.Tests
         [Fact]
         public void ExhibitorsShowStandsSearchAndDetailsOpenTheWebsite()
         {
-            using var device = Open("Aussteller");
+            using var device = DeviceSession.WithSampleConference("Aussteller");
 
             InOrder(device.Screen, "\"Elbe Print\"", "\"Stand: B2\"", "\"Nordlicht Software\"", "\"Stand: A4\"");
             var hit = device.Do("search nordlicht");
@@ -90,7 +76,7 @@ namespace fenlarix.Device.Tests
         [Fact]
         public void SponsorsSearchAndTheWebsiteOpensTheirPage()
         {
-            using var device = Open("Sponsoren");
+            using var device = DeviceSession.WithSampleConference("Sponsoren");
 
             InOrder(device.Screen, "\"Sachsenbank\"", "\"Markt 1, Leipzig\"", "\"Mitteldeutsche Bahn\"");
             var hit = device.Do("search bahn");

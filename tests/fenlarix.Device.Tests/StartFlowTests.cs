@@ -107,10 +107,7 @@ namespace fenlarix.Device.Tests
         [Fact]
         public void EmptyStateShowsItsMessage()
         {
-            using var device = new DeviceSession();
-            device.Do("row 1");
-            device.Do("button Herunterladen");
-            device.Do("click Weiter");
+            using var device = DeviceSession.WithSampleConference();
 
             Assert.Contains("Für diese Veranstaltung wurde noch kein Live-Inhalt angegeben.", device.Do("click Live"));
         }

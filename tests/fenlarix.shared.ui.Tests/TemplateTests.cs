@@ -46,12 +46,38 @@ namespace fenlarix.shared.ui.Tests
             Assert.Contains("<div class=\"C2 T2\">Hall A</div>", days[1]);
             Assert.Contains("<div class=\"C2 T2\">Hall B</div>", days[1]);
             Assert.Contains("<div class=\"C2 T2\">Lab</div>", days[2]);
-            // 09:00 to 10:55 on the first day (the hour of the last start included), 14:00 to 14:55 on the second.
+            // 09:00 to 10:55 on the first day (the hour of the last end included), 14:00 to 14:55 on the second.
             Assert.Equal(24, Regex.Matches(days[1], "<tr class=\"row_").Count);
             Assert.Equal(12, Regex.Matches(days[2], "<tr class=\"row_").Count);
             Assert.Matches("rowspan=\"12\"[^>]*>\\s*<div[^>]*>\\s*<strong class=\"T3 sessionTitle\">Opening<", days[1]);
             Assert.Matches("rowspan=\"3\"[^>]*>\\s*<div[^>]*>\\s*<strong class=\"T3 sessionTitle\">Late talk<", days[1]);
             Assert.Matches("rowspan=\"4\"[^>]*>\\s*<div[^>]*>\\s*<strong class=\"T3 sessionTitle\">Closing<", days[2]);
+        }
+
+        [Fact]
+        public void AgendaGridReachesTheLatestEndAndKeepsItsRowsOnTheFiveMinuteRaster()
+        {
+            var a = new TrackView { id = Guid.NewGuid(), Name = "Hall A", Day = Day, OrderLeftToRight = 0 };
+            var b = new TrackView { id = Guid.NewGuid(), Name = "Hall B", Day = Day, OrderLeftToRight = 1 };
+            var ev = new EventView { id = Guid.NewGuid(), Startdate = Day, Enddate = Day };
+            var agenda = new Agenda
+            {
+                Event = ev, Start = Day, End = Day, Tracks = new List<TrackView> { a, b },
+                Sessions = new List<SessionView> { Session("Welcome", 9.2, 9.25, a), Session("Early talk", 9 + 1.0 / 3, 9.5, b), Session("Workshop", 10.5, 12, a) }
+            };
+
+            var html = new AgendaView { Model = new AgendaViewModel { _event = ev, _agenda = agenda } }.GenerateString();
+            var rows = Regex.Split(html, "<tr class=\"row_").Skip(1).ToArray();
+
+            // The first hour starts at 09:10, the five-minute mark before 09:12; rows run to 12:55, the hour in which the workshop ends.
+            Assert.Equal(10 + 36, rows.Length);
+            Assert.Contains("<time>09:15</time>", rows[1]);
+            Assert.Contains("<strong class=\"T3 sessionTitle\">Early talk<", rows[2]);
+            // The workshop starts at row 10:30 and its 18 rows end inside the table.
+            var workshop = Array.FindIndex(rows, row => row.Contains("sessionTitle\">Workshop<"));
+            Assert.Equal(10 + 6, workshop);
+            Assert.Contains("rowspan=\"18\"", rows[workshop]);
+            Assert.True(workshop + 18 <= rows.Length);
         }
 
         [Fact]

@@ -125,8 +125,8 @@ namespace fenlarix.shared.BusinessLayer.FatEntities
                         int val = 0;
                         try {
  	                        val = Sessions.Where(item => item.Startdate.Day == day.Day).Min(item => item.Startdate).Minute;
-                            // Adds the remainder rather than rounding: 12 becomes 14, 55 stays 55.
-                            val = val + (val % 5);
+                            // Rounds down to the five-minute mark: 12 becomes 10, 55 stays 55.
+                            val = val - (val % 5);
  	                        if (val > 60)
  	                            val = 60;
  	                        
@@ -155,9 +155,9 @@ namespace fenlarix.shared.BusinessLayer.FatEntities
                     {
                         int val = 12;
                         try {
- 	                        // Uses the latest start hour, not end hour; no sessions that day
+ 	                        // The hour in which the day's last session ends; no sessions that day
  	                        // leaves 12.
- 	                        val = Sessions.Where(item => item.Startdate.Day == day.Day).Max(item => item.Startdate.Hour);
+ 	                        val = Sessions.Where(item => item.Startdate.Day == day.Day).Max(item => item.Enddate.Hour);
                         }
                         // ReSharper disable once EmptyGeneralCatchClause
                         catch (Exception)

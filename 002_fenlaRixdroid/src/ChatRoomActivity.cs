@@ -133,8 +133,8 @@ namespace fenlaRix.droid
 		}
 
 		/// <summary>
-		/// Coming back from the stopped state reloads the history (in OnStart), because events were
-		/// not received while stopped.
+		/// OnStart, which follows, requests the history again, because events were not received while
+		/// stopped.
 		/// </summary>
 		protected override void OnRestart()
 		{
@@ -177,6 +177,7 @@ namespace fenlaRix.droid
 		private async void UpdateChatData()
 		{
 			_chatHelper.Manager.GetHistory(ChatChannel);
+			ChatChannel.UnreadMessages = 0;
 			await _chatHelper.Manager.OpenedChannel(ChatChannel.FK_ChatPartner);
 		}
 

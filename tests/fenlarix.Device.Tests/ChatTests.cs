@@ -69,6 +69,12 @@ namespace fenlarix.Device.Tests
             // Anna's open room shows the answer as it comes.
             Assert.Contains("#chat_room_item_message \"Hi Anna\"", Until(anna, "Hi Anna"));
             Assert.Contains("#chat_message \"Hi Anna\"", anna.Do("back"));
+
+            // Ben's reply leaves the room read: his overview shows no unread count.
+            ben.Do("back");
+            overview = ben.Do("click imageButtonEventListChat");
+            Assert.Contains("#chat_message \"Hi Anna\"", overview);
+            Assert.DoesNotContain("#chat_unread \"", overview);
         }
 
         [Fact]

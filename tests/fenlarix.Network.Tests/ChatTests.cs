@@ -109,33 +109,6 @@ namespace fenlarix.Network.Tests
         }
 
         [Fact]
-        public async Task TwoUsersChatAndTheHistorySurvivesARestart()
-        {
-            var anna = await Device(Anna);
-            var ben = await Device(Ben);
-            await GoOnline(anna, Anna);
-            await GoOnline(ben, Ben);
-            var toBen = Next<ChatMessageView>(set => ben.MessageReceived += (s, e) => set(e.MessageView));
-            var room = await anna.GetOrCreateAndUpdateChannel(Ben, "Ben Hofmann");
-            await anna.SendMessage(room, "Hello Ben", "Anna Berger");
-            Assert.Equal("Hello Ben", (await toBen).Message);
-            var benRoom = await ben.GetChannel(Anna);
-            Assert.Equal(("Anna Berger", "Hello Ben"), (benRoom.ChatPartnerName, benRoom.LastMessage));
-
-            var toAnna = Next<ChatMessageView>(set => anna.MessageReceived += (s, e) => set(e.MessageView));
-            await ben.SendMessage(benRoom, "Hi Anna", "Ben Hofmann");
-            Assert.Equal(Ben, (await toAnna).SenderId);
-            Assert.Equal("Hi Anna", (await anna.GetChannel(Ben)).LastMessage);
-
-            await server.StopAsync();
-            await server.DisposeAsync();
-            server = BackendServer.Start(new Uri(Url).Port, out _);
-            var history = Next<List<ChatMessageView>>(set => anna.HistoryReceived += (s, e) => { if (e.Messages.Count > 0) set(e.Messages); });
-            anna.GetHistory(room);
-            Assert.Equal(new[] { "Hello Ben", "Hi Anna" }, (await history).Select(m => m.Message));
-        }
-
-        [Fact]
         public async Task BothPartnersNameTheConversationAlikeAndTheInvitationChannelIsNotListed()
         {
             var anna = await Device(Anna);

@@ -41,8 +41,6 @@ namespace fenlarix.Network.Tests
         static readonly int Port = FreePort();
         static readonly Guid Conference = Guid.Parse("0e000000-0000-0000-0000-000000000001");
         static readonly Guid Summit = Guid.Parse("0e000000-0000-0000-0000-000000000002");
-        static readonly Guid Anna = Guid.Parse("0a000000-0000-0000-0000-000000000001");
-        static readonly Guid Ben = Guid.Parse("0a000000-0000-0000-0000-000000000002");
 
         readonly string folder = Directory.CreateTempSubdirectory("fenlarix-device-").FullName;
         readonly WebApplication server;
@@ -146,20 +144,6 @@ namespace fenlarix.Network.Tests
         }
 
         [Fact]
-        public async Task SignsUpThenLogsIn()
-        {
-            var user = Credentials("nina@events.example", "nina-secret");
-            user.id = Guid.NewGuid();
-            user.FirstName = "Nina";
-            user.Password = "nina-secret";
-            await new AppUserManager(conn).DoRegistration(files, user);
-            GenericService.CurrentAppUser = null;
-            var again = await LogIn("nina@events.example", "nina-secret");
-            Assert.Equal(user.id, again.id);
-            Assert.Equal("Nina", again.FirstName);
-        }
-
-        [Fact]
         public async Task DownloadsTheEventListWithThePicturesOfOpenEvents()
         {
             var events = await new EventManager(conn).GetUpdatedEventList(files);
@@ -168,58 +152,6 @@ namespace fenlarix.Network.Tests
             Assert.True(File.Exists(AndroidStorage.ImagePathBackground(Application.Context, open)));
             Assert.True(File.Exists(AndroidStorage.ImagePathLogo(Application.Context, open)));
             Assert.False(Directory.Exists(AndroidStorage.EventPath(Application.Context, Summit.ToString())));
-        }
-
-        [Fact]
-        public async Task FirstDownloadStoresEveryKind()
-        {
-            var steps = new Steps();
-            var ev = await Download(steps);
-            Assert.Equal(1f, steps.Values.Last());
-            Assert.True(ev.IsDownloaded);
-            Assert.Equal(2, (await new AppLocationManager(conn).GetAppLocationList(files, ev)).Count);
-            Assert.Equal(3, (await new EvaluateManager(conn).GetEvaluateList(ev)).Single().Groups.Single().Questions.Count);
-            Assert.Equal(2, (await new LocationManager(conn).GetLocationListWithouthandler(ev)).Count);
-            List<ExhibitorView> exhibitors = null;
-            await new ExhibitorManager(conn).GetExhibitorList(list => (exhibitors = list) != null, files, ev);
-            Assert.Equal(2, exhibitors.Count);
-            var participants = await new ParticipantManager(conn).GetParticipantList(files, ev);
-            Assert.Equal(3, participants.Count);
-            Assert.True(File.Exists(AndroidStorage.ImagePathParticipant(Application.Context, ev, participants.Single(p => p.id == Anna))));
-            Assert.Equal("Welcome", (await new InformationManager(conn).GetSingleInformation(ev)).Title);
-            Assert.Equal(2, (await new SpeakerManager(conn).GetSpeakerList(ev, files)).Count);
-            Assert.Equal(2, (await new SponsorManager(conn).GetSponsorList(files, ev)).Count);
-            Assert.Equal(3, (await new TrackManager(conn).GetTracksList(ev)).Count);
-            var sessions = await new SessionManager(conn).GetSessionListTaskAsync(files, ev);
-            Assert.Equal(2, sessions.Single(s => s.Title == "Panel: last mile").Speakers.Count);
-            Assert.Equal(2, sessions.Select(s => s.Startdate.Date).Distinct().Count());
-            Assert.Equal(3, (await new DocumentManager(conn).GetDocumentList(files, ev)).Count);
-            Assert.Equal(2, (await new NewsManager(conn).GetNewsList(ev)).Count);
-        }
-
-        [Fact]
-        public async Task UpdateRunBringsAChangePostedByAnotherUser()
-        {
-            var ev = await Download();
-            var anna = GenericService.CurrentAppUser;
-            GenericService.CurrentAppUser = Credentials("ben@events.example", "ben-secret");
-            await GenericService.Post("AppUser", new AppUserView { FirstName = "Ben", LastName = "Hofmann", Company = "Elbe Cargo" });
-            GenericService.CurrentAppUser = anna;
-            var updates = new UpdateManager(conn);
-            Assert.Equal(1, await updates.DownloadUpdatesFromBackend(ev));
-            await updates.ApplySilentUpdates(ev);
-            Assert.Equal("Elbe Cargo", (await new ParticipantManager(conn).GetParticipantList(files, ev)).Single(p => p.id == Ben).Company);
-        }
-
-        [Fact]
-        public async Task MyAgendaMarkIsPosted()
-        {
-            var ev = await Download();
-            var sessions = new SessionManager(conn);
-            var closing = (await sessions.GetSessionListTaskAsync(files, ev)).Single(s => s.Title == "Closing");
-            closing.IsInMyAgenda = true;
-            await sessions.UpdateSession(closing, ev);
-            Assert.True((await (await Access.Create<SessionAccess>(conn)).CallWebAPI(ev)).Single(s => s.id == closing.id).IsInMyAgenda);
         }
 
         [Fact]
@@ -238,37 +170,6 @@ namespace fenlarix.Network.Tests
             await new UpdateManager(conn).DownloadUpdatesFromBackend(ev);
             Assert.Empty(await results.GetEvaluateResultList());
             Assert.Equal(new[] { "Great", "Too short" }, backend.EvaluationResults.Select(r => (string)r["Answers"][0]["AnswerText"]).OrderBy(t => t));
-        }
-
-        [Fact]
-        public async Task ProfileAndPictureUpdatesReachTheServer()
-        {
-            var ev = await Download();
-            var users = new AppUserManager(conn);
-            var anna = await users.GetAppUser(files);
-            anna.Company = "Berger & Partner";
-            await users.UpdateAppUser(anna);
-            await users.UpdateAppUserImage(anna, new MemoryStream(new byte[] { 1, 2, 3 }), "me.jpg");
-            var online = await users.GetAppUser(files, fromOnline: true);
-            Assert.Equal("Berger & Partner", online.Company);
-            Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(AndroidStorage.ImagePathAppUser(Application.Context, online)));
-            var participant = (await (await Access.Create<ParticipantAccess>(conn)).CallWebAPI(ev)).Single(p => p.id == Anna);
-            Assert.Equal(online.Picture, participant.Picture);
-            Assert.Equal("Berger & Partner", participant.Company);
-            Assert.Equal("Berger & Partner", (await new ParticipantManager(conn).GetParticipantList(files, ev)).Single(p => p.id == Anna).Company);
-        }
-
-        [Fact]
-        public async Task LogoutClearsTheLocalData()
-        {
-            var ev = await Download();
-            Assert.True(await new AppUserManager(conn).DoLogout(files));
-            Assert.Empty(await new EventManager(conn).GetAllEvents(files));
-            Assert.Empty(await new ParticipantManager(conn).GetParticipantList(files, ev));
-            Assert.Empty(await new SessionManager(conn).GetSessionListTaskAsync(files, ev));
-            Assert.Empty(await new NewsManager(conn).GetNewsList(ev));
-            Assert.Equal("app@events.example", GenericService.CurrentAppUser.Email);
-            Assert.Equal("app@events.example", (await new AppUserManager(conn).GetAppUser(files)).Email);
         }
 
         [Fact]

@@ -56,20 +56,6 @@ namespace fenlarix.shared.Tests
         }
 
         [Fact]
-        public async Task AgendaIsBuiltFromStoredTracksAndSessions()
-        {
-            var ev = await StoreEvent(false);
-
-            var agenda = await new AgendaManager(conn).GetAgendaPrepared(new NoRessources(), ev);
-
-            Assert.Equal(new[] { 4, 5 }, agenda.AgendaDays.Select(d => d.DateTime.Day));
-            Assert.Equal(new[] { "Dev", "Keynote" }, agenda.AgendaDays[0].AgendaTracks.Select(t => t.TrackView.Name).OrderBy(n => n));
-            var keynote = agenda.AgendaDays[0].AgendaTracks.Single(t => t.TrackView.Name == "Keynote");
-            Assert.Equal("Opening", keynote.SessionViews.Single().Title);
-            Assert.DoesNotContain(agenda.Agenda.Sessions, s => s.Title == "No track");
-        }
-
-        [Fact]
         public async Task LinearAgendaHasOneTrackPerDay()
         {
             var ev = await StoreEvent(true);

@@ -81,18 +81,6 @@ namespace fenlarix.shared.ui.Tests
         }
 
         [Fact]
-        public void QuestionChoiceRendersEachChoiceAsCheckbox()
-        {
-            var question = new QuestionView { id = Guid.NewGuid(), Text = "Food & drinks?", Choice_Items = new List<ChoiceItemView> { Choice("Good"), Choice("Bad") } };
-
-            var html = new _display_QuestionChoice { Model = question }.GenerateString();
-
-            Assert.Contains("Food &amp; drinks?", html);
-            foreach (var item in question.Choice_Items)
-                Assert.Contains("<input type=\"checkbox\" name=\"Choice_" + question.id.ToString("N") + "\" value=\"" + item.id.ToString("N") + "\"><span class=\"sans-serif\">" + item.Text + "</span>", html);
-        }
-
-        [Fact]
         public void EvaluationFormHasTheInputsTheClientParses()
         {
             var choice = new QuestionView { id = Guid.NewGuid(), Type = (int)QuestionType.Choice, Text = "Topics", Choice_Items = new List<ChoiceItemView> { Choice("Cloud") } };

@@ -132,6 +132,12 @@ namespace fenlaRix.droid
                 return;
             }
 
+            if (Manager != null)
+            {
+                Manager.MessageReceived -= Manager_MessageReceived;
+                Manager.GoOffline();
+            }
+
             Manager = new ChatManager(SQLiteConnectionDB.CreateInstance().conn, _userGuid);
             Manager.MessageReceived += Manager_MessageReceived;
 

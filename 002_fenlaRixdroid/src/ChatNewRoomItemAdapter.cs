@@ -224,7 +224,7 @@ namespace fenlaRix.droid
 
 		/// <summary>
 		/// A null list is ignored and the previous data is kept. The section tables are rebuilt
-		/// here only.
+		/// here and in Filter.
 		/// </summary>
 		public void SetData(List<IUser> persons)
 		{
@@ -274,26 +274,28 @@ namespace fenlaRix.droid
 		}
 
 		/// <summary>
-		/// Filtering replaces the displayed list but does not rebuild the sections, so the section
-		/// tables still describe the list passed to SetData.
+		/// Filtering replaces the displayed list and rebuilds the sections, so the section
+		/// tables describe the filtered list.
 		/// </summary>
 		public void Filter(String search)
 		{
 			if (!String.IsNullOrEmpty(search))
 			{
 				_contactsDisplayed = PerformSearchManager.GetFilteredList(search, _contactsAll, true);
+				CreateSection();
 				NotifyDataSetChanged();
 			}
 			else
 			{
 				_contactsDisplayed = new List<IUser>(_contactsAll);
+				CreateSection();
 				NotifyDataSetChanged();
 			}
 		}
 
 		/// <summary>
-		/// Same as Filter, but it does not notify the list view; the caller has to refresh the list
-		/// itself.
+		/// Same as Filter, but it neither rebuilds the sections nor notifies the list view; the caller
+		/// has to refresh the list itself.
 		/// </summary>
 		public List<IUser> GetFilteredData(String search)
 		{

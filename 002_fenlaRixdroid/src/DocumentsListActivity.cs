@@ -98,6 +98,11 @@ namespace fenlaRix.droid
             catch (System.Exception ex)
             {
                 System.Console.WriteLine(ex.Message);
+                RunOnUiThread(() =>
+                {
+                    linearLayoutHeaderProgress.Visibility = ViewStates.Gone;
+                    Toast.MakeText(this, ex.Message, ToastLength.Long).Show();
+                });
             }
         }
 

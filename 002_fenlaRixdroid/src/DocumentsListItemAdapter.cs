@@ -269,7 +269,10 @@ namespace fenlaRix.droid
             }
 
             if (_selectedDocument.Hyperlink.StartsWith("file:///")) //Always available from Android Storage
+            {
+                OpenSelectedVideo();
                 return;
+            }
 
             var _reach = await ReachabilityUtility.BuildReachabilityUtility();
             if (!_reach.CheckInternet())

@@ -195,8 +195,7 @@ namespace fenlaRix.droid
 
 		/// <summary>
 		/// Runs on the background thread, so UI changes go through RunOnUiThread. Download failures
-		/// are caught and only logged, which leaves the progress short of 1 and the continue button
-		/// hidden.
+		/// are caught, shown to the user and offered again through the download dialog.
 		/// </summary>
 		async void startDownload()
 		{
@@ -225,6 +224,15 @@ namespace fenlaRix.droid
 
 			}catch(Exception e){
 				Console.WriteLine(e.Message);
+				RunOnUiThread (() => {
+					thread = new Thread(() => {
+						startDownload();
+					});
+					if (IsFinishing)
+						return;
+					mLoadingText.Text = "Download fehlgeschlagen. Bitte erneut versuchen.";
+					OpenAlertDialog();
+				});
 			}
 
 			Console.WriteLine ("Downloaded data.");
@@ -311,14 +319,17 @@ namespace fenlaRix.droid
 			editor.Apply ();
 
 			mDownloadButton.Text = "Konferenzdaten herunterladen";
+			mDownloadButton.Visibility = ViewStates.Visible;
+			mRelativeLayout2.Visibility = ViewStates.Visible;
 			mDownloadButton.Animate().Alpha(1.0f).SetDuration(2000).Start();
 			mRelativeLayout2.Animate().Alpha(1.0f).SetDuration(2000).Start();
-			// Each press of the negative button adds another handler, but the dialog is only shown
-			// from OnCreate.
+			// Each press of the negative button adds another handler, so only an unstarted
+			// thread is started.
 			mDownloadButton.Click += (a, b) => {
 				mDownloadButton.Visibility = ViewStates.Invisible;
 				mRelativeLayout2.Visibility = ViewStates.Invisible;
-				thread.Start ();
+				if (thread.ThreadState == System.Threading.ThreadState.Unstarted)
+					thread.Start ();
 			};
 		}
 

@@ -346,6 +346,7 @@ namespace fenlaRix.droid
             catch (Exception e)
             {
                 LogUtil.Error(this, "StartEventDownload:", e);
+                RunOnUiThread(DisplayDownloadButton);
             }
 
             LogUtil.Debug(this, "StartEventDownload: Downloaded event data successfully.");

@@ -95,9 +95,9 @@ namespace fenlaRix.droid
 
 				FontUtil.StyleAsEventListSubTitleMedium(T3, viewHolder.TextViewEventLocation);
 				viewHolder.TextViewEventLocation.Text = eventView.City;
-				// The location view is hidden for events with an empty city, but it is never shown
-				// again here. A recycled row keeps it hidden even when the next event has a city.
+				// The location view is hidden for events with an empty city and shown otherwise.
 				if(string.IsNullOrEmpty(eventView.City)) viewHolder.TextViewEventLocation.Visibility = ViewStates.Gone;
+				else viewHolder.TextViewEventLocation.Visibility = ViewStates.Visible;
 
 				FontUtil.StyleAsEventListSubTitleLarge(T3, viewHolder.TextViewEventDate);
 				viewHolder.TextViewEventDate.Text = LocalizationUtil.FormatAsRangeEventListDate(eventView.Startdate, eventView.Enddate);
@@ -145,8 +145,9 @@ namespace fenlaRix.droid
 
 		public void FilterByNameAndCity(String search, String city)
 		{
-			// Filters only when both values are non-empty. If the city is "Select All", the
-			// current filter is left unchanged. If either value is empty, the full list is shown.
+			// Filters by name and city when both values are non-empty. If the city is "Select All",
+			// only the name filter applies. If the search is empty, only the city filter applies.
+			// If only the city is empty, the full list is shown.
 			if (!string.IsNullOrEmpty(search) && !string.IsNullOrEmpty(city))
 			{
 				// "Select All" is the sentinel value meaning no city filter. It is compared
@@ -156,6 +157,13 @@ namespace fenlaRix.droid
 					_eventviewsFiltered = _eventviewsAll.Where(x => x.Name.ToLower().Contains(search.ToLower()) && x.City.ToLower().Contains(city.ToLower())).ToList();
 					NotifyDataSetChanged();
 				}
+				else
+				{
+					FilterByName(search);
+				}
+			} else if (string.IsNullOrEmpty(search))
+			{
+				FilterByCity(city);
 			} else
 			{
 				_eventviewsFiltered = new List<EventView>(_eventviewsAll);

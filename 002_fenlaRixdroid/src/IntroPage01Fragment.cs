@@ -13,6 +13,10 @@ namespace fenlaRix.droid
 	{
 		Android.App.Activity _activity;
 
+		public IntroPage01Fragment ()
+		{
+		}
+
 		public IntroPage01Fragment (Android.App.Activity activity)
 		{
 			_activity = activity;

@@ -14,9 +14,12 @@ namespace fenlaRix.droid
 		private Activity _activity;
 
 		/// <summary>
-		/// The fragment only has a constructor that takes an argument. Android needs a no-argument
-		/// constructor to recreate a fragment after process death.
+		/// Android needs a no-argument constructor to recreate a fragment after process death.
 		/// </summary>
+		public IntroPage02Fragment()
+		{
+		}
+
 		public IntroPage02Fragment(Activity activity)
 		{
 			_activity = activity;

@@ -12,6 +12,10 @@ namespace fenlaRix.droid
 	{
 		Android.App.Activity _activity;
 
+		public IntroPage03Fragment ()
+		{
+		}
+
 		public IntroPage03Fragment (Android.App.Activity activity)
 		{
 			_activity = activity;
@@ -19,6 +23,7 @@ namespace fenlaRix.droid
 
 		public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
 		{
+			_activity = Activity;
 			var view = inflater.Inflate(Resource.Layout.ActivityIntroPageItem03, container, false);
 
 			var linearLayout = view.FindViewById<LinearLayout>(Resource.Id.LinearLayoutRoot);

@@ -21,15 +21,19 @@ namespace fenlaRix.droid
         private static CultureInfo _cultureInfo;
 
         /// <summary>
+        /// The conference language the cached culture info was created for.
+        /// </summary>
+        private static EventLanguage? _cultureLanguage;
+
+        /// <summary>
         /// Current culture info from the conferences' language settings.
         /// </summary>
         public static CultureInfo ConferenceCultureInfo
         {
-            // The culture is chosen once per process; a later conference with another language
-            // keeps the first culture.
+            // The culture is cached and chosen again when a later conference has another language.
             get
             {
-                if (_cultureInfo == null)
+                if (_cultureInfo == null || _cultureLanguage != AppThemeProperties.CurrentConference.Language)
                 {
                     // Only German and English are handled; any other language throws on first
                     // access.
@@ -49,6 +53,8 @@ namespace fenlaRix.droid
                         default:
                             throw new NotImplementedException(NotSupportedMessage);
                     }
+
+                    _cultureLanguage = AppThemeProperties.CurrentConference.Language;
                 }
 
                 return _cultureInfo;
@@ -62,8 +68,7 @@ namespace fenlaRix.droid
         /// <returns>Current date string.</returns>
         public static string ToShortDateString(DateTime dateTime)
         {
-            // The language is re-read on each call and can disagree with the cached culture if the
-            // conference changed.
+            // The language is re-read on each call, and the cached culture follows it.
             switch (AppThemeProperties.CurrentConference.Language)
             {
                 case EventLanguage.German:

@@ -182,7 +182,7 @@ namespace fenlaRix.droid
 
         public void OpenSearchNoFoundAlertDialog()
         {
-            dlgAlert = new AlertDialog.Builder(this, Resource.Color.fenlarixBlue);
+            dlgAlert = new AlertDialog.Builder(this);
             dlgAlert.SetMessage(StringConfig.documents_search_notfound_message)
                     .SetPositiveButton("Ok", handllerOkButton);
             dlgAlert.Create().Show();

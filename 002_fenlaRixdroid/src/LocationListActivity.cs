@@ -181,7 +181,7 @@ namespace fenlaRix.droid
 
         public void OpenSearchNoFoundAlertDialog()
         {
-            dlgAlert = new AlertDialog.Builder(this, Resource.Color.fenlarixBlue);
+            dlgAlert = new AlertDialog.Builder(this);
             dlgAlert.SetMessage(StringConfig.locations_search_notfound_message)
                     .SetPositiveButton("Ok", handllerOkButton);
             dlgAlert.Create().Show();

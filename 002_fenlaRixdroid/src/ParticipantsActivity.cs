@@ -205,7 +205,7 @@ namespace fenlaRix.droid
 
         public void OpenSearchNoFoundAlertDialog()
         {
-            AlertDialog.Builder alertBuilder = new AlertDialog.Builder(this, Resource.Color.fenlarixBlue);
+            AlertDialog.Builder alertBuilder = new AlertDialog.Builder(this);
             alertBuilder.SetMessage(StringConfig.participants_search_notfound_message)
                         .SetPositiveButton("Ok", OpenSearchNoFoundDialofOkButtonHandle);
 

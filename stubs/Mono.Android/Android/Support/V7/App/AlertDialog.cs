@@ -14,6 +14,10 @@ namespace Android.Support.V7.App
         {
             readonly AlertDialog _dialog;
 
+            public Builder(Context context) : this(context, 0)
+            {
+            }
+
             public Builder(Context context, int themeResId)
             {
                 _dialog = new AlertDialog(context);

@@ -98,7 +98,10 @@ namespace fenlaRix.droid
             _sessionView = agendaPrepared.GetSessionView(_sessionToDisplayGuid);
 
             if (_eventView == null || _sessionView == null)
-                _pagerAdapter = new SessionDetailsPagerAdapter(this, CreateTabList(), new fenlarix.shared.Entities.EventView(), new fenlarix.shared.Entities.SessionView(), _evaluateView);
+            {
+                _sessionView = new fenlarix.shared.Entities.SessionView();
+                _pagerAdapter = new SessionDetailsPagerAdapter(this, CreateTabList(), new fenlarix.shared.Entities.EventView(), _sessionView, _evaluateView);
+            }
             else
                 _pagerAdapter = new SessionDetailsPagerAdapter(this, CreateTabList(), _eventView, _sessionView, _evaluateView);
 

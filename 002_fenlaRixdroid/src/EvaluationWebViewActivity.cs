@@ -57,9 +57,11 @@ namespace fenlaRix.droid
 			_webView.SetWebViewClient(new EvaluationWebViewClient(this, _eventView));
 
 			//Android 4.4 and above allows enabling WebView debugging
+#if DEBUG
 			if ((int)Build.VERSION.SdkInt >= 19) {
 				WebView.SetWebContentsDebuggingEnabled (true);
 			}
+#endif
 
 			// This call is async void and not awaited. The warning may therefore appear after the
 			// evaluation content has started loading.

@@ -48,10 +48,12 @@ namespace fenlaRix.droid
 	        _webView.Settings.JavaScriptEnabled = true;
 
 			_webView.SetWebViewClient(new EvaluationWebViewClient(_activity, _eventView));
+#if DEBUG
 			if ((int)global::Android.OS.Build.VERSION.SdkInt >= 19)
 			{
 				WebView.SetWebContentsDebuggingEnabled(true);
 			}
+#endif
 
 
 	        // Without an evaluation, the web view stays empty.

@@ -71,10 +71,12 @@ namespace fenlaRix.droid
             _webView.SetWebViewClient(_webViewClient);
 
             // SetWebContentsDebuggingEnabled exists only from API 19, so older devices skip it.
+#if DEBUG
             if ((int)Build.VERSION.SdkInt >= 19)
             {
                 WebView.SetWebContentsDebuggingEnabled(true);
             }
+#endif
 
             _webView.Settings.JavaScriptEnabled = true;
             _webView.Settings.LoadWithOverviewMode = true;

@@ -58,7 +58,7 @@ namespace fenlaRix.droid
 
         void OnActivityResult(int requestCode, [GeneratedEnum] Result resultCode, Intent data)
         {
-            if (data != null)
+            if (data != null || requestCode == FILECHOOSER_RESULTCODE)
             {
                 if (requestCode == FILECHOOSER_RESULTCODE)
                 {
@@ -85,7 +85,8 @@ namespace fenlaRix.droid
 
             Intent contentSelectionIntent = new Intent(Intent.ActionGetContent);
             contentSelectionIntent.AddCategory(Intent.CategoryOpenable);
-            contentSelectionIntent.SetType("video/*,audio/*");
+            contentSelectionIntent.SetType("*/*");
+            contentSelectionIntent.PutExtra(Intent.ExtraMimeTypes, new string[] { "video/*", "audio/*" });
 
             // The capture intent appears as an extra option beside the file picker.
             var intentArray = takeVideoIntent != null ? new Intent[] { takeVideoIntent } : new Intent[0];

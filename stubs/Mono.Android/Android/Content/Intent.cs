@@ -26,6 +26,7 @@ namespace Android.Content
         public const string ExtraText = "android.intent.extra.TEXT";
         public const string ExtraIntent = "android.intent.extra.INTENT";
         public const string ExtraTitle = "android.intent.extra.TITLE";
+        public const string ExtraMimeTypes = "android.intent.extra.MIME_TYPES";
         public const string ExtraInitialIntents = "android.intent.extra.INITIAL_INTENTS";
 
         readonly Dictionary<string, object> _extras = new Dictionary<string, object>();

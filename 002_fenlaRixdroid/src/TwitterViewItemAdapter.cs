@@ -123,6 +123,7 @@ namespace fenlaRix.droid
                 // exists.
                 if (holder.tweetImage != null)
                 {
+                    holder.tweetImage.Tag = tweetView.ImageSmall;
                     var asyncTask = new ImageDownloader(holder.tweetImage);
                     asyncTask.Execute(tweetView.ImageSmall);
 
@@ -168,13 +169,12 @@ namespace fenlaRix.droid
 
         public SpannableStringBuilder GetSpannableString(string content)
         {
-            // Splitting on single spaces only. Content with no space gives one token, which fails
-            // the length check, so the returned builder is empty.
+            // Splitting on single spaces only. Content with no space gives one token.
             var splitContent = content.Split(' ');
 
             SpannableStringBuilder builder = new SpannableStringBuilder();
 
-            if (splitContent.Length > 1)
+            if (splitContent.Length > 0)
             {
                 foreach (string eachString in splitContent)
                 {
@@ -189,8 +189,8 @@ namespace fenlaRix.droid
                         int spanStart = 0;
                         int spanEnd = eachString.Length;
 
-                        // A token with one of these markers is appended only if it passes one of
-                        // the checks below. Otherwise it is left out of the output.
+                        // A token with one of these markers is clickable only if it passes one of
+                        // the checks below. Otherwise it is appended as plain text.
                         if ((eachString.Contains(@"http://")) || (eachString.Contains(@"https://")) || (eachString.Contains(@"www.")) || (eachString.Contains(@"#")) || (eachString.Contains(@"@")))
                         {
                             // The URL test runs before the hashtag/profile test. A token that
@@ -217,6 +217,10 @@ namespace fenlaRix.droid
 
                                 };
                                 sp.SetSpan(clickableSpan2, spanStart, spanEnd, SpanTypes.ExclusiveExclusive);
+                                builder.Append(sp);
+                            }
+                            else
+                            {
                                 builder.Append(sp);
                             }
                         }
@@ -330,7 +334,7 @@ namespace fenlaRix.droid
                 {
                     // The view may already be collected or reused. In that case the result is
                     // dropped.
-                    if (_imageViewReference != null && _imageViewReference.TryGetTarget(out ImageView imageView))
+                    if (_imageViewReference != null && _imageViewReference.TryGetTarget(out ImageView imageView) && imageView.Tag?.ToString() == _imageUrl)
                     {
                         if (mBitMap != null)
                         {

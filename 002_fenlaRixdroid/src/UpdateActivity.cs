@@ -95,7 +95,7 @@ namespace fenlaRix.droid
 
 	    /// <summary>
 	    /// This is async void, so no caller can catch its errors. Any failure is written to the
-	    /// console, and the screen stays here without opening the menu.
+	    /// console and shown in the status text, and the screen stays here without opening the menu.
 	    /// </summary>
 	    public async void StartDataDownload()
         {
@@ -120,6 +120,8 @@ namespace fenlaRix.droid
             catch (System.Exception e)
             {
                 System.Console.WriteLine(e.Message);
+                _progressBar.Visibility = ViewStates.Invisible;
+                _textViewUpdateStatus.Text = e.Message;
             }
         }
 

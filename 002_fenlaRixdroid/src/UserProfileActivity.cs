@@ -224,10 +224,9 @@ namespace fenlaRix.droid
             {
                 // Skips the save when the switch was set by AppUserDataPopulateView rather than by
                 // the user.
-                if (!this._isChangingInputFieldDataProgrammatically)
+                if (!this._isChangingInputFieldDataProgrammatically && this._appUserView != null)
                 {
-                    // Assumes _appUserView is already loaded. A tap before the download finishes
-                    // would hit a null reference.
+                    // Skipped while no app user is loaded, e.g. before the download finishes.
                     this._appUserView.ShowPicture = args.IsChecked;
                     await this.UpdateAppUserViewToManager();
                     Toast.MakeText(this, StringConfig.userprofile_account_updated, ToastLength.Short).Show();
@@ -283,7 +282,7 @@ namespace fenlaRix.droid
                 this._appUserCompanyFocused = true;
                 this._appUserCompanyLastValue = theEditBox.Text;
             }
-            else if (!this._isChangingInputFieldDataProgrammatically && !this._appUserCompanyLastValue.Equals(theEditBox.Text) && theEditBox.Text.Length > 0)
+            else if (!this._isChangingInputFieldDataProgrammatically && this._appUserView != null && !this._appUserCompanyLastValue.Equals(theEditBox.Text) && theEditBox.Text.Length > 0)
             {
                 // Field lost focus and text changed:
                 this._appUserCompanyFocused = false;
@@ -309,7 +308,7 @@ namespace fenlaRix.droid
 				this._appUserDescriptionFocused = true;
 				this._appUserDescriptionLastValue = theEditBox.Text;
 			}
-			else if (!this._isChangingInputFieldDataProgrammatically && !this._appUserDescriptionLastValue.Equals(theEditBox.Text))
+			else if (!this._isChangingInputFieldDataProgrammatically && this._appUserView != null && !this._appUserDescriptionLastValue.Equals(theEditBox.Text))
 			{
 				// Field lost focus and text changed:
 				this._appUserDescriptionFocused = false;

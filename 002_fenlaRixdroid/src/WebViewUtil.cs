@@ -27,8 +27,8 @@ namespace fenlaRix.droid {
                     break;
             }
             _fontFamilyDefault = !string.IsNullOrEmpty(AppThemeProperties.CurrentConference.Font.SubTitleFontFamily) ? "font-family: '" + AppThemeProperties.CurrentConference.Font.SubTitleFontFamily + "';" : "";
-            _fontSizeDefault = "font-size: '" + FontUtil.FontSizeSubTitlePx(context) + "';";
-            _fontColorDefault = !string.IsNullOrEmpty(AppThemeProperties.CurrentConference.Font.SubTitleFontColorHexValue) ? "color: '" + AppThemeProperties.CurrentConference.Font.SubTitleFontColorHexValue + "';" : "";
+            _fontSizeDefault = "font-size: " + FontUtil.FontSizeSubTitlePx(context) + "px;";
+            _fontColorDefault = !string.IsNullOrEmpty(AppThemeProperties.CurrentConference.Font.SubTitleFontColorHexValue) ? "color: " + AppThemeProperties.CurrentConference.Font.SubTitleFontColorHexValue + ";" : "";
             _initialized = true;
         }
 

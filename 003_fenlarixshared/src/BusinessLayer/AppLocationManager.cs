@@ -83,9 +83,9 @@ namespace fenlarix.shared.BusinessLayer
                 var entityFromWebAPI = entitiesFromWebAPI.Find(x => x.id.ToString() == update.EnitiyId);
                 if (update.CRUD == CRUD.create)
                 {
-                    // A create needs a download whenever the server entity has a picture; this
-                    // assumes the entity was found on the server.
-                    update.ImageUpdatePending = !string.IsNullOrEmpty(entityFromWebAPI.Picture);
+                    // A create needs a download whenever the server entity has a picture; an
+                    // entity not found on the server needs none.
+                    update.ImageUpdatePending = entityFromWebAPI != null && !string.IsNullOrEmpty(entityFromWebAPI.Picture);
                 }
                 else // CRUD == update
                 {

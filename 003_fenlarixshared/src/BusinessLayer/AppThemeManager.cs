@@ -50,7 +50,7 @@ namespace fenlarix.shared.BusinessLayer
                 AppThemeView appThemeView = await appThemeAccess.GetAppTheme(false);
                 // Only the stored theme is deleted, and only when one delete entry names its id;
                 // every delete entry still counts as finished.
-                if (deleteCRUD.Find(update => update.EnitiyId == appThemeView.id.ToString()) != null)
+                if (appThemeView != null && deleteCRUD.Find(update => update.EnitiyId == appThemeView.id.ToString()) != null)
                 {
                     await appThemeAccess.DeleteAppTheme(appThemeView);
                 }     

@@ -92,7 +92,9 @@ namespace fenlarix.shared.BusinessLayer
 
                         if (doc.SessionObj != null)
                         {
-                            // This loop appends to Speakers and does not clear it first.
+                            // Speakers is cleared first, so a session shared by several documents
+                            // is filled only once.
+                            doc.SessionObj.Speakers.Clear();
                             foreach (var id in doc.SessionObj.FK_Speaker)
                             {
                                 doc.SessionObj.Speakers.Add(speakerList.FirstOrDefault(x => x.id == id));

@@ -97,9 +97,9 @@ namespace fenlarix.shared.BusinessLayer
                         var objOnline = listFromOnline.Find(x => x.id.ToString() == item.EnitiyId);
                         if (item.CRUD == CRUD.create)
                         {
-                            // objOnline is used without a null check here, so a create entry whose
-                            // id is absent from the online list throws.
-                            item.ImageUpdatePending = !string.IsNullOrEmpty(objOnline.Picture);
+                            // A create entry whose id is absent from the online list needs no
+                            // picture download.
+                            item.ImageUpdatePending = objOnline != null && !string.IsNullOrEmpty(objOnline.Picture);
                         }
                         else // update is more tricky
                         {

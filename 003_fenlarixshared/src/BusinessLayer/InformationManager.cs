@@ -43,11 +43,10 @@ namespace fenlarix.shared.BusinessLayer
 
             if (deleteCRUD.Count > 0)
             {
-                // theInformation is read without a null check, so a delete entry when no local
-                // record exists throws.
+                // theInformation is null when no local record exists; nothing is deleted then.
                 var theInformation = await informationAccess.GetSingleInformation(eventView, false);
 
-                var toBeDeleted = deleteCRUD.Find(upd => upd.EnitiyId == theInformation.id.ToString());
+                var toBeDeleted = theInformation == null ? null : deleteCRUD.Find(upd => upd.EnitiyId == theInformation.id.ToString());
                 // Delete entries whose id does not match the stored record are still marked
                 // finished below.
                 if (toBeDeleted != null)

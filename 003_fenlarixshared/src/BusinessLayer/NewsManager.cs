@@ -93,7 +93,7 @@ namespace fenlarix.shared.BusinessLayer
                         {
                             // A create takes the server row as given; if the server list lacks
                             // that id, newNewsView is null here.
-                            update.ImageUpdatePending = (!String.IsNullOrEmpty(newNewsView.Picture));
+                            update.ImageUpdatePending = (newNewsView != null) && (!String.IsNullOrEmpty(newNewsView.Picture));
                         }
                         else
                         {

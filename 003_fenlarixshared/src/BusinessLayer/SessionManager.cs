@@ -299,8 +299,8 @@ namespace fenlarix.shared.BusinessLayer
                 SessionView offlinesession = listFromOffline.Find(obj => obj.id.ToString() == updates[i].EnitiyId);
                 SessionView onlinesession = listFromOnline.Find(obj => obj.id.ToString() == updates[i].EnitiyId);
 
-                // Updates for sessions with no local row are skipped and stay unfinished.
-                if (offlinesession != null)
+                // Updates for sessions with no local or server row are skipped and stay unfinished.
+                if (offlinesession != null && onlinesession != null)
                 {
                     // For a delete entry the server's flag is always taken, whatever the
                     // timestamps say.

@@ -100,9 +100,9 @@ namespace fenlarix.shared.BusinessLayer
 
                         if (update.CRUD == CRUD.create)
                         {
-                            // For a create, onlineEntity is dereferenced without a null check, so
-                            // the web response must contain every created id.
-                            update.ImageUpdatePending = !string.IsNullOrEmpty(onlineEntity.Picture);
+                            // For a create whose speaker is missing online, no image is pending and
+                            // the update ends up finished.
+                            update.ImageUpdatePending = onlineEntity != null && !string.IsNullOrEmpty(onlineEntity.Picture);
                         }
                         else
                         {

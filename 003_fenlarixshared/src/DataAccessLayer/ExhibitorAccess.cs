@@ -15,9 +15,8 @@ namespace fenlarix.shared.DataAccessLayer
         public async Task<List<ExhibitorView>> CallWebAPI(EventView eventView)
         {
             var _exhibitors = await GenericService.Get<List<ExhibitorView>>("Exhibitor", eventView.id.ToString(), null, "id");
-            // OrderBy runs before the null fallback below, so a null response throws here instead
-            // of becoming an empty list.
-            var exhibitors = _exhibitors.OrderBy(o => o.Name).ToList(); 
+            // A null response becomes an empty list before OrderBy runs.
+            var exhibitors = (_exhibitors ?? new List<ExhibitorView>()).OrderBy(o => o.Name).ToList(); 
             var exhibitorList = exhibitors ?? new List<ExhibitorView>();
             return exhibitorList;
         }

@@ -30,8 +30,8 @@ namespace fenlarix.shared.DataAccessLayer
             {
                 return new List<LocationView>();
             }
-            // Only rows whose FK_Event already matches are returned, because neither the download
-            // nor InsertOrReplace below sets FK_Event.
+            // Only rows whose FK_Event matches are returned; the download and InsertOrReplace
+            // below set FK_Event.
             return listFromOffline.FindAll(obj => obj.FK_Event == eventView.id);
 
         }
@@ -49,12 +49,16 @@ namespace fenlarix.shared.DataAccessLayer
         }
 
         /// <summary>
-        /// eventView is not used here. Items are stored with whatever FK_Event they already carry.
+        /// Items are linked to eventView before they are stored.
         /// </summary>
         public async Task InsertOrReplace(EventView eventView, List<LocationView> locationViews)
         {
             if (locationViews != null && locationViews.Any())
             {
+                foreach (var location in locationViews)
+                {
+                    location.FK_Event = eventView.id;
+                }
                 await _sqLiteImplementation.InsertOrReplaceAllWithChildren(locationViews);
             }
         }
@@ -67,8 +71,12 @@ namespace fenlarix.shared.DataAccessLayer
                 return;
             }            
 
-            // Stored as received from the service, with no FK_Event assignment and no picture
+            // Stored as received from the service, linked to the event, with no picture
             // download.
+            foreach (var location in listFromOnline)
+            {
+                location.FK_Event = eventView.id;
+            }
             await _sqLiteImplementation.InsertOrReplaceAllWithChildren(listFromOnline);
         }
     }

@@ -32,8 +32,8 @@ namespace fenlarix.shared.DataAccessLayer
 
             if (media != null && media.Count() <= 0)
             {
-                var listFromOnline = await CallWebAPI(Event.id.ToString());
-                // A null response from the service makes this foreach throw.
+                var listFromOnline = await CallWebAPI(Event.id.ToString()) ?? new List<MediaView>();
+                // A null response from the service is treated as an empty list.
                 foreach (var mediaViewToGet in listFromOnline)
                 {
                     mediaViewToGet.FK_Event = Guid.Parse(Event.id.ToString());

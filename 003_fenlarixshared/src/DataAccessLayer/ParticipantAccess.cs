@@ -81,9 +81,12 @@ namespace fenlarix.shared.DataAccessLayer
             var participantList = await CallWebAPI(eventView);
             // The whole event's participant list is downloaded just to pick one entry.
             var _participants = participantList.Where(x => x.id.ToString() == ParticipantID);
-            // If no entry has ParticipantID, participant is null and the Picture check below
-            // throws.
+            // If no entry has ParticipantID, participant is null and nothing is stored.
             var participant = _participants.FirstOrDefault();
+            if (participant == null)
+            {
+                return;
+            }
 
             await _sqLiteImplementation.InsertOrReplaceSingleInstance(participant);
             var pi = await Create<ParticipantEventAccess>(_connectionToSQLite);
@@ -187,7 +190,14 @@ namespace fenlarix.shared.DataAccessLayer
                     {
                         if (tasks[j] != null)
                         {
-                            await tasks[j];
+                            try
+                            {
+                                await tasks[j];
+                            }
+                            catch (Exception)
+                            {
+                                // A picture that cannot be downloaded is skipped; the person is still saved.
+                            }
                             tasks[j] = null;
                         }
                     }
@@ -195,7 +205,7 @@ namespace fenlarix.shared.DataAccessLayer
                 }
                 catch (Exception)
                 {
-                    // On any failure, x is reset to the start of the batch, so the whole batch is
+                    // On any other failure, x is reset to the start of the batch, so the whole batch is
                     // tried again with no retry limit. Slots not yet awaited keep their tasks and
                     // are awaited in the next pass.
                     x = xFallback;
@@ -218,7 +228,7 @@ namespace fenlarix.shared.DataAccessLayer
         public async Task UpdateParticipantDataForUser(AppUserView appUserView)
         {
             var _participants = await _sqLiteImplementation.GetAllData<PersonView>();
-            var participant = _participants.Where(arg => arg.id == appUserView.id).FirstOrDefault();
+            var participant = _participants?.Where(arg => arg.id == appUserView.id).FirstOrDefault();
             if (participant != null)
             {
                 participant.Company = appUserView.Company;

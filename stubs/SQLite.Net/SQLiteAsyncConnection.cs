@@ -91,6 +91,12 @@ namespace SQLite.Net.Async
             return RunAsync(conn => { conn.Map(typeof(T)); return conn.Delete<T>(primaryKey); });
         }
 
+        /// <summary>Deletes the row of the object's type whose primary key is the object's.</summary>
+        public Task<int> DeleteAsync(object objectToDelete)
+        {
+            return RunAsync(conn => { conn.Map(objectToDelete.GetType()); return conn.Delete(objectToDelete); });
+        }
+
         public AsyncTableQuery<T> Table<T>() where T : new()
         {
             return new AsyncTableQuery<T>(this, query => query);

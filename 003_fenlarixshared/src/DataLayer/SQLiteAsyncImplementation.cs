@@ -27,6 +27,7 @@ using fenlarix.shared.Entities;
         /// </summary>
         private static int nextProcessedCreateNumber = 0;
         private static int nextCreateNumber = 0;
+        private static readonly object createNumberLock = new object();
         /// <summary>
         /// Once true, later Create calls skip table creation and only take their turn in the ticket
         /// order.
@@ -45,13 +46,17 @@ using fenlarix.shared.Entities;
         public static async Task<SQLiteAsyncImplementation> Create(SQLiteAsyncConnection conn)
         {
             // Takes a ticket and advances the counter, wrapping from Int32.MaxValue to
-            // Int32.MinValue instead of overflowing. The counter is advanced without a lock, so
-            // two calls on different threads could take the same ticket.
-            int createNumber = nextCreateNumber;
-            if (nextCreateNumber == Int32.MaxValue)
-                nextCreateNumber = Int32.MinValue;
-            else
-                nextCreateNumber++;
+            // Int32.MinValue instead of overflowing. The counter is advanced under a lock, so
+            // each call takes its own ticket.
+            int createNumber;
+            lock (createNumberLock)
+            {
+                createNumber = nextCreateNumber;
+                if (nextCreateNumber == Int32.MaxValue)
+                    nextCreateNumber = Int32.MinValue;
+                else
+                    nextCreateNumber++;
+            }
             // Polls every 500 ms until every earlier ticket has been processed. If an earlier
             // caller never advances the processed counter, this loop never ends.
             while (createNumber != nextProcessedCreateNumber)
@@ -480,7 +485,7 @@ using fenlarix.shared.Entities;
         }
 
         /// <summary>
-        /// T is not used; the object is deleted through the object type.
+        /// T is not used; the object is deleted through its own type.
         /// </summary>
         public async Task<int> DeleteSingleObject<T>(object obj) where T: new()
         {
@@ -490,7 +495,7 @@ using fenlarix.shared.Entities;
             {    
                 try
                 {
-                    columnsAffected = await databaseConnection.DeleteAsync<object>(obj);
+                    columnsAffected = await databaseConnection.DeleteAsync(obj);
 
                     finished = true;
                 }

@@ -77,7 +77,6 @@ namespace fenlarix.shared
 				// 1 slots before the batch is awaited.
 				for (int i = 0; i<listFromOnline.Count; )
 				{
-					int fallback = i;
 					try
 					{
 						// An event can add two downloads, so one slot is left spare: with 8 slots,
@@ -130,9 +129,9 @@ namespace fenlarix.shared
 					}
 					catch (Exception e)
 					{
-						// Any failed download rewinds i to the start of the batch and the whole
-						// batch is retried, which loops as long as the download keeps failing.
-						i = fallback;
+						// Any failed download ends its batch; the remaining slots are cleared and
+						// the loop moves on to the next events.
+						Array.Clear(tasks, 0, tasks.Length);
 						continue;
 					}
 				}

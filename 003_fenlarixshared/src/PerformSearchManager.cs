@@ -379,13 +379,13 @@ namespace fenlarix.shared
 
         public static List<NewsView> GetFilteredList(string searchString, List<NewsView> newsList, bool keepOriginalOrder = true)
         {
-            // searchString is not checked, so a null search throws at Trim below; an empty one
-            // matches every item with a non-null headline or text.
+            // A null search is treated as empty; an empty one matches every item with a non-null
+            // headline or text.
             if (newsList == null || newsList.Count == 0)
             {
                 return new List<NewsView>();
             }
-            searchString = searchString.Trim();
+            searchString = (searchString ?? string.Empty).Trim();
             var searchedList = newsList.Where(x =>
                                        (x?.Headline != null && x.Headline.ToLower().Contains(searchString.ToLower()))
                                      || (x?.Text != null && x.Text.ToLower().Contains(searchString.ToLower()))).Distinct().ToList();

@@ -24,8 +24,8 @@ namespace fenlarix.shared
 			SpeakerManager speakerManager = new SpeakerManager (conn);
 			List<UserView> speakers = await speakerManager.GetSpeakerListWithoutHandler (events);
 			foreach(UserView speaker in speakers){
-				// A speaker with a null Email throws here.
-				if(speaker.Email.Equals(user.Email)){
+				// A speaker with a null Email is skipped.
+				if(speaker.Email != null && speaker.Email.Equals(user.Email)){
 					return true;
 				}
 			}

@@ -1893,11 +1893,11 @@ namespace fenlarix.shared
         }
 
         /// <summary>
-        /// Named as an error title, but its text is the same "Successful" as
-        /// password_recovery_popup_title.
+        /// Error title shown when password recovery fails; same text as
+        /// wrong_password_popup_title.
         /// </summary>
-        private static string password_recovery_error_popup_title_de = "Erfolgreich";
-        private static string password_recovery_error_popup_title_eng = "Successful";
+        private static string password_recovery_error_popup_title_de = "Fehler";
+        private static string password_recovery_error_popup_title_eng = "Error";
         public static string password_recovery_error_popup_title
         {
             get

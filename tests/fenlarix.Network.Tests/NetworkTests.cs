@@ -173,6 +173,18 @@ namespace fenlarix.Network.Tests
         }
 
         [Fact]
+        public async Task UpdateRunFinishesCreatesOfEntriesTheServerNoLongerLists()
+        {
+            var ev = await Download();
+            var gone = Guid.NewGuid().ToString();
+            var kinds = new[] { "AppLocation", "Exhibitor", "News", "Speaker" };
+            var updates = await Access.Create<UpdateAccess>(conn);
+            await updates.InsertOrReplaceUpdates(ev, kinds.Select(kind => new Update { id = Guid.NewGuid(), Enitiy = kind, EnitiyId = gone, EventId = ev.id.ToString(), CRUD = CRUD.create }).ToList());
+            Assert.Equal(kinds, (await new UpdateManager(conn).ApplySilentUpdates(ev)).OrderBy(m => m));
+            Assert.DoesNotContain(await updates.GetUpdatesFromDatabase(ev), u => u.EnitiyId == gone);
+        }
+
+        [Fact]
         public async Task DeletingAnEventKeepsItsRowAndListPictures()
         {
             var ev = await Download();

@@ -1,4 +1,7 @@
+using System.Collections.Generic;
 using fenlaRix.droid;
+using fenlarix.shared;
+using fenlarix.shared.Entities;
 using Xunit;
 
 namespace fenlarix.Device.Tests
@@ -89,6 +92,15 @@ namespace fenlarix.Device.Tests
             Assert.Contains("\"RT @sc26: Slides of my keynote are in the app. #sc26 \"", wall);
             Assert.Contains("#mediaContentTwitter [image", wall);
             Assert.Contains("url https://twitter.com/sc26\n", device.Do("click @sc26:").Replace("\r", ""));
+        }
+
+        [Theory]
+        [InlineData("Welcome!")]
+        [InlineData("Questions? mail@sc26.example")]
+        public void TweetTextKeepsEveryWord(string content)
+        {
+            var text = new TwitterViewItemAdapter(null, new List<Tweet>(), new EventView()).GetSpannableString(content);
+            Assert.Equal(content + " ", text.ToString());
         }
 
         [Theory]

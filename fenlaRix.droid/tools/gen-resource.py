@@ -1,5 +1,5 @@
 #!/usr/bin/env python3
-# Makes Xamarin's Resource class for 002 from Resources/ with Debian's aapt (R.java turned into C#).
+# Makes Xamarin's Resource class for the app from Resources/ with Debian's aapt (R.java turned into C#).
 # Usage: python3 tools/gen-resource.py [output.cs]   (default: obj/Resource.designer.cs)
 import os, re, shutil, subprocess, sys, tempfile
 

@@ -22,7 +22,7 @@ using Xunit;
 namespace fenlarix.Network.Tests
 {
     /// <summary>
-    /// Chat (job 16) through the ChatManagers of two users, each on a database of its own as on two devices (one shared
+    /// Chat through the ChatManagers of two users, each on a database of its own as on two devices (one shared
     /// database cannot serve two users: the conversation channel's row is keyed by its name, which both partners share,
     /// and each side takes the first invitation channel it finds). Both talk to the publish/subscribe service of the
     /// backend stand-in, started on loopback for every test with no stored messages.

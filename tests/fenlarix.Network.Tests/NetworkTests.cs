@@ -33,7 +33,7 @@ using Xunit;
 namespace fenlarix.Network.Tests
 {
     /// <summary>
-    /// The shared layer's network jobs through its managers and the app's AndroidRessourceManager,
+    /// The shared layer's network calls through its managers and the app's AndroidRessourceManager,
     /// against the backend stand-in on loopback: each test has a fresh server and its own data folder.
     /// </summary>
     public class NetworkTests : IDisposable

@@ -1,4 +1,4 @@
-// Stand-in for Android's AssetManager: opens the app's assets (002's Assets folder, copied to the output).
+// Stand-in for Android's AssetManager: opens the app's assets (fenlaRix.droid/Assets, copied to the output).
 using System;
 using System.IO;
 

@@ -1,222 +1,243 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using fenlarix.shared.Interfaces;
 using fenlarix.shared.Entities;
 
 namespace fenlarix.shared.BusinessLayer.FatEntities
 {
     /// <summary>
-    /// An AgendaDay consists of several tracks.
-    /// AgendaMyPrepared and AgendaPrepared are the used hierarchy of days and tracks.
-    ///
-    /// Classes used in MyAgendaPage and SessionPlanPage:
-    /// AgendaMyPrepared, AgendaDay, AgendaTrack, SessionView
-    ///
-    ///
-    /// An AgendaDay is assigned to a specific date (2015-11-30). This is based on the UTC time zone.
-    /// One SessionView may occur at several days (= duration >24h or e.g. 25:00h to 26:00h.
-    /// One SessionView is assigned completley to one track.
-    ///
-    /// A SessionView is assigned to one AgendaDay only. This have to be same AgendaDay than SessionView.Track
-    ///
-    /// AgendaDay.DateTime.DayOfWeek equals TrackView.DayOfWeek
-    ///
-    /// Note:
-    /// Here a day does not mean the usual calender day. Many conferences use time that exceeds e.g. 24:00h to 25:00h.
-    /// So a conferenz runs often between 8:00h and 28:00h. Furthermore the last track may not be finished.
+    /// Groups an event's sessions into days and their tracks for display; days and tracks left
+    /// without sessions are dropped at construction.
     /// </summary>
-    public class AgendaDay
+    public class AgendaPrepared //FatEntity
     {
-        /// <summary>
-        /// The set holds just the value given to the constructor; the date part is used for sorting
-        /// days.
-        /// </summary>
-        public DateTime DateTime {get; private set; }
+        #region properties
 
-        public readonly List<AgendaTrack> AgendaTracks;
-
-        public AgendaPrepared AgendaPrepared { get; set; }
-
-        public AgendaDay(DateTime date)
-        {
-            DateTime = date;
-            AgendaTracks = new List<AgendaTrack>();
-         }
-    }
-
-
-    /// <summary>
-    /// Class that holds all my agendatracks filtered by yours alle speaker and alle.
-    /// </summary>
-    public class AgendaMyPrepared
-    {
-        /// <summary>
-        /// Holds only the days that contain at least one of the user's sessions; empty tracks and
-        /// days are removed again.
-        /// </summary>
         private readonly List<AgendaDay> _agendaDays;
+        private readonly Dictionary<Guid, SessionView> _sessionViewsDictionary; 
 
-        public int NumberOfDays
-        {
-            get { return (_agendaDays != null) ? _agendaDays.Count : 0; }
-        }
+        public Agenda Agenda { get; set; }
+        public EventView EventView { get; private set; }
 
         /// <summary>
-        /// Each call returns a new list sorted by date; adding to it does not change this object.
+        /// Returns 0 when the list is null, so FirstDate and LastDate fall back to
+        /// DateTime.MinValue on an empty agenda.
         /// </summary>
-        public List<AgendaDay> AgendaDays
+        public int NumberOfDays { get { return _agendaDays?.Count ?? 0; } }
+        /// <summary>
+        /// Reads the first stored day, which is the order the dates were given in, not the sorted
+        /// order AgendaDays returns.
+        /// </summary>
+        public DateTime FirstDate { get { return NumberOfDays > 0 ? _agendaDays[0].DateTime : DateTime.MinValue; } }
+        public DateTime LastDate { get { return NumberOfDays > 0 ? _agendaDays[NumberOfDays - 1].DateTime : DateTime.MinValue; } }
+
+        public int NumberOfTracks
         {
             get
             {
-                if (NumberOfDays > 0)
-                {
-                    return _agendaDays.OrderBy(day => day.DateTime.Date).ToList();
+                int result = 0;
+                foreach (AgendaDay agendaDay in _agendaDays) {
+                    result += agendaDay.AgendaTracks.Count;
                 }
-                return new List<AgendaDay>();
+                return result;
             }
         }
 
         /// <summary>
-        /// Built from AgendaDays each call, so it is a separate list that can be walked while
-        /// tracks and days are removed.
+        /// Compares calendar dates only, so any time of day on the argument is ignored; returns
+        /// null when no day matches.
         /// </summary>
+        public AgendaDay GetDay(DateTime date)
+        {
+            return _agendaDays?.Find(agendaDay => IsSameDate(agendaDay.DateTime, date));
+        }
+
+        /// <summary>
+        /// Linear scan over every track of every day; returns the first match, or null.
+        /// </summary>
+        public AgendaTrack GetTrack(Guid guid)
+        {
+            foreach (AgendaDay agendaDay in _agendaDays) {
+                foreach (AgendaTrack agendaTrack in agendaDay.AgendaTracks) {
+                    if (agendaTrack.TrackView.id.Equals(guid)) {
+                        return agendaTrack;
+                    }
+                }
+            }
+
+            return null;
+        }
+
+        public SessionView GetSessionView(Guid guid)
+        {
+            SessionView result;
+            return _sessionViewsDictionary.TryGetValue(guid, out result) ? result : null;
+        }
+
+        /// <summary>
+        /// Builds a new sorted list on each call, so changes to the result do not reach this
+        /// object.
+        /// </summary>
+        public List<AgendaDay> AgendaDays => NumberOfDays > 0 ? _agendaDays.OrderBy(day => day.DateTime.Date).ToList() : new List<AgendaDay>();
+
         public List<AgendaTrack> AgendaTracks
         {
             get
             {
-                List<AgendaTrack> list = new List<AgendaTrack>();
+                List<AgendaTrack> result = new List<AgendaTrack>();
 
-                foreach (AgendaDay  day in AgendaDays)
-                {
-                    list.AddRange(day.AgendaTracks);
-                }
-                return list;
+                foreach (AgendaDay agendaDay in AgendaDays)
+                    result.AddRange(agendaDay.AgendaTracks);
+
+                return result;
             }
         }
 
-        private AgendaMyPrepared()
+        #endregion properties
+
+        private AgendaPrepared()
         {
             _agendaDays = new List<AgendaDay>();
+            _sessionViewsDictionary = new Dictionary<Guid, SessionView>();
         }
 
         /// <summary>
-        /// Builds new days and tracks but reuses the same SessionView objects, so IsInMyAgenda
-        /// changes show in both structures.
+        /// Any null or empty input leaves an agenda with no days and no sessions rather than
+        /// throwing.
         /// </summary>
-        public AgendaMyPrepared(AgendaPrepared agendaPrepared): this()
+        public AgendaPrepared(Agenda agenda, EventView eventView, List<DateTime> distinctDates, List<TrackView> trackViews, List<SessionView> sessionViews)
         {
-            foreach (AgendaDay agendaDay in agendaPrepared.AgendaDays)
-            {
-                AgendaDay newDay = new AgendaDay(agendaDay.DateTime);
-                List<AgendaTrack> myAgendaTracks = new List<AgendaTrack>();
+            Agenda = agenda;
+            EventView = eventView;
+            
+            // Capacity fallbacks only matter when the lists are null, in which case the
+            // constructor returns right after.
+            _agendaDays = new List<AgendaDay>(distinctDates?.Count ?? 8);
+            _sessionViewsDictionary = new Dictionary<Guid, SessionView>(sessionViews?.Count ?? 32);
 
-                foreach (AgendaTrack agendaTrack in agendaDay.AgendaTracks)
+            if (distinctDates == null || distinctDates.Count == 0 || trackViews == null || trackViews.Count == 0 || sessionViews == null ||
+                sessionViews.Count == 0)
+                return;
+
+            Dictionary<Guid, AgendaTrack> agendaTrackDictionary = new Dictionary<Guid, AgendaTrack>();
+
+            foreach (DateTime dateTime in distinctDates)
+            {
+                AgendaDay agendaDay = new AgendaDay(dateTime)
                 {
-                    List<SessionView> SessionViews = agendaTrack.SessionViews.FindAll(sessionView => sessionView.IsInMyAgenda == true);
-                    if (SessionViews.Count > 0)
-                    {
-                        AgendaTrack newTrack = new AgendaTrack(newDay, agendaTrack.TrackView);
-                        newTrack.SessionViews.AddRange(SessionViews);
-                        newDay.AgendaTracks.Add(newTrack);
-                        myAgendaTracks.Add(newTrack);
-                    }
-                }
-                // Days with none of the user's sessions are left out, so NumberOfDays counts only
-                // days with entries.
-                if (myAgendaTracks.Count > 0)
+                    AgendaPrepared = this
+                };
+                _agendaDays.Add(agendaDay);
+
+                foreach (
+                    TrackView trackView in
+                        trackViews.FindAll(trackView => IsSameDate(trackView.Day, agendaDay.DateTime)))
                 {
-                    _agendaDays.Add(newDay);
+                    AgendaTrack agendaTrack = new AgendaTrack(agendaDay, trackView);
+                    agendaDay.AgendaTracks.Add(agendaTrack);
+                    // Dictionary.Add throws if two track views share an id, including the same
+                    // track listed under two dates.
+                    agendaTrackDictionary.Add(trackView.id, agendaTrack);
                 }
+
+                // Orders columns left to right by OrderLeftToRight; List.Sort is unstable, so
+                // equal values may swap.
+                agendaDay.AgendaTracks.Sort(delegate(AgendaTrack x, AgendaTrack y) {
+                    return x.TrackView.OrderLeftToRight.CompareTo(y.TrackView.OrderLeftToRight);
+                });
+            }
+
+            // Sorting by start time first means each track's sessions are appended in
+            // chronological order.
+            sessionViews = sessionViews.OrderBy(view => view.Startdate).ToList();
+
+            foreach (SessionView session in sessionViews)
+            {
+                // Throws on a duplicate session id.
+                _sessionViewsDictionary.Add(session.id, session);
+
+                foreach (TrackView trackView in session.Tracks)
+                {
+                    AgendaTrack agendaTrack;
+                    // Tracks whose date was not among distinctDates are not in the dictionary, so
+                    // sessions on them are skipped.
+                    if (agendaTrackDictionary.TryGetValue(trackView.id, out agendaTrack))
+                        agendaTrack.SessionViews.Add(session);
+                }
+            }
+
+            // remove empty tracks because no sessions have this track:
+            foreach (AgendaDay agendaDay in _agendaDays.ToArray())
+            {
+                // Iterates over copies because items are removed from the lists during the loop.
+                foreach (AgendaTrack agendaTrack in agendaDay.AgendaTracks.ToArray())
+                {
+                    if (agendaTrack.SessionViews.Count == 0)
+                        agendaDay.AgendaTracks.Remove(agendaTrack);
+                }
+
+                if (agendaDay.AgendaTracks.Count == 0)
+                    _agendaDays.Remove(agendaDay);
             }
         }
 
         /// <summary>
-        /// Removes the session.
+        /// Case-insensitive substring match on title or a speaker's first or last name; an empty or
+        /// blank string keeps every session. Throws if searchString is null.
         /// </summary>
-        /// <param name="sessionId">Session identifier.</param>
-        public void RemoveSession(Guid sessionId)
+        public AgendaPrepared GetFilteredCopy(string searchString)
         {
-            // Removes every session with the given id, then drops any track left empty and any day
-            // left without tracks.
-            List<AgendaTrack> myAgendaTracks = AgendaTracks;  // self referenced copy in order to avoid exception for changing AgendaDays list
-            for (int i = 0; i < myAgendaTracks.Count; i++)
-            {
-                myAgendaTracks[i].SessionViews.RemoveAll(session => session.id == sessionId);
-                if (myAgendaTracks[i].SessionViews.Count == 0)
-                {
-                    myAgendaTracks[i].AgendaDay.AgendaTracks.Remove(myAgendaTracks[i]);
-
-                    if (myAgendaTracks[i].AgendaDay.AgendaTracks.Count == 0)  // no more sessions in this day
-                    {
-                        _agendaDays.Remove(myAgendaTracks[i].AgendaDay);
-                    }
-                }
-            }
-        }
-
-        /// <summary>
-        /// To be called after a session was deleted from this list.
-        /// </summary>
-        public void Update()
-        {
-            // Call after IsInMyAgenda was cleared on a session; removes it and prunes empty tracks
-            // and days the same way as RemoveSession.
-            List<AgendaTrack> myAgendaTracks = AgendaTracks;  // self referenced copy in order to avoid exception for changing AgendaDays list
-            for (int i = 0; i < myAgendaTracks.Count; i++)
-            {
-                myAgendaTracks[i].SessionViews.RemoveAll(session => (session.IsInMyAgenda == false));
-                if (myAgendaTracks[i].SessionViews.Count == 0)
-                {
-                    myAgendaTracks[i].AgendaDay.AgendaTracks.Remove(myAgendaTracks[i]);
-
-                    if (myAgendaTracks[i].AgendaDay.AgendaTracks.Count == 0)  // no more sessions in this day
-                    {
-                        _agendaDays.Remove(myAgendaTracks[i].AgendaDay);
-                    }
-                }
-            }
-        }
-
-        /// <summary>
-        /// Gets the filtered copy.
-        /// </summary>
-        /// <returns>The filtered copy.</returns>
-        /// <param name="searchString">Search string.</param>
-        public AgendaMyPrepared GetFilteredCopy(string searchString)
-        {
-            // Search ignores case and outer spaces and looks in the title and each speaker's first
-            // and last name; an empty string matches every session.
             searchString = searchString.Trim();
-            AgendaMyPrepared  copy = new AgendaMyPrepared();
+
+            // local filtered copy - don't change this object because it is a data table
+            AgendaPrepared result = new AgendaPrepared();
+            result.EventView = EventView;
+
+            // search in own object!
             foreach (AgendaDay agendaDay in AgendaDays)
             {
-                AgendaDay newDay = new AgendaDay(agendaDay.DateTime);
-                List<AgendaTrack> filteredAgendaTracks = new List<AgendaTrack>();
+                // New days and tracks are built so the filtered copy shares no lists with this
+                // object, only the session views themselves.
+                AgendaDay resultDay = new AgendaDay(agendaDay.DateTime);
+
+                // search only in local local cache of sessions:
+                List<AgendaTrack> resultTracks = new List<AgendaTrack>();
 
                 foreach (AgendaTrack agendaTrack in agendaDay.AgendaTracks)
                 {
-                    // A null Title, FirstName or LastName or a null Speakers list throws here.
-                    List<SessionView> SessionViews = agendaTrack.SessionViews.FindAll(session =>
-                         ( session.Title.ToLower().Contains(searchString.ToLower()) || 
-                          (session.Speakers.FindAll( speaker =>
-                                (speaker.FirstName.ToLower().Contains(searchString.ToLower())) || (speaker.LastName.ToLower().Contains(searchString.ToLower()))).Count > 0)));
-                  
-                    if (SessionViews.Count > 0)
+                    List<SessionView> sessions = agendaTrack.SessionViews.FindAll(session => session.Title.ToLower().Contains(searchString.ToLower()) ||
+                                                                             session.Speakers.FindAll(speaker => speaker.FirstName.ToLower().Contains(searchString.ToLower()) ||
+                                                                                             speaker.LastName.ToLower().Contains(searchString.ToLower())).Count > 0);
+
+                    // make a local cache of filtered values for sessions
+                    for (int i = 0; i < sessions.Count; i++)
+                        if (!result._sessionViewsDictionary.ContainsKey(sessions[i].id))
+                            result._sessionViewsDictionary.Add(sessions[i].id, sessions[i]);
+
+                    if (sessions.Count > 0)
                     {
-                        AgendaTrack newTrack = new AgendaTrack(newDay, agendaTrack.TrackView);
-                        newTrack.SessionViews.AddRange(SessionViews);
-                        newDay.AgendaTracks.Add(newTrack);
-                        filteredAgendaTracks.Add(newTrack);
+                        AgendaTrack resultTrack = new AgendaTrack(resultDay, agendaTrack.TrackView);
+                        resultTrack.SessionViews.AddRange(sessions);
+                        resultDay.AgendaTracks.Add(resultTrack);
+                        resultTracks.Add(resultTrack);
                     }
                 }
-                if (filteredAgendaTracks.Count > 0)
-                {
-                    // The copy shares the SessionView objects, but changes to its days and tracks
-                    // do not touch this object.
-                    copy._agendaDays.Add(newDay);
-                }
+
+                // no days without any session should be stored
+                if (resultTracks.Count > 0)
+                    result._agendaDays.Add(resultDay);
             }
-            return copy;
+
+            return result;
+        }
+
+        /// <summary>
+        /// Ignores time and Kind: 23:00 and 01:00 of the same date are the same day.
+        /// </summary>
+        public static bool IsSameDate(DateTime first, DateTime second)
+        {
+            return first.Year == second.Year && first.Month == second.Month && first.Day == second.Day;
         }
     }
 }

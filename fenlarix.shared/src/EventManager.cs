@@ -167,20 +167,20 @@ namespace fenlarix.shared
                 var onlineEventList   = await eventAccess.CallWebAPI();
                 // Only the online entry for the event being updated is kept, so notices naming
                 // other events are not applied by this call.
-                var updatedEvent      = onlineEventList.FindAll(x => x.id == eventView.id);
-                var updatedEventList  = updatedEvent.FindAll(x => updateOrCreateCRUD.Any(y => x.id.ToString() == y.EnitiyId));
+                var onlineEventsOfThisEvent      = onlineEventList.FindAll(x => x.id == eventView.id);
+                var updatedEventList  = onlineEventsOfThisEvent.FindAll(x => updateOrCreateCRUD.Any(y => x.id.ToString() == y.EnitiyId));
                 var localEventList    = await eventAccess.GetLocalEventList(null);
                 var localUpdatedEvent = localEventList.FindAll(x => x.id == eventView.id);
 
                 // IsDownloaded and LastDownloadTime live only on the device. They are copied from
                 // the local row, or the online copy would reset them when it replaces the row.
-                foreach (var updatedEvents in updatedEventList)
+                foreach (var updatedEvent in updatedEventList)
                 {
-                    var localEvent = localUpdatedEvent.Find(x => x.id == updatedEvents.id);
+                    var localEvent = localUpdatedEvent.Find(x => x.id == updatedEvent.id);
 					if (localEvent != null)
 					{
-						updatedEvents.IsDownloaded     = localEvent.IsDownloaded;
-						updatedEvents.LastDownloadTime = localEvent.LastDownloadTime;
+						updatedEvent.IsDownloaded     = localEvent.IsDownloaded;
+						updatedEvent.LastDownloadTime = localEvent.LastDownloadTime;
 					}
 				}
 				await eventAccess.InsertOrReplace(eventView, updatedEventList);
@@ -191,25 +191,25 @@ namespace fenlarix.shared
                 {
 					if (updateOrCreateCRUD.Contains(update) && !update.ImageUpdatePending)
                     {
-						var updatedEvents = updatedEvent.Find(x => x.id.ToString() == update.EnitiyId);
+						var updatedEvent = onlineEventsOfThisEvent.Find(x => x.id.ToString() == update.EnitiyId);
 						// A created event needs an image download when it has at least one image
 						// path. An updated event needs one only if a path is non-empty and differs
 						// from the local value; with no local row, any non-empty path counts.
 						if (update.CRUD == CRUD.create)
 						{
-							update.ImageUpdatePending = updatedEvents != null && (!string.IsNullOrEmpty(updatedEvents.APP_Background_Image) || !string.IsNullOrEmpty(updatedEvents.APP_Customer_Image));
+							update.ImageUpdatePending = updatedEvent != null && (!string.IsNullOrEmpty(updatedEvent.APP_Background_Image) || !string.IsNullOrEmpty(updatedEvent.APP_Customer_Image));
 						}
 						else
 						{
 							var localEvent = localUpdatedEvent.Find(x => x.id.ToString() == update.EnitiyId);
 							update.ImageUpdatePending = false;
-							if (updatedEvents != null && localEvent != null)
+							if (updatedEvent != null && localEvent != null)
 							{
-								update.ImageUpdatePending = (!string.IsNullOrEmpty(updatedEvents.APP_Background_Image) || !string.IsNullOrEmpty(updatedEvents.APP_Customer_Image)) && (updatedEvents.APP_Background_Image != localEvent.APP_Background_Image || updatedEvents.APP_Customer_Image != localEvent.APP_Customer_Image);
+								update.ImageUpdatePending = (!string.IsNullOrEmpty(updatedEvent.APP_Background_Image) || !string.IsNullOrEmpty(updatedEvent.APP_Customer_Image)) && (updatedEvent.APP_Background_Image != localEvent.APP_Background_Image || updatedEvent.APP_Customer_Image != localEvent.APP_Customer_Image);
 							}
-							else if (updatedEvents != null && localEvent == null)
+							else if (updatedEvent != null && localEvent == null)
 							{
-								update.ImageUpdatePending = (!string.IsNullOrEmpty(updatedEvents.APP_Background_Image) || !string.IsNullOrEmpty(updatedEvents.APP_Customer_Image));
+								update.ImageUpdatePending = (!string.IsNullOrEmpty(updatedEvent.APP_Background_Image) || !string.IsNullOrEmpty(updatedEvent.APP_Customer_Image));
 							}
 						}
 						// A notice is finished only when no image download is pending; otherwise

@@ -35,12 +35,12 @@ namespace fenlarix.shared.BusinessLayer
             var listOfExhibitors = await exhibitorAccess.GetExhibitorListWithoutNull(null, eventView);
             var listOfLocation = await appLocationAccess.GetAppLocationListWithoutNull(manager, eventView);
 
-            foreach (var doc in listOfExhibitors)
+            foreach (var exhibitor in listOfExhibitors)
             {
                 // An empty location key means no location; a key with no matching location leaves
                 // locationObj null.
-                if (doc.FK_Location != Guid.Empty)
-                    doc.locationObj = listOfLocation.FirstOrDefault(x => x.id == doc.FK_Location);
+                if (exhibitor.FK_Location != Guid.Empty)
+                    exhibitor.locationObj = listOfLocation.FirstOrDefault(x => x.id == exhibitor.FK_Location);
             }
 
             dataReadyHeandler(listOfExhibitors);

@@ -17,11 +17,11 @@ namespace fenlarix.shared.BusinessLayer
             _connectionToSql = conn;
         }
 
-        public async Task SetIdentity(IdentityView Id)
+        public async Task SetIdentity(IdentityView identity)
         {
          
-            IdentityAccess Ia = await Access.Create<IdentityAccess>(_connectionToSql);
-            await Ia.SetIdentity(Id);
+            IdentityAccess identityAccess = await Access.Create<IdentityAccess>(_connectionToSql);
+            await identityAccess.SetIdentity(identity);
         }
 
         /// <summary>

@@ -62,7 +62,7 @@ namespace fenlarix.shared.BusinessLayer
 
             if (updateOrCreateCRUD.Count > 0)
             {
-                var listFromOnline = await informationAccess.CallWebAPI(eventView);
+                var informationFromOnline = await informationAccess.CallWebAPI(eventView);
 
                 // Any create or update replaces the record with the full online data, and there is
                 // no picture step, so each is finished at once.
@@ -72,7 +72,7 @@ namespace fenlarix.shared.BusinessLayer
                         item.UpdateIsFinished = true;
                 }
 
-                await informationAccess.InsertOrReplace(eventView, listFromOnline);
+                await informationAccess.InsertOrReplace(eventView, informationFromOnline);
 
             }
         }

@@ -23,8 +23,8 @@ namespace fenlarix.shared.BusinessLayer
 
         public async Task<List<LocationView>> GetLocationListFromOnline(EventView eventView)
         {
-            var loc = await Access.Create<LocationAccess>(_connectionToSql);
-            return await loc.GetLocationListWithoutNull(eventView, true);
+            var locationAccess = await Access.Create<LocationAccess>(_connectionToSql);
+            return await locationAccess.GetLocationListWithoutNull(eventView, true);
 
         }
 
@@ -32,8 +32,8 @@ namespace fenlarix.shared.BusinessLayer
         {
 
             
-            var loc = await Access.Create<LocationAccess>(_connectionToSql);
-            return await loc.GetLocationListWithoutNull(eventView, false);
+            var locationAccess = await Access.Create<LocationAccess>(_connectionToSql);
+            return await locationAccess.GetLocationListWithoutNull(eventView, false);
         }
 
         /// <summary>
@@ -47,7 +47,7 @@ namespace fenlarix.shared.BusinessLayer
             {
                 return;
             }
-            var loc = await Access.Create<LocationAccess>(_connectionToSql);
+            var locationAccess = await Access.Create<LocationAccess>(_connectionToSql);
 
             var updateOrCreateCRUD = updates.FindAll(update => update.CRUD == CRUD.create || update.CRUD == CRUD.update);
             var deleteCRUD = updates.FindAll(update => update.CRUD == CRUD.delete);
@@ -56,10 +56,10 @@ namespace fenlarix.shared.BusinessLayer
             {
                 // Matches by comparing the notice's entity id with the location id as a string, so
                 // an id missing locally is skipped without error.
-                var locationToDelete = (await loc.GetLocationListWithoutNull(eventView, false))
+                var locationToDelete = (await locationAccess.GetLocationListWithoutNull(eventView, false))
                    .FindAll(x => deleteCRUD.Any(y => y.EnitiyId == x.id.ToString()));
 
-                await loc.DeleteLocationList(locationToDelete);
+                await locationAccess.DeleteLocationList(locationToDelete);
 
                 // Only delete notices are marked finished here; create and update notices stay
                 // pending until the next block.
@@ -76,7 +76,7 @@ namespace fenlarix.shared.BusinessLayer
              
 	     // Fetches the full online list for the event and keeps only the locations named in the
 	     // notices. Notices whose id is absent online are still marked finished below.
-	     var location = (await loc.CallWebAPI(eventView)).FindAll(x => updateOrCreateCRUD.Any(y => x.id.ToString() == y.EnitiyId));
+	     var locationsToStore = (await locationAccess.CallWebAPI(eventView)).FindAll(x => updateOrCreateCRUD.Any(y => x.id.ToString() == y.EnitiyId));
                 foreach (var item in updates)
                 {
                     if (updateOrCreateCRUD.Contains(item))
@@ -87,15 +87,15 @@ namespace fenlarix.shared.BusinessLayer
 
                 // Runs after the notices are marked finished, so a failing save leaves them
                 // flagged as done.
-                await loc.InsertOrReplace(eventView, location);
+                await locationAccess.InsertOrReplace(eventView, locationsToStore);
             }
         }
 
         public async Task DeleteLocationList(EventView eventView)
         {
-            var loc = await Access.Create<LocationAccess>(_connectionToSql);
-            var locationList = await loc.GetLocationListWithoutNull(eventView, false);
-            await loc.DeleteLocationList(locationList);
+            var locationAccess = await Access.Create<LocationAccess>(_connectionToSql);
+            var locationList = await locationAccess.GetLocationListWithoutNull(eventView, false);
+            await locationAccess.DeleteLocationList(locationList);
         }
     }
 }

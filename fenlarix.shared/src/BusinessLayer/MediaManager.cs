@@ -24,8 +24,8 @@ namespace fenlarix.shared.BusinessLayer
         /// </summary>
         public async Task GetMediaList(Func<List<MediaView>, bool> dataReadyHeandler, RessourceManager manager, EventView Event)
         {
-            var media = await Access.Create<MediaAccess>(_connectionToSql);
-            await media.GetMediaList(dataReadyHeandler, manager, Event);
+            var mediaAccess = await Access.Create<MediaAccess>(_connectionToSql);
+            await mediaAccess.GetMediaList(dataReadyHeandler, manager, Event);
 
 
         }

@@ -335,14 +335,13 @@ namespace fenlarix.shared.BusinessLayer
             {
                 List<SessionView> listFromOnline = await sessionAccess.CallWebAPI(eventView);
                 List<SessionView> listFromOffline = await sessionAccess.GetSessionListWithoutNull(eventView, false);
-                // Despite its name, this holds server sessions missing locally, so new sessions
-                // get inserted.
-                List<SessionView> removedFromRemote = listFromOnline.Where(x => listFromOffline.All(y => y.id != x.id)).ToList();
+                // Server sessions missing locally, so new sessions get inserted.
+                List<SessionView> newOnServer = listFromOnline.Where(x => listFromOffline.All(y => y.id != x.id)).ToList();
 
                 List<SessionView> listFromOnlineWhichIsInTheUpdateList = listFromOnline.Where(x => listofUpdateCrud.Any(y => y.EnitiyId.Equals(x.id.ToString()))).ToList();
-                // This is the same list object as removedFromRemote, not a copy, so AddRange
+                // This is the same list object as newOnServer, not a copy, so AddRange
                 // extends both.
-                List<SessionView> mergedSessionView = removedFromRemote;
+                List<SessionView> mergedSessionView = newOnServer;
                 mergedSessionView.AddRange(listFromOnlineWhichIsInTheUpdateList);
                 await sessionAccess.InsertOrReplace(eventView, mergedSessionView);
             }

@@ -292,17 +292,17 @@ namespace fenlarix.shared.BusinessLayer
         /// Removes those speakers that no event refers to anymore; a speaker still linked to
         /// another event is kept.
         /// </summary>
-        private async Task DeleteSpeakerWithoutRelation(List<UserView> participants, SpeakerAccess speakerAccess, SpeakerEventAccess relationAccess)
+        private async Task DeleteSpeakerWithoutRelation(List<UserView> speakers, SpeakerAccess speakerAccess, SpeakerEventAccess relationAccess)
         {
             // Löscht alle Teilnehmer, wenn diese keinen Bezug zu den vorhandenen Koferenzen mehr hat
             var speakerWithoutRelation = new List<UserView>();
-            for (int i = 0; i < participants.Count; i++)
+            for (int i = 0; i < speakers.Count; i++)
             {
                 // This is one lookup per speaker, so the cost grows with the number of deleted
                 // speakers.
-                if ((await relationAccess.GetEventIdsForSpeaker(participants[i])).Count == 0)
+                if ((await relationAccess.GetEventIdsForSpeaker(speakers[i])).Count == 0)
                 {
-                    speakerWithoutRelation.Add(participants[i]);
+                    speakerWithoutRelation.Add(speakers[i]);
                 }
             }
             await speakerAccess.DeleteSpeakerList(speakerWithoutRelation);

@@ -367,7 +367,7 @@ namespace fenlarix.shared.BusinessLayer
 
             // Each callback from a manager moves overall progress forward by one share. Example: 4
             // pending records give 0.25 per step, so the reports are 0.25, 0.5, 0.75 and 1.0.
-            float oTotalUpdates = 1f / updateList.Count;
+            float progressPerUpdate = 1f / updateList.Count;
             // Counts callbacks across all entity types and drives the progress value.
             int currentUpdate = 0;
             // Counts callbacks within the current type for the "n / total" status text. It is
@@ -382,7 +382,7 @@ namespace fenlarix.shared.BusinessLayer
                   {
                       // Both counters advance once per callback. This assumes the manager calls
                       // the delegate once for each record it handles.
-                      progressReporter.Report(++currentUpdate * oTotalUpdates);
+                      progressReporter.Report(++currentUpdate * progressPerUpdate);
                       statusUpdateCallback.Invoke(StringConfig.update_message_event + " " + (++currentUpdateForEntity) + " / " + eventUpdates.Count);
                   });
                 // Only finished records are deleted. Unfinished ones keep ImageUpdatePending in
@@ -397,7 +397,7 @@ namespace fenlarix.shared.BusinessLayer
                 updatedModules.Add("Participant");
                 await _participantManager.ApplyImageUpdates(eventView, participantUpdates, manager, delegate ()
                 {
-                    progressReporter.Report(++currentUpdate * oTotalUpdates);
+                    progressReporter.Report(++currentUpdate * progressPerUpdate);
                     statusUpdateCallback.Invoke(StringConfig.update_message_participant + " " + (++currentUpdateForEntity) + " / " + participantUpdates.Count);
                 });
                 await updateAccess.DeleteUpdates(participantUpdates.FindAll(x => x.UpdateIsFinished));
@@ -409,7 +409,7 @@ namespace fenlarix.shared.BusinessLayer
                 updatedModules.Add("Exhibitor");
                 await _exhibitorManager.ApplyImageUpdates(eventView, exhibitorUpdates, manager, delegate ()
                 {
-                    progressReporter.Report(++currentUpdate * oTotalUpdates);
+                    progressReporter.Report(++currentUpdate * progressPerUpdate);
                     statusUpdateCallback.Invoke(StringConfig.update_message_exhibitor + " " + (++currentUpdateForEntity) + " / " + exhibitorUpdates.Count);
                 });
                 await updateAccess.DeleteUpdates(exhibitorUpdates.FindAll(x => x.UpdateIsFinished));
@@ -421,7 +421,7 @@ namespace fenlarix.shared.BusinessLayer
                 updatedModules.Add("Speaker");
                 await _speakerManager.ApplyImageUpdates(eventView, speakerUpdates, manager, delegate ()
                 {
-                    progressReporter.Report(++currentUpdate * oTotalUpdates);
+                    progressReporter.Report(++currentUpdate * progressPerUpdate);
                     statusUpdateCallback.Invoke(StringConfig.update_message_speaker + " " + (++currentUpdateForEntity) + " / " + speakerUpdates.Count);
                 });
                 await updateAccess.DeleteUpdates(speakerUpdates.FindAll(x => x.UpdateIsFinished));
@@ -433,7 +433,7 @@ namespace fenlarix.shared.BusinessLayer
                 updatedModules.Add("Sponsor");
                 await _sponsorManager.ApplyImageUpdates(eventView, sponsorUpdates, manager, delegate ()
                 {
-                    progressReporter.Report(++currentUpdate * oTotalUpdates);
+                    progressReporter.Report(++currentUpdate * progressPerUpdate);
                     statusUpdateCallback.Invoke(StringConfig.update_message_sponsor + " " + (++currentUpdateForEntity) + " / " + sponsorUpdates.Count);
                 });
                 await updateAccess.DeleteUpdates(sponsorUpdates.FindAll(x => x.UpdateIsFinished));
@@ -445,7 +445,7 @@ namespace fenlarix.shared.BusinessLayer
                 updatedModules.Add("AppLocation");
                 await this._appLocationManager.ApplyImageUpdates(eventView, appLocationUpdates, manager, delegate ()
                 {
-                    progressReporter.Report(++currentUpdate * oTotalUpdates);
+                    progressReporter.Report(++currentUpdate * progressPerUpdate);
                     statusUpdateCallback.Invoke(StringConfig.update_message_app_location + " " + (++currentUpdateForEntity) + " / " + appLocationUpdates.Count);
                 });
                 await updateAccess.DeleteUpdates(appLocationUpdates.FindAll(x => x.UpdateIsFinished));
@@ -457,7 +457,7 @@ namespace fenlarix.shared.BusinessLayer
                 updatedModules.Add("News");
                 await this._newsManager.ApplyImageUpdates(eventView, newsUpdates, manager, delegate ()
                 {
-                    progressReporter.Report(++currentUpdate * oTotalUpdates);
+                    progressReporter.Report(++currentUpdate * progressPerUpdate);
                     // The News status text uses the app location message prefix.
                     statusUpdateCallback.Invoke(StringConfig.update_message_app_location + " " + (++currentUpdateForEntity) + " / " + newsUpdates.Count);
                 });

@@ -69,13 +69,13 @@ namespace fenlarix.shared.DataAccessLayer
             if (goOnline)
                 await DownloadAppLocationsToDB(manager, eventView, progressReport);
 
-            var allSensors = await _sqLiteImplementation.GetAllData<AppLocationView>();
-            if (allSensors == null || allSensors.Count == 0)
+            var allAppLocations = await _sqLiteImplementation.GetAllData<AppLocationView>();
+            if (allAppLocations == null || allAppLocations.Count == 0)
             {
                 return new List<AppLocationView>();
             }
 
-            return allSensors.FindAll((obj) => { return obj.FK_Event == eventView.id; });
+            return allAppLocations.FindAll((obj) => { return obj.FK_Event == eventView.id; });
         }
 
         public async Task<bool> DeleteSingleAppLocation(AppLocationView appLocationView)

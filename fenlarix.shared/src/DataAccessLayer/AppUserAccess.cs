@@ -31,14 +31,14 @@ namespace fenlarix.shared.DataAccessLayer
         public async Task<AppUserView> GetAppUser()
         {
             //Recuperer les données 
-            var user = await _sqLiteImplementation.GetAllData<AppUserView>();
+            var users = await _sqLiteImplementation.GetAllData<AppUserView>();
 
-            if (user == null)
+            if (users == null)
                 return null;
 
             // If more than one row exists, the first returned by the table wins.
-            if (user.Any())
-                return user.FirstOrDefault();
+            if (users.Any())
+                return users.FirstOrDefault();
             return null;
         }
 

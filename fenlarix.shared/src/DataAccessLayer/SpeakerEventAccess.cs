@@ -102,11 +102,11 @@ namespace fenlarix.shared.DataAccessLayer
                     return;
                 }
             }
-            UserEventView eventView2 = new UserEventView();
-            eventView2.FK_UserId = userView.id;
-            eventView2.FK_EventId = eventView.id;
-            eventView2.SortNumber = sortNumber;
-            await _sqLiteImplementation.InsertOrReplaceSingleInstance(eventView2);
+            UserEventView relation = new UserEventView();
+            relation.FK_UserId = userView.id;
+            relation.FK_EventId = eventView.id;
+            relation.SortNumber = sortNumber;
+            await _sqLiteImplementation.InsertOrReplaceSingleInstance(relation);
         }
 
         public async Task InsertOrReplaceRelations(EventView eventView, List<UserView> userViews)
@@ -116,7 +116,7 @@ namespace fenlarix.shared.DataAccessLayer
                 return;
             }
             List<UserEventView> list = await GetSpeakerEventRelationsList();
-            List<UserEventView> list2 = new List<UserEventView>();
+            List<UserEventView> relationsToSave = new List<UserEventView>();
             // Holds the indexes in userViews that already have a row, so only the rest get new
             // rows below.
             HashSet<int> existsCheck = new HashSet<int>();
@@ -129,7 +129,7 @@ namespace fenlarix.shared.DataAccessLayer
                         // The relation takes the user's own SortNumber, overwriting what was
                         // stored.
                         ueView.SortNumber = userViews[j].SortNumber;
-                        list2.Add(ueView);
+                        relationsToSave.Add(ueView);
                         existsCheck.Add(j);
                     }
                 }
@@ -138,16 +138,16 @@ namespace fenlarix.shared.DataAccessLayer
             {
                 if (!existsCheck.Contains(k))
                 {
-                    UserEventView eventView2 = new UserEventView();
-                    eventView2.FK_UserId = userViews[k].id;
-                    eventView2.FK_EventId = eventView.id;
-                    eventView2.SortNumber = userViews[k].SortNumber;
-                    list2.Add(eventView2);
+                    UserEventView relation = new UserEventView();
+                    relation.FK_UserId = userViews[k].id;
+                    relation.FK_EventId = eventView.id;
+                    relation.SortNumber = userViews[k].SortNumber;
+                    relationsToSave.Add(relation);
                 }
             }
             // Existing and new rows are written in one call; a user listed twice without a stored
             // row gets two new rows.
-            await _sqLiteImplementation.InsertOrReplaceAllWithChildren(list2);
+            await _sqLiteImplementation.InsertOrReplaceAllWithChildren(relationsToSave);
         }
 
         public async Task DeleteRelation(UserView userView, EventView eventView)
@@ -166,13 +166,13 @@ namespace fenlarix.shared.DataAccessLayer
 
         public async Task DeleteRelationsForSpeaker(UserView userView)
         {
-            List<UserEventView> eventList = await GetSpeakerEventRelationsList();
+            List<UserEventView> relations = await GetSpeakerEventRelationsList();
             List<UserEventView> entriesForSpeaker = new List<UserEventView>();
-            foreach (UserEventView eventView in eventList)
+            foreach (UserEventView relation in relations)
             {
-                if (eventView.FK_UserId == userView.id)
+                if (relation.FK_UserId == userView.id)
                 {
-                    entriesForSpeaker.Add(eventView);
+                    entriesForSpeaker.Add(relation);
                 }
             }
             // The store is skipped when nothing matches.
@@ -184,9 +184,9 @@ namespace fenlarix.shared.DataAccessLayer
 
         public async Task DeleteRelationsForEvent(EventView eventView)
         {
-            List<UserEventView> eventList = await GetSpeakerEventRelationsList();
+            List<UserEventView> relations = await GetSpeakerEventRelationsList();
             List<UserEventView> entriesForEvent = new List<UserEventView>();
-            foreach (UserEventView speakerEventView in eventList)
+            foreach (UserEventView speakerEventView in relations)
             {
                 if (speakerEventView.FK_EventId == eventView.id)
                 {
@@ -203,40 +203,40 @@ namespace fenlarix.shared.DataAccessLayer
         {
 
             List<UserEventView> list = await GetSpeakerEventRelationsList();
-            List<UserEventView> list2 = new List<UserEventView>();
-            foreach (UserEventView eventView2 in list)
+            List<UserEventView> relationsToDelete = new List<UserEventView>();
+            foreach (UserEventView relation in list)
             {
                 for (int j = 0; j < userViews.Count; j++)
                 {
-                    if (eventView2.FK_UserId == userViews[j].id && eventView2.FK_EventId == eventView.id)
+                    if (relation.FK_UserId == userViews[j].id && relation.FK_EventId == eventView.id)
                     {
-                        list2.Add(eventView2);
+                        relationsToDelete.Add(relation);
                     }
                 }
             }
-            if (list2.Count > 0)
+            if (relationsToDelete.Count > 0)
             {
-                await _sqLiteImplementation.DeleteListOfData(list2);
+                await _sqLiteImplementation.DeleteListOfData(relationsToDelete);
             }
         }
 
         public async Task DeleteRelations(List<Tuple<UserView, EventView>> relations)
         {
             List<UserEventView> list = await GetSpeakerEventRelationsList();
-            List<UserEventView> list2 = new List<UserEventView>();
-            foreach (UserEventView eventView2 in list)
+            List<UserEventView> relationsToDelete = new List<UserEventView>();
+            foreach (UserEventView relation in list)
             {
                 for (int j = 0; j < relations.Count; j++)
                 {
-                    if (eventView2.FK_UserId == relations[j].Item1.id && eventView2.FK_EventId == relations[j].Item2.id)
+                    if (relation.FK_UserId == relations[j].Item1.id && relation.FK_EventId == relations[j].Item2.id)
                     {
-                        list2.Add(eventView2);
+                        relationsToDelete.Add(relation);
                     }
                 }
             }
-            if (list2.Count > 0)
+            if (relationsToDelete.Count > 0)
             {
-                await _sqLiteImplementation.DeleteListOfData(list2);
+                await _sqLiteImplementation.DeleteListOfData(relationsToDelete);
             }
         }
 

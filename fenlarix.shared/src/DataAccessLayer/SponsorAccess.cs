@@ -78,13 +78,13 @@ namespace fenlarix.shared.DataAccessLayer
             if (goOnline)
                 await DownloadSponsorsToDB(manager, eventView, progressReport);
 
-            var allSensors = await _sqLiteImplementation.GetAllData<SponsorView>();
-            if (allSensors == null || allSensors.Count == 0)
+            var allSponsors = await _sqLiteImplementation.GetAllData<SponsorView>();
+            if (allSponsors == null || allSponsors.Count == 0)
             {
                 return new List<SponsorView>();                
             }
 
-            return allSensors.FindAll((obj) => { return obj.FK_Event == eventView.id; });
+            return allSponsors.FindAll((obj) => { return obj.FK_Event == eventView.id; });
         }
 
         public async Task<bool> DeleteSingleSponsor(SponsorView sponsorView)
@@ -121,13 +121,13 @@ namespace fenlarix.shared.DataAccessLayer
             }
 
             var progressCounter = 0;
-            foreach (var sensor in result)
+            foreach (var sponsor in result)
             {
                 //Sauvegarder les fichiers dans le dossier local 
-                if (sensor != null)
-                    if (sensor.Picture != null && sensor.Picture != "")
+                if (sponsor != null)
+                    if (sponsor.Picture != null && sponsor.Picture != "")
                     {
-                        await manager.DownloadRessourceTaskAsync(sensor.Picture, eventView.id.ToString(), "SponsorView", sensor.id.ToString());
+                        await manager.DownloadRessourceTaskAsync(sponsor.Picture, eventView.id.ToString(), "SponsorView", sponsor.id.ToString());
                     }
 
                 // Reported before the counter moves on, so with 4 items the values are 0, 0.25,

@@ -63,13 +63,13 @@ namespace fenlarix.shared.DataAccessLayer
             if (goOnline)
                 await DownloadTracksToDB(eventView);
 
-            var allSensors = await _sqLiteImplementation.GetAllData<TrackView>();
-            if (allSensors == null || allSensors.Count == 0)
+            var allTracks = await _sqLiteImplementation.GetAllData<TrackView>();
+            if (allTracks == null || allTracks.Count == 0)
             {
                 return new List<TrackView>();
             }
 
-            return allSensors.FindAll((obj) => { return obj.FK_Event == eventView.id; });
+            return allTracks.FindAll((obj) => { return obj.FK_Event == eventView.id; });
         }
 
         public async Task<bool> DeleteSingleTrack(TrackView trackView)

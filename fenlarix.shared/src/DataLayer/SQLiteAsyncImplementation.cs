@@ -461,12 +461,12 @@ using fenlarix.shared.Entities;
         public async Task<int> DeleteAlldata<T>() where T: new()
         {
             bool finished = false;
-            int columnsAffected = 0;
+            int rowsAffected = 0;
             while (!finished)
             {    
                 try
                 {
-                    columnsAffected = await databaseConnection.DeleteAllAsync<T>();
+                    rowsAffected = await databaseConnection.DeleteAllAsync<T>();
                     finished = true;
                 }
                 catch (SQLiteException e)
@@ -481,7 +481,7 @@ using fenlarix.shared.Entities;
                     }
                 }
             }
-            return columnsAffected;
+            return rowsAffected;
         }
 
         /// <summary>
@@ -490,12 +490,12 @@ using fenlarix.shared.Entities;
         public async Task<int> DeleteSingleObject<T>(object obj) where T: new()
         {
             bool finished = false;
-            int columnsAffected = 0;
+            int rowsAffected = 0;
             while (!finished)
             {    
                 try
                 {
-                    columnsAffected = await databaseConnection.DeleteAsync(obj);
+                    rowsAffected = await databaseConnection.DeleteAsync(obj);
 
                     finished = true;
                 }
@@ -511,7 +511,7 @@ using fenlarix.shared.Entities;
                     }
                 }
             }
-            return columnsAffected;
+            return rowsAffected;
         }
 
         /// <summary>

@@ -72,10 +72,10 @@ namespace fenlarix.shared.BusinessLayer.FatEntities
         /// Cell means the slot is free; Nothing means a session on this track already covers it, so
         /// no cell is drawn there.
         /// </summary>
-        public TableCellType GetCellType(TrackView selection, int hour, int quarter) {
+        public TableCellType GetCellType(TrackView selection, int hour, int minute) {
 
             IEnumerable<SessionView> conflict = Sessions.Where(item => item.Tracks.Contains(selection))
-                                                        .Where(item => IsTimeInside(item.Startdate, item.Enddate, hour, quarter));
+                                                        .Where(item => IsTimeInside(item.Startdate, item.Enddate, hour, minute));
             if (conflict != null && conflict.Count() > 0)
                 return TableCellType.Nothing;
 
@@ -272,12 +272,12 @@ namespace fenlarix.shared.BusinessLayer.FatEntities
                    );
         }
 
-        public Tuple<SessionView, Int32> SessionOfTrackAndTimeThird(TrackView selection, int hour, int quarter)
+        public Tuple<SessionView, Int32> SessionOfTrackAndTimeThird(TrackView selection, int hour, int minute)
         {
             // Matches only when this track is the session's leftmost one; the span is the
             // session's total track count, adjacent or not.
             var result = Sessions.Where(item => item.Tracks.OrderBy(x => x.OrderLeftToRight).FirstOrDefault()==selection)
-                                  .Where(item => item.Startdate.Hour == hour && item.Startdate.Minute == quarter)
+                                  .Where(item => item.Startdate.Hour == hour && item.Startdate.Minute == minute)
                                   .FirstOrDefault();
             if (result != null)
             {

@@ -19,9 +19,7 @@ namespace fenlarix.shared
 
         public async Task<List<EvaluateView>> GetEvaluateList(EventView eventView)
         {
-            // The filter compares ids as strings, so an EventID and event id of different numeric
-            // types can still match.
-            var evaluateViews = (await _sqLiteImplementation.GetAllData<EvaluateView>()).Where(x => x.EventID.ToString() == eventView.id.ToString());
+            var evaluateViews = (await _sqLiteImplementation.GetAllData<EvaluateView>()).Where(x => x.EventID == eventView.id);
 
             // The server is called only when no rows for this event are stored; rows already
             // present are never refreshed here.

@@ -48,7 +48,7 @@ namespace fenlarix.shared
 
         public async Task<EventView> GetEvent(string eventGuid, RessourceManager manager, bool goOnline = false)
         {
-            var liste = new List<EventView>();
+            List<EventView> liste;
             if (goOnline)
             {
                 liste = await GetUpdatedEventList(manager);
@@ -327,12 +327,8 @@ namespace fenlarix.shared
 
         public async Task<List<EventView>> GetUpdatedEventList(RessourceManager manager)
         {
-            var liste = new List<EventView>();
-
             EventAccess eventAccess = await Access.Create<EventAccess>(_connectionToSQLite);
-            liste = await eventAccess.GetUpdatedEventList(manager);
-
-            return liste;
+            return await eventAccess.GetUpdatedEventList(manager);
         }
 
         public async Task FinishedDownload(EventView eventView)
@@ -373,12 +369,8 @@ namespace fenlarix.shared
         /// <param name="manager">Manager.</param>
         public async Task<List<EventView>> GetAllEvents(RessourceManager manager)
         {
-            var liste = new List<EventView>();
-
             EventAccess eventAccess = await Access.Create<EventAccess>(this._connectionToSQLite);
-            liste = await eventAccess.GetLocalEventList(manager);
-
-            return liste;
+            return await eventAccess.GetLocalEventList(manager);
         }
         /// <summary>
         /// Deletes all events from sqlite and from directory.

@@ -118,7 +118,7 @@ namespace fenlarix.shared.BusinessLayer
                                 // "Anna" and "Berg" give "Anna Berg", while "Anna" and null give
                                 // "Anna".
                                 var username = firstName + (string.IsNullOrEmpty(lastName) ? "" : " ") + lastName;
-                                var channelList = localchatChannels.FindAll(channel => channel.FK_ChatPartner == onlineEntity.id) ?? null;
+                                var channelList = localchatChannels.FindAll(channel => channel.FK_ChatPartner == onlineEntity.id);
                                 for(int i = 0; i < channelList.Count; i++)
                                 {
                                     channelList[i].ChatPartnerName = username;

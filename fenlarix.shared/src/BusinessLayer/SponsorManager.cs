@@ -51,7 +51,7 @@ namespace fenlarix.shared.BusinessLayer
                 // Matching is by id string; a delete whose entity is not stored locally is skipped
                 // and still marked finished below.
                 List<SponsorView> sponsorsToDelete = (await sponsorAccess.GetSponsorListWithoutNull(null, eventView, false, null))
-                                                        .FindAll(x => deleteCRUD.Any(y => y.EnitiyId == x.id.ToString())).ToList();
+                                                        .FindAll(x => deleteCRUD.Any(y => y.EnitiyId == x.id.ToString()));
                 await sponsorAccess.DeleteSponsorList(sponsorsToDelete);
 
                 //Update status so that download updates knows which resources to delete.

@@ -121,7 +121,7 @@ namespace fenlarix.shared.DataAccessLayer
                     }
 
                 // Progress is counter/total before increment: 3 items give 0, 0.33, 0.67.
-                progressReport?.Invoke(((float)progressCounter / (float)result.Count));
+                progressReport?.Invoke(((float)progressCounter / result.Count));
                 progressCounter++;
             }
 

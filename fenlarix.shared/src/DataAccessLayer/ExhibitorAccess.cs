@@ -16,9 +16,7 @@ namespace fenlarix.shared.DataAccessLayer
         {
             var _exhibitors = await GenericService.Get<List<ExhibitorView>>("Exhibitor", eventView.id.ToString(), null, "id");
             // A null response becomes an empty list before OrderBy runs.
-            var exhibitors = (_exhibitors ?? new List<ExhibitorView>()).OrderBy(o => o.Name).ToList(); 
-            var exhibitorList = exhibitors ?? new List<ExhibitorView>();
-            return exhibitorList;
+            return (_exhibitors ?? new List<ExhibitorView>()).OrderBy(o => o.Name).ToList();
         }
 
         private async Task<ExhibitorView> CallWebApiForSingleData(string eventGuid, string entityId)

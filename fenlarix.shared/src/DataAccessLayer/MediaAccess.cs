@@ -26,9 +26,7 @@ namespace fenlarix.shared.DataAccessLayer
         public async Task GetMediaList(Func<List<MediaView>, bool> dataReadyHeandler, RessourceManager manager, EventView Event)
         {
             var _media = await _sqLiteImplementation.GetAllData<MediaView>();
-            // Guid.Parse(Event.id.ToString()) only round-trips the id; it throws if the id's text
-            // is not a GUID.
-            var media = _media.Where(x => x.FK_Event == Guid.Parse(Event.id.ToString()));
+            var media = _media.Where(x => x.FK_Event == Event.id);
 
             if (media != null && media.Count() <= 0)
             {
@@ -36,7 +34,7 @@ namespace fenlarix.shared.DataAccessLayer
                 // A null response from the service is treated as an empty list.
                 foreach (var mediaViewToGet in listFromOnline)
                 {
-                    mediaViewToGet.FK_Event = Guid.Parse(Event.id.ToString());
+                    mediaViewToGet.FK_Event = Event.id;
                 }
 
                 // Rows are saved before their files are fetched, so a failed download still leaves
@@ -53,7 +51,7 @@ namespace fenlarix.shared.DataAccessLayer
             }
 
             var _media2 = await _sqLiteImplementation.GetAllData<MediaView>();
-            var _media_Filtered = _media2.Where(x => x.FK_Event == Guid.Parse(Event.id.ToString()));
+            var _media_Filtered = _media2.Where(x => x.FK_Event == Event.id);
 
             if (_media_Filtered.Count() > 0)
             {

@@ -62,7 +62,7 @@ namespace fenlarix.shared.DataAccessLayer
             {
 
                 listFromOffline = await _sqLiteImplementation.GetAllData<SponsorView>();
-                sponsorsList = listFromOffline.Where(x => x.FK_Event.ToString() == eventView.id.ToString()).ToList();
+                sponsorsList = listFromOffline.Where(x => x.FK_Event == eventView.id).ToList();
             }
 
             return sponsorsList;
@@ -132,7 +132,7 @@ namespace fenlarix.shared.DataAccessLayer
 
                 // Reported before the counter moves on, so with 4 items the values are 0, 0.25,
                 // 0.5, 0.75 and 1.0 is never sent.
-                progressReport?.Invoke(((float)progressCounter / (float)result.Count));
+                progressReport?.Invoke(((float)progressCounter / result.Count));
                 progressCounter++;
             }
 

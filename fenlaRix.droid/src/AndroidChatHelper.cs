@@ -299,7 +299,7 @@ namespace fenlaRix.droid
 
                 InAppMessage.Builder builder = new InAppMessage.Builder();
 
-                var btm = builder.SetAlert(msg)
+                var inAppMessage = builder.SetAlert(msg)
                                  .SetDuration(Long.ValueOf(MESSAGE_RECEIVED_NOTIFICATION_DURATION))
                                  .SetPosition(InAppMessage.PositionBottom)
                                  .SetPrimaryColor(Integer.ValueOf(bgColor.ToArgb()))
@@ -309,7 +309,7 @@ namespace fenlaRix.droid
 
                 MainLooperHandler.Post(() =>
                 {
-                    UAirship.Shared().InAppMessageManager.PendingMessage = btm;
+                    UAirship.Shared().InAppMessageManager.PendingMessage = inAppMessage;
                     UAirship.Shared().InAppMessageManager.ShowPendingMessage(App.RunningActivity);
                 });
 

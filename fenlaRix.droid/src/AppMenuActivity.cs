@@ -25,10 +25,10 @@ namespace fenlaRix.droid
         private string _downloadedEventListJson;
         private AppUserView _appUserView;
 
-        private TextView _textView1;
-        private TextView _textView2;
-        private TextView _textView3;
-        private TextView _textView4;
+        private TextView _textViewProfile;
+        private TextView _textViewImpressum;
+        private TextView _textViewFeedback;
+        private TextView _textViewDataSecurity;
         private TextView _textViewPoweredBy;
         private TextView _textViewWebsite;
 
@@ -60,45 +60,45 @@ namespace fenlaRix.droid
             
             Android.Graphics.Color titleColor = EventColors.CreateColor(AppThemeProperties.CurrentConference.Color.T2);
 
-            this._textView1 = this.FindViewById<TextView>(Resource.Id.TextView1);
-            this._textView2 = this.FindViewById<TextView>(Resource.Id.TextView2);
-            this._textView3 = this.FindViewById<TextView>(Resource.Id.TextView3);
-            this._textView4 = this.FindViewById<TextView>(Resource.Id.TextView4);
+            this._textViewProfile = this.FindViewById<TextView>(Resource.Id.TextView1);
+            this._textViewImpressum = this.FindViewById<TextView>(Resource.Id.TextView2);
+            this._textViewFeedback = this.FindViewById<TextView>(Resource.Id.TextView3);
+            this._textViewDataSecurity = this.FindViewById<TextView>(Resource.Id.TextView4);
             this._textViewPoweredBy = this.FindViewById<TextView>(Resource.Id.TextViewPoweredBy);
             this._textViewWebsite = this.FindViewById<TextView>(Resource.Id.TextViewWebsite);
 
-            this._textView1.SetTypeface(FontUtil.TypefaceSubTitle(this), TypefaceStyle.Bold);
-            this._textView2.SetTypeface(FontUtil.TypefaceSubTitle(this), TypefaceStyle.Bold);
-            this._textView3.SetTypeface(FontUtil.TypefaceSubTitle(this), TypefaceStyle.Bold);
-            this._textView4.SetTypeface(FontUtil.TypefaceSubTitle(this), TypefaceStyle.Bold);
+            this._textViewProfile.SetTypeface(FontUtil.TypefaceSubTitle(this), TypefaceStyle.Bold);
+            this._textViewImpressum.SetTypeface(FontUtil.TypefaceSubTitle(this), TypefaceStyle.Bold);
+            this._textViewFeedback.SetTypeface(FontUtil.TypefaceSubTitle(this), TypefaceStyle.Bold);
+            this._textViewDataSecurity.SetTypeface(FontUtil.TypefaceSubTitle(this), TypefaceStyle.Bold);
             this._textViewPoweredBy.SetTypeface(FontUtil.TypefaceSubTitle(this), TypefaceStyle.Bold);
             this._textViewWebsite.SetTypeface(FontUtil.TypefaceSubTitle(this), TypefaceStyle.Normal);
 
-            this._textView1.SetTextColor(titleColor);
-            this._textView2.SetTextColor(titleColor);
-            this._textView3.SetTextColor(titleColor);
-            this._textView4.SetTextColor(titleColor);
+            this._textViewProfile.SetTextColor(titleColor);
+            this._textViewImpressum.SetTextColor(titleColor);
+            this._textViewFeedback.SetTextColor(titleColor);
+            this._textViewDataSecurity.SetTextColor(titleColor);
             this._textViewPoweredBy.SetTextColor(titleColor);
             this._textViewWebsite.SetTextColor(titleColor);
 
-            this._textView1.Text = StringConfig.eventlist_menu_button_profile;
-            this._textView2.Text = StringConfig.eventlist_menu_button_impressum;
-            this._textView3.Text = StringConfig.eventlist_menu_button_feedback;
-            this._textView4.Text = StringConfig.eventlist_menu_button_data_security;
+            this._textViewProfile.Text = StringConfig.eventlist_menu_button_profile;
+            this._textViewImpressum.Text = StringConfig.eventlist_menu_button_impressum;
+            this._textViewFeedback.Text = StringConfig.eventlist_menu_button_feedback;
+            this._textViewDataSecurity.Text = StringConfig.eventlist_menu_button_data_security;
             this._textViewPoweredBy.Text = "powered by";
             this._textViewWebsite.Text = "vendor-site.example";
 
             // The feedback entry is removed from the layout unless the conference enables it.
             if (!AppThemeProperties.CurrentConference.ShowEventlistFeedbackButton)
             {
-                this._textView3.Visibility = ViewStates.Gone;
+                this._textViewFeedback.Visibility = ViewStates.Gone;
             }
 
             // Add button click handling
-            this._textView1.Click += this.ProfileClickHandler;
-            this._textView2.Click += this.ImpressumClickHandler;
-            this._textView3.Click += this.FeedbackClickHandler;
-            this._textView4.Click += this.DataSecurityClickHandler;
+            this._textViewProfile.Click += this.ProfileClickHandler;
+            this._textViewImpressum.Click += this.ImpressumClickHandler;
+            this._textViewFeedback.Click += this.FeedbackClickHandler;
+            this._textViewDataSecurity.Click += this.DataSecurityClickHandler;
             this._textViewWebsite.Click += this.WebsiteClickHandler;
         }
 
@@ -106,8 +106,8 @@ namespace fenlaRix.droid
         {
             // The tap effect dims the item to 0.4 and restores it after 200 ms through
             // FinishClickAnimation.
-            this._textView1.Alpha = 0.4f;
-            this.FinishClickAnimation(this._textView1);
+            this._textViewProfile.Alpha = 0.4f;
+            this.FinishClickAnimation(this._textViewProfile);
 
             // The default user means no one is signed in, so login is opened. If no user is loaded
             // at all, the tap does nothing.
@@ -130,8 +130,8 @@ namespace fenlaRix.droid
 
         private void ImpressumClickHandler(object sender, EventArgs args)
         {
-            this._textView2.Alpha = 0.4f;
-            this.FinishClickAnimation(this._textView2);
+            this._textViewImpressum.Alpha = 0.4f;
+            this.FinishClickAnimation(this._textViewImpressum);
 
             Intent myIntent = new Intent(this, typeof(SharedWebViewActivity));
             string impressumUrlSrc = WebViewUtil.LoadAssetBaseUrl + AssetUtil.DefaultAssetFolder + AppThemeProperties.CurrentConference.ImpressumFileName;
@@ -148,8 +148,8 @@ namespace fenlaRix.droid
 
         private void DataSecurityClickHandler(object sender, EventArgs args)
         {
-            this._textView4.Alpha = 0.4f;
-            this.FinishClickAnimation(this._textView4);
+            this._textViewDataSecurity.Alpha = 0.4f;
+            this.FinishClickAnimation(this._textViewDataSecurity);
 
             Intent myIntent = new Intent(this, typeof(SharedWebViewActivity));
             // This entry loads the same imprint file and title as ImpressumClickHandler.
@@ -166,14 +166,14 @@ namespace fenlaRix.droid
 
         private void FeedbackClickHandler(object sender, EventArgs args)
         {
-            this._textView3.Alpha = 0.4f;
-            this.FinishClickAnimation(this._textView3);
+            this._textViewFeedback.Alpha = 0.4f;
+            this.FinishClickAnimation(this._textViewFeedback);
 
             Intent myIntent = new Intent(this, typeof(SharedWebViewActivity));
-            string impressumUrlSrc = "https://feedback-form.example/to/survey";
+            string feedbackUrl = "https://feedback-form.example/to/survey";
             myIntent.PutExtra("Title", StringConfig.eventlist_menu_button_feedback);
             myIntent.PutExtra("ForegroundColorString", AppThemeProperties.CurrentConference.Color.T2);
-            myIntent.PutExtra("URL", impressumUrlSrc);
+            myIntent.PutExtra("URL", feedbackUrl);
             myIntent.PutExtra("BackgroundImageAssetPath", AppThemeProperties.CurrentConference.Color.BackgroundImageFilename);
             myIntent.PutExtra("BackgroundColorFallbackString", AppThemeProperties.CurrentConference.Color.C2);
             myIntent.PutExtra("FinishOnNoInternet", true);

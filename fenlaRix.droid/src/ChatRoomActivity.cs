@@ -406,12 +406,11 @@ namespace fenlaRix.droid
 		public override View GetView(int position, View convertView, ViewGroup parent)
 		{
 			ChatMessageView messageView = this[position];
-			// This is true when the sender is not the app user.
-			bool isAppUserMessage = messageView.SenderId != _appUserGuid;
+			bool isPartnerMessage = messageView.SenderId != _appUserGuid;
 			Color foreground;
 			Color background;
 
-			if (isAppUserMessage)
+			if (isPartnerMessage)
 			{
 				foreground = _t3;
 				background = _c3;
@@ -425,7 +424,7 @@ namespace fenlaRix.droid
 			ViewHolder holder = null;
 			if (convertView == null)
 			{
-				if (isAppUserMessage)
+				if (isPartnerMessage)
 				{
 					convertView = _activity.LayoutInflater.Inflate(Resource.Layout.ChatRoom_Item, null);
 				}

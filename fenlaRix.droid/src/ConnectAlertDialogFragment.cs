@@ -89,14 +89,14 @@ namespace fenlaRix.droid
 			listView.SetDrawSelectorOnTop (true);
 			listView.SetSelector (Resource.Drawable.SelectorTouch);
 			listView.Adapter = new AlertListViewAdapter (_activity, FetchListOfSocialMedia(_socialMediaInfo));
-			listView.ItemClick += SpeakerSocialMediaListViewOnItemClick;
+			listView.ItemClick += SocialMediaListViewOnItemClick;
 			_alertDialog.SetView (listView);
 
 			_alertDialog.Show ();
 			return _alertDialog;
 		}
 
-		async void SpeakerSocialMediaListViewOnItemClick (object sender, AdapterView.ItemClickEventArgs e) {
+		async void SocialMediaListViewOnItemClick (object sender, AdapterView.ItemClickEventArgs e) {
 			// The list is rebuilt with the same logic used to fill the adapter, so e.Position
 			// indexes the same entries. Both builds must stay in the same order.
 			List <string> socialMediaList = FetchListOfSocialMedia(_socialMediaInfo);

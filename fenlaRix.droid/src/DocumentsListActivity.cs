@@ -147,7 +147,7 @@ namespace fenlaRix.droid
             var iMethodManager = GetSystemService(
                 InputMethodService) as Android.Views.InputMethods.InputMethodManager;
 
-            iMethodManager.HideSoftInputFromWindow(activity.CurrentFocus.WindowToken, 0);
+            iMethodManager.HideSoftInputFromWindow(activity.CurrentFocus.WindowToken, Android.Views.InputMethods.HideSoftInputFlags.None);
         }
 
         public override void OnBackPressed()

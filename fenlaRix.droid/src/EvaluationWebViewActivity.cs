@@ -113,8 +113,8 @@ namespace fenlaRix.droid
 			if (list != null && list.Count > 0) {
 				model._evaluateView = list [0];
 
-				var evaluateOrNot = new fenlarix.shared.ui.Views.Evaluation.Evaluation { Model = model };
-				string htmlCode = evaluateOrNot.GenerateString ();
+				var evaluationTemplate = new fenlarix.shared.ui.Views.Evaluation.Evaluation { Model = model };
+				string htmlCode = evaluationTemplate.GenerateString ();
 
 				WebViewUtil.LoadContentIntoWebView (_webView, htmlCode);
 			} else {

@@ -165,14 +165,14 @@ namespace fenlaRix.droid
                 }
                 else
                 {
-                    Intent sharedWebViewActivity = new Intent(this, typeof(SharedEmptyStateActivity));
+                    Intent emptyStateIntent = new Intent(this, typeof(SharedEmptyStateActivity));
 
-                    sharedWebViewActivity.PutExtra("ForegroundColorString", EventColors.T2);
-                    sharedWebViewActivity.PutExtra("Title", _eventView.Module_Twitter_Title);
-                    sharedWebViewActivity.PutExtra("URL", (string)StringConfig.twitter_not_available);
-                    sharedWebViewActivity.PutExtra("BackgroundImagePath", AndroidStorage.ImagePathBackground(this, _eventView));
+                    emptyStateIntent.PutExtra("ForegroundColorString", EventColors.T2);
+                    emptyStateIntent.PutExtra("Title", _eventView.Module_Twitter_Title);
+                    emptyStateIntent.PutExtra("URL", StringConfig.twitter_not_available);
+                    emptyStateIntent.PutExtra("BackgroundImagePath", AndroidStorage.ImagePathBackground(this, _eventView));
 
-                    StartActivity(sharedWebViewActivity);
+                    StartActivity(emptyStateIntent);
 
                     OverridePendingTransition(Resource.Animation.enter, Resource.Animation.exit);
                 }

@@ -178,7 +178,7 @@ namespace fenlaRix.droid
         public void hideKeyboard(Activity activity)
         {
             InputMethodManager inputMethodManager = GetSystemService(Activity.InputMethodService) as InputMethodManager;
-            inputMethodManager.HideSoftInputFromWindow(activity.CurrentFocus.WindowToken, 0);
+            inputMethodManager.HideSoftInputFromWindow(activity.CurrentFocus.WindowToken, HideSoftInputFlags.None);
         }
 
         /// <summary>

@@ -200,9 +200,6 @@ namespace fenlaRix.droid
 			BitmapFactory.Options options = new BitmapFactory.Options { InJustDecodeBounds = true };
 			BitmapFactory.DecodeFile(imagePath, options);
 
-			int height = options.OutHeight;
-			int width = options.OutWidth;
-
 			return options;
 		}
 

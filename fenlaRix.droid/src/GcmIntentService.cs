@@ -86,7 +86,7 @@ namespace fenlaRix.droid
                 var partnerChannelView = await App.CreateChatHelperInstance(this, appUserView.id).Manager.GetOrCreateAndUpdateChannel(msgPartnerId, msgPartnerName);
                 var appUserViewJSON = JsonConvert.SerializeObject(appUserView);
                 var eventListViewJSON = JsonConvert.SerializeObject(eventsList);
-                var channelViewSON = JsonConvert.SerializeObject(partnerChannelView);
+                var channelViewJSON = JsonConvert.SerializeObject(partnerChannelView);
 
                 Intent intentToChatsOverviewActivity = new Intent(this, typeof(ChatsOverviewActivity));
                 intentToChatsOverviewActivity.PutExtra("AppUserViewJSON", appUserViewJSON);
@@ -94,7 +94,7 @@ namespace fenlaRix.droid
 
                 Intent intentToChatRoomActivity = new Intent(this, typeof(ChatRoomActivity));
                 intentToChatRoomActivity.PutExtra("AppUserViewJSON", appUserViewJSON);
-                intentToChatRoomActivity.PutExtra("ChatChannelViewJSON", channelViewSON);
+                intentToChatRoomActivity.PutExtra("ChatChannelViewJSON", channelViewJSON);
 
                 // Order matters: back navigation from the chat room goes to the chats overview,
                 // then to the event list.

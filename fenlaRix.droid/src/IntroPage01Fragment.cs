@@ -34,7 +34,6 @@ namespace fenlaRix.droid
 			var imageViewImage = view.FindViewById<ImageView>(Resource.Id.ImageViewImage);
 
 			var textColor = EventColors.CreateColor(fenlarix.shared.AppThemeProperties.CurrentConference.Color.T2);
-			var colorC2 = EventColors.CreateColor(fenlarix.shared.AppThemeProperties.CurrentConference.Color.C2);
 
 			relativeLayout.SetBackgroundColor(Android.Graphics.Color.Transparent);
 

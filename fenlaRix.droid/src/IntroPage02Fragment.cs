@@ -30,22 +30,19 @@ namespace fenlaRix.droid
 			View fragmentInfo = inflater.Inflate(Resource.Layout.IntroPageFragmentPageFragmentLayout, container, false);
 
 			RelativeLayout rlParent = fragmentInfo.FindViewById<RelativeLayout>(Resource.Id.ipp_rl_parent);
-			// The variable names are the reverse of the view ids: tvSubtitle holds the
-			// ipp_tv_title view and gets the 26 size title style.
-			TextView tvSubtitle = fragmentInfo.FindViewById<TextView>(Resource.Id.ipp_tv_title);
-			TextView tvTitle = fragmentInfo.FindViewById<TextView>(Resource.Id.ipp_tv_subtitle);
+			TextView tvTitle = fragmentInfo.FindViewById<TextView>(Resource.Id.ipp_tv_title);
+			TextView tvSubtitle = fragmentInfo.FindViewById<TextView>(Resource.Id.ipp_tv_subtitle);
 			ImageView imageView = fragmentInfo.FindViewById<ImageView>(Resource.Id.ipp_iv_logo);
 
 			Android.Graphics.Color T2 = EventColors.CreateColor(AppThemeProperties.CurrentConference.Color.T2);
-			Android.Graphics.Color C2 = EventColors.CreateColor(AppThemeProperties.CurrentConference.Color.C2);
 
 			rlParent.SetBackgroundColor(Android.Graphics.Color.Transparent);
-			FontUtil.StyleCustomTitleText(T2, TypefaceStyle.Normal, GravityFlags.Center, 26, tvSubtitle);
-			FontUtil.StyleCustomSubTitleText(T2, TypefaceStyle.Normal, GravityFlags.Center, 20, tvTitle);
+			FontUtil.StyleCustomTitleText(T2, TypefaceStyle.Normal, GravityFlags.Center, 26, tvTitle);
+			FontUtil.StyleCustomSubTitleText(T2, TypefaceStyle.Normal, GravityFlags.Center, 20, tvSubtitle);
 
 			// This is intro page two, so it reads index 1 of each shared page array.
-			tvSubtitle.Text = IntroPagerActivity.PageTitles[1];
-			tvTitle.Text = IntroPagerActivity.PageMessages[1];
+			tvTitle.Text = IntroPagerActivity.PageTitles[1];
+			tvSubtitle.Text = IntroPagerActivity.PageMessages[1];
 			// An image value of -1 means the page has no image, and the layout's default is kept.
 			if (IntroPagerActivity.PageImages[1] != -1)
 			{

@@ -34,15 +34,12 @@ namespace fenlaRix.droid
 
 			var textColorButtonRegister = EventColors.CreateColor(fenlarix.shared.AppThemeProperties.CurrentConference.Color.T1);
 			var bgColorButtonRegister = EventColors.CreateColor(fenlarix.shared.AppThemeProperties.CurrentConference.Color.C1);
-			var textColorButtonLogin = EventColors.CreateColor(fenlarix.shared.AppThemeProperties.CurrentConference.Color.T2);
-			var colorC2 = EventColors.CreateColor(fenlarix.shared.AppThemeProperties.CurrentConference.Color.C2);
-			var colorT3 = EventColors.CreateColor(fenlarix.shared.AppThemeProperties.CurrentConference.Color.T3);
-			var colorC3 = EventColors.CreateColor(fenlarix.shared.AppThemeProperties.CurrentConference.Color.C3);
+			var textColor = EventColors.CreateColor(fenlarix.shared.AppThemeProperties.CurrentConference.Color.T2);
 
 			linearLayout.SetBackgroundColor(Android.Graphics.Color.Transparent);
 
-			FontUtil.StyleCustomTitleText(textColorButtonLogin, Android.Graphics.TypefaceStyle.Normal, Android.Views.GravityFlags.Center, 26, textViewHeadline);
-			FontUtil.StyleCustomSubTitleText(textColorButtonLogin, Android.Graphics.TypefaceStyle.Normal, Android.Views.GravityFlags.Center, 18, textViewMessage);
+			FontUtil.StyleCustomTitleText(textColor, Android.Graphics.TypefaceStyle.Normal, Android.Views.GravityFlags.Center, 26, textViewHeadline);
+			FontUtil.StyleCustomSubTitleText(textColor, Android.Graphics.TypefaceStyle.Normal, Android.Views.GravityFlags.Center, 18, textViewMessage);
 
 			FontUtil.StyleAsButtonText(textColorButtonRegister, buttonRegister);
 			buttonRegister.SetBackgroundColor (bgColorButtonRegister);

@@ -67,8 +67,8 @@ namespace fenlaRix.droid
 
 			SetContentView (Resource.Layout.ActivityIntroPager);
 
-			var selectedTabBackgroundColor = EventColors.CreateColor(fenlarix.shared.AppThemeProperties.CurrentConference.Color.T2);
-			var tabBackgroundColorC2 = EventColors.CreateColor(fenlarix.shared.AppThemeProperties.CurrentConference.Color.C2);
+			var unselectedDotColor = EventColors.CreateColor(fenlarix.shared.AppThemeProperties.CurrentConference.Color.T2);
+			var selectedDotColor = EventColors.CreateColor(fenlarix.shared.AppThemeProperties.CurrentConference.Color.C2);
 
 			_pagerAdapter = new IntroPagerAdapter(this);
 
@@ -92,8 +92,8 @@ namespace fenlaRix.droid
 				// The order of the states matters because the first matching state wins: the
 				// selected state has to come before the empty catch-all state. The selected dot
 				// uses C2 and the others use T2.
-				drawableState.AddState(new int[]{Android.Resource.Attribute.StateSelected}, ShapeUtil.GetCircle(this, 6, tabBackgroundColorC2));
-				drawableState.AddState(new int[0], ShapeUtil.GetCircle(this, 6, selectedTabBackgroundColor));
+				drawableState.AddState(new int[]{Android.Resource.Attribute.StateSelected}, ShapeUtil.GetCircle(this, 6, selectedDotColor));
+				drawableState.AddState(new int[0], ShapeUtil.GetCircle(this, 6, unselectedDotColor));
 
 				var tabRelativeLayout = new LinearLayout(this);
 				tabRelativeLayout.Orientation = Orientation.Vertical;

@@ -124,7 +124,7 @@ namespace fenlaRix.droid
                 InputMethodService) as Android.Views.InputMethods.InputMethodManager;
 
             // Throws when nothing in the given activity has focus.
-            iMethodManager.HideSoftInputFromWindow(activity.CurrentFocus.WindowToken, 0);
+            iMethodManager.HideSoftInputFromWindow(activity.CurrentFocus.WindowToken, Android.Views.InputMethods.HideSoftInputFlags.None);
         }
 
         public override void OnBackPressed()

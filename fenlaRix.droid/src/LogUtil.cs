@@ -25,7 +25,7 @@ namespace fenlaRix.droid
         /// </summary>
         public static void Debug(object caller, string message)
         {
-            string id = (caller is string) ? ((string)caller).ToString() : caller.GetType().ToString();
+            string id = (caller is string) ? (string)caller : caller.GetType().ToString();
             Log.Debug(TAG, $"{id}: {message}");
         }
 
@@ -40,7 +40,7 @@ namespace fenlaRix.droid
 
         public static void Warn(object caller, string message)
         {
-            string id = (caller is string) ? ((string)caller).ToString() : caller.GetType().ToString();
+            string id = (caller is string) ? (string)caller : caller.GetType().ToString();
             Log.Warn(TAG, $"{id}: {message}");
         }
 
@@ -51,7 +51,7 @@ namespace fenlaRix.droid
 
         public static void Error(object caller, string message)
         {
-            string id = (caller is string) ? ((string)caller).ToString() : caller.GetType().ToString();
+            string id = (caller is string) ? (string)caller : caller.GetType().ToString();
             Log.Error(TAG, $"{id}: {message}");
         }
 

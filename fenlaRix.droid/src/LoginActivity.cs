@@ -203,8 +203,8 @@ namespace fenlaRix.droid
 			string username = _editTextEmail.Text;
 			string password = _editTextPassword.Text;
 
-			// This call does the server login; despite its name, a failure is handled inside it.
-			OnLoginSuccess(username, password);
+			// This call does the server login; a failure is handled inside it.
+			Login(username, password);
 		}
 
 		/// <summary>
@@ -254,7 +254,7 @@ namespace fenlaRix.droid
 			return sharedPreferences.GetString(SHARED_PREFERENCES_KEY_EMAIL, "");
 		}
 
-		public async void OnLoginSuccess(string email, string password)
+		public async void Login(string email, string password)
 		{
 			
 			// A new random id is made for each attempt; the object DoLogin returns replaces this

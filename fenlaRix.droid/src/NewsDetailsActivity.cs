@@ -23,7 +23,7 @@ namespace fenlaRix.droid
 		RelativeLayout _itemContainerLayout;
 		TextView _title;
 
-		ImageView _imageViewLocationImage;
+		ImageView _imageViewNewsImage;
 		ImageButton _imageButtonCross;
 
 		const int _MaxWidth = 300;
@@ -75,13 +75,13 @@ namespace fenlaRix.droid
 			}
 
 
-			_imageViewLocationImage = FindViewById<ImageView>(Resource.Id.imageViewLocationImage);
+			_imageViewNewsImage = FindViewById<ImageView>(Resource.Id.imageViewLocationImage);
 			// The image stays hidden unless SetNewsImage finds a file for this news item.
-			_imageViewLocationImage.Visibility = Android.Views.ViewStates.Gone;
+			_imageViewNewsImage.Visibility = Android.Views.ViewStates.Gone;
 
 			SetNewsImage ();
 
-			_imageViewLocationImage.Click += delegate(object sender, EventArgs ev) {
+			_imageViewNewsImage.Click += delegate(object sender, EventArgs ev) {
 
 				var intent = new Android.Content.Intent (this, typeof(ImageZoomActivity));
 				intent.PutExtra ("ImagePath", AndroidStorage.ImagePathNews(this, _eventView, _newsView));
@@ -97,8 +97,8 @@ namespace fenlaRix.droid
 			if (System.IO.File.Exists (filepath)) {
 				// Scaled to at most 300 by 200 dp so a large image does not use too much memory.
 				using (var bitmap = ImageUtil.LoadBitmapScaledDp (this, filepath, NewsDetailsActivity._MaxWidth, NewsDetailsActivity._MaxHeight)) {
-					_imageViewLocationImage.SetImageBitmap (bitmap);
-					_imageViewLocationImage.Visibility = Android.Views.ViewStates.Visible;
+					_imageViewNewsImage.SetImageBitmap (bitmap);
+					_imageViewNewsImage.Visibility = Android.Views.ViewStates.Visible;
 				}
 			}
 		}
@@ -119,10 +119,10 @@ namespace fenlaRix.droid
 		protected override void OnDestroy ()
 		{
 			base.OnDestroy ();
-			if (_imageViewLocationImage != null) {
+			if (_imageViewNewsImage != null) {
 				// Clears the bitmap reference so the image memory can be reclaimed as the activity
 				// is torn down.
-				_imageViewLocationImage.SetImageBitmap (null);
+				_imageViewNewsImage.SetImageBitmap (null);
 				GC.Collect(1);
 			}
 			this.Finish ();

@@ -29,11 +29,9 @@ namespace fenlaRix.droid
 
 		public override void OnSwiped (RecyclerView.ViewHolder viewHolder, int direction)
 		{
-			// The delegate's second argument receives the swipe direction, even though the
-			// parameter is named position.
 			_itemRemovedMethod?.Invoke(viewHolder, direction);
 		}
 
-		public delegate void OnItemRemoved(RecyclerView.ViewHolder viewHolder, int position);
+		public delegate void OnItemRemoved(RecyclerView.ViewHolder viewHolder, int direction);
 	}
 }

@@ -27,8 +27,8 @@ namespace fenlaRix.droid
         protected override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
-            var activity = Intent;
-            if (activity?.Data == null)
+            var intent = Intent;
+            if (intent?.Data == null)
             {
                 Finish();
             }
@@ -36,7 +36,7 @@ namespace fenlaRix.droid
             {
                 // Finish runs right after the async call starts, before the chat room is opened;
                 // the later StartActivity still uses this activity's context.
-                OpenDeepLink(activity.Data);
+                OpenDeepLink(intent.Data);
                 Finish();
             }
         }

@@ -95,7 +95,7 @@ namespace fenlaRix.droid
                 return;
             }
             ConnectAlertDialogFragment dialog = new ConnectAlertDialogFragment(selectedItemPersonView, _appUserView, _eventView, FontUtil.TypefaceTitle(this));
-            dialog.Show(SupportFragmentManager, "ConnectDialog");
+            dialog.Show(SupportFragmentManager, ConnectAlertDialogFragment.CONNECT_DIALOG_TAG);
         }
 
         private ParticipantsItemAdapter _adapter;
@@ -168,7 +168,7 @@ namespace fenlaRix.droid
                 InputMethodService) as Android.Views.InputMethods.InputMethodManager;
 
             // Throws when nothing in the given activity has focus.
-            iMethodManager.HideSoftInputFromWindow(activity.CurrentFocus.WindowToken, 0);
+            iMethodManager.HideSoftInputFromWindow(activity.CurrentFocus.WindowToken, Android.Views.InputMethods.HideSoftInputFlags.None);
         }
 
         public override void OnBackPressed()

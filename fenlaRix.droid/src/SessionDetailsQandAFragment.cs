@@ -144,7 +144,7 @@ namespace fenlaRix.droid
             // the connection stays down, each press brings a new dialog after about one second.
             if (_alertOnNoInternet && !reachability.CheckInternet())
             {
-                AlertDialog dialogBuilder = new AlertDialog.Builder(_activity, Resource.Style.AlertDialogTheme)
+                AlertDialog noInternetDialog = new AlertDialog.Builder(_activity, Resource.Style.AlertDialogTheme)
                     .SetTitle(StringConfig.alert_question_title_warning)
                     .SetMessage(StringConfig.alert_message_check_internet)
                     .SetPositiveButton(StringConfig.alert_button_caption_retry, (sender, args) =>
@@ -156,9 +156,9 @@ namespace fenlaRix.droid
                     })
                     .Create();
 
-                dialogBuilder.CancelEvent += (sender, args) => { };
+                noInternetDialog.CancelEvent += (sender, args) => { };
 
-                dialogBuilder.Show();
+                noInternetDialog.Show();
             }
 
             return;

@@ -13,10 +13,10 @@ namespace fenlaRix.droid
         /// <summary>
         /// Request code that ties the chooser result back to OnActivityResult.
         /// </summary>
-        static int FILECHOOSER_RESULTCODE = 1;
+        static int FILECHOOSER_REQUESTCODE = 1;
 
         SharedWebViewActivity parentActivity;
-        IValueCallback message;
+        IValueCallback _filePathCallback;
         private readonly ToggleProgressIndicatorState _onProgessChanged;
         private int _previousProgress;
 
@@ -58,15 +58,15 @@ namespace fenlaRix.droid
 
         void OnActivityResult(int requestCode, [GeneratedEnum] Result resultCode, Intent data)
         {
-            if (data != null || requestCode == FILECHOOSER_RESULTCODE)
+            if (data != null || requestCode == FILECHOOSER_REQUESTCODE)
             {
-                if (requestCode == FILECHOOSER_RESULTCODE)
+                if (requestCode == FILECHOOSER_REQUESTCODE)
                 {
-                    if (null == message) return;
+                    if (null == _filePathCallback) return;
                     var result = FileChooserParams.ParseResult((int)resultCode, data);
-                    message.OnReceiveValue(result);
+                    _filePathCallback.OnReceiveValue(result);
                     // Cleared so that a callback is answered only once.
-                    message = null;
+                    _filePathCallback = null;
                 }
             }
         }
@@ -75,11 +75,11 @@ namespace fenlaRix.droid
         {
             // A request that is still pending is answered with null before the new callback
             // replaces it.
-            if (message != null)
+            if (_filePathCallback != null)
             {
-                message.OnReceiveValue(null);
+                _filePathCallback.OnReceiveValue(null);
             }
-            message = filePathCallback;
+            _filePathCallback = filePathCallback;
 
             Intent takeVideoIntent = new Intent(MediaStore.ActionVideoCapture);
 
@@ -95,7 +95,7 @@ namespace fenlaRix.droid
             chooserIntent.PutExtra(Intent.ExtraIntent, contentSelectionIntent);
             chooserIntent.PutExtra(Intent.ExtraTitle, fenlarix.shared.StringConfig.live_videoupload_action_text);
             chooserIntent.PutExtra(Intent.ExtraInitialIntents, (IParcelable[])intentArray);
-            parentActivity.StartActivity(chooserIntent, FILECHOOSER_RESULTCODE, OnActivityResult);
+            parentActivity.StartActivity(chooserIntent, FILECHOOSER_REQUESTCODE, OnActivityResult);
 
             // True tells WebView that the app will answer filePathCallback.
             return true;

@@ -125,9 +125,9 @@ namespace fenlaRix.droid
         {
             if (_launchedByIntro)
             {
-                Intent signupActivityIntent = new Intent(this, typeof(IntroPagerActivity));
-                signupActivityIntent.PutExtra(IntroPagerActivity.IntentExtraPageToShow, 2);
-                StartActivity(signupActivityIntent);
+                Intent introPagerIntent = new Intent(this, typeof(IntroPagerActivity));
+                introPagerIntent.PutExtra(IntroPagerActivity.IntentExtraPageToShow, 2);
+                StartActivity(introPagerIntent);
                 OverridePendingTransition(Resource.Animation.anim_stay, Resource.Animation.anim_slide_out_right);
                 Finish();
             }

@@ -33,7 +33,7 @@ namespace fenlaRix.droid
 
         private SearchView _searchView;
         private StickyListHeadersListView _listView;
-        private List<UserView> SortedList;
+        private List<UserView> _speakers;
         private AlertDialog.Builder _dialogAlertBuilder;
         private RelativeLayout _relativeLayoutSearchViewLayout;
 
@@ -133,18 +133,18 @@ namespace fenlaRix.droid
         {
             if (list != null)
             {
-                SortedList = list;
+                _speakers = list;
             }
             else
             {
-                SortedList = new List<UserView>();
+                _speakers = new List<UserView>();
             }
 
             RunOnUiThread(() =>
             {
-                _adapter.SetData(SortedList);
+                _adapter.SetData(_speakers);
 
-                if (SortedList.Count != 0)
+                if (_speakers.Count != 0)
                 {
                     _relativeLayoutSearchViewLayout.Visibility = ViewStates.Visible;
                 }
@@ -162,7 +162,7 @@ namespace fenlaRix.droid
                 return;
             }
 
-            new ConnectAlertDialogFragment(speakerView, _appUserView, _eventView, FontUtil.TypefaceTitle(this)).Show(SupportFragmentManager, "ConnectDialog");
+            new ConnectAlertDialogFragment(speakerView, _appUserView, _eventView, FontUtil.TypefaceTitle(this)).Show(SupportFragmentManager, ConnectAlertDialogFragment.CONNECT_DIALOG_TAG);
         }
 
         /// <summary>

@@ -51,8 +51,8 @@ namespace fenlaRix.droid
         protected override async void OnCreate(Bundle bundle)
         {
             base.OnCreate(bundle);
-            string _path = Intent.GetStringExtra("Event");
-            _eventView = Newtonsoft.Json.JsonConvert.DeserializeObject<EventView>(_path);
+            string eventViewJson = Intent.GetStringExtra("Event");
+            _eventView = Newtonsoft.Json.JsonConvert.DeserializeObject<EventView>(eventViewJson);
             SetContentView(Resource.Layout.SponsorLayout);
 
 
@@ -152,7 +152,7 @@ namespace fenlaRix.droid
         {
             InputMethodManager imm = (InputMethodManager)GetSystemService(Context.InputMethodService);
 
-            imm.HideSoftInputFromWindow(activity.CurrentFocus.WindowToken, 0);
+            imm.HideSoftInputFromWindow(activity.CurrentFocus.WindowToken, HideSoftInputFlags.None);
         }
 
         protected override void OnDestroy()

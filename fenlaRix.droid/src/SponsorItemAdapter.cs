@@ -307,9 +307,6 @@ namespace fenlaRix.droid
             // Decode image size, doesn't allocate memory for Bitmap (loading image to RAM)
             BitmapFactory.DecodeFile(imagePath, options);
 
-            int imageHeight = options.OutHeight;
-            int imageWidth = options.OutWidth;
-
             return options;
         }
 

@@ -67,10 +67,10 @@ namespace fenlaRix.droid
             if (_progressBar.ProgressDrawable is LayerDrawable)
             {
                 LayerDrawable progressLayer = (LayerDrawable)_progressBar.ProgressDrawable;
-                Drawable shape0 = progressLayer.FindDrawableByLayerId(0x1020000);
+                Drawable shape0 = progressLayer.FindDrawableByLayerId(Android.Resource.Id.Background);
                 shape0?.SetColorFilter(EventColors.C1AsColor, PorterDuff.Mode.SrcIn);
 
-                Drawable shape1 = progressLayer.FindDrawableByLayerId(0x102000d);
+                Drawable shape1 = progressLayer.FindDrawableByLayerId(Android.Resource.Id.Progress);
                 shape1?.SetColorFilter(EventColors.T1AsColor, PorterDuff.Mode.SrcIn);
             }
 

@@ -264,7 +264,7 @@ namespace fenlaRix.droid
         {
             base.OnActivityResult(requestCode, resultCode, data);
 
-            if ((UserProfileActivity.REQUEST_CAPTURE_PROFILE_PICTURE == requestCode) && ((int)Result.Ok == (int)resultCode))
+            if ((UserProfileActivity.REQUEST_CAPTURE_PROFILE_PICTURE == requestCode) && (resultCode == Result.Ok))
             {
                 this.StartDownloadingAppUser();
             }

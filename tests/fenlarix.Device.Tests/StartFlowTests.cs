@@ -23,9 +23,9 @@ namespace fenlarix.Device.Tests
             Assert.Contains("Keine passende Veranstaltung gefunden.", device.Do("search xyz"));
             device.Do("search ");
             device.Do("click buttonEventListCity");
-            var leipzig = device.Do("button Dresden");
-            Assert.Contains("Partner Summit", leipzig);
-            Assert.DoesNotContain("Sample Conference", leipzig);
+            var dresden = device.Do("button Dresden");
+            Assert.Contains("Partner Summit", dresden);
+            Assert.DoesNotContain("Sample Conference", dresden);
             Assert.Contains("Sie sind für dieses Event nicht registriert.", device.Do("row 0"));
             device.Do("button Ok");
             device.Do("click buttonEventListCity");

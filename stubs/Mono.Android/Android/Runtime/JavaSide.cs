@@ -327,9 +327,9 @@ namespace Android.Runtime
 		}
 
 		/// <summary>The value of a return type when nothing is stored: zero for primitives, null for strings and boxes, else a new object of that type.</summary>
-		static object Make (string r, bool objects = true) => r [0] switch {
+		static object Make (string r, bool makeObjects = true) => r [0] switch {
 			'V' => null, 'Z' => false, 'B' => (sbyte) 0, 'C' => '\0', 'S' => (short) 0, 'I' => 0, 'J' => 0L, 'F' => 0f, 'D' => 0d,
-			_ => !objects || r.StartsWith ("Ljava/lang/") ? null : New (r [0] == '[' ? r : r.Substring (1, r.Length - 2)),
+			_ => !makeObjects || r.StartsWith ("Ljava/lang/") ? null : New (r [0] == '[' ? r : r.Substring (1, r.Length - 2)),
 		};
 
 		/// <summary>Java equality for map keys and removals: strings and boxes by value, other objects by identity.</summary>

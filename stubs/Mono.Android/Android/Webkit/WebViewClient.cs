@@ -30,7 +30,7 @@ namespace Android.Webkit
         public abstract partial class FileChooserParams : Java.Lang.Object
         {
             /// <summary>The chosen files from the chooser activity's result: its data URI when it answered OK, else null.</summary>
-            public static Android.Net.Uri[] ParseResult(int resultCode, Intent data) => resultCode == -1 && data?.Data != null ? new[] { data.Data } : null;
+            public static Android.Net.Uri[] ParseResult(int resultCode, Intent data) => resultCode == (int)App.Result.Ok && data?.Data != null ? new[] { data.Data } : null;
         }
     }
 

@@ -36,7 +36,7 @@ namespace Android.Content.Res
 
         internal static string IdName(int id)
         {
-            if (id == 0 || id == -1) return null;
+            if (id == 0 || id == Views.View.NoId) return null;
             var framework = Framework.FirstOrDefault(p => p.Value == id && p.Key.StartsWith("id/")).Key;
             return framework != null ? framework.Substring(3) : Name("Id", id);
         }

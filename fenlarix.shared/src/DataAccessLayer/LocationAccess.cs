@@ -73,11 +73,7 @@ namespace fenlarix.shared.DataAccessLayer
 
             // Stored as received from the service, linked to the event, with no picture
             // download.
-            foreach (var location in listFromOnline)
-            {
-                location.FK_Event = eventView.id;
-            }
-            await _sqLiteImplementation.InsertOrReplaceAllWithChildren(listFromOnline);
+            await InsertOrReplace(eventView, listFromOnline);
         }
     }
 }

@@ -152,11 +152,10 @@ namespace fenlaRix.droid
             this.FinishClickAnimation(this._textViewDataSecurity);
 
             Intent myIntent = new Intent(this, typeof(SharedWebViewActivity));
-            // This entry loads the same imprint file and title as ImpressumClickHandler.
-            string impressumUrlSrc = WebViewUtil.LoadAssetBaseUrl + AssetUtil.DefaultAssetFolder + AppThemeProperties.CurrentConference.ImpressumFileName;
-            myIntent.PutExtra("Title", StringConfig.eventlist_menu_button_impressum);
+            string dataSecurityUrlSrc = WebViewUtil.LoadAssetBaseUrl + AssetUtil.DefaultAssetFolder + AppThemeProperties.CurrentConference.DataSecurityFileName;
+            myIntent.PutExtra("Title", StringConfig.eventlist_menu_button_data_security);
             myIntent.PutExtra("ForegroundColorString", AppThemeProperties.CurrentConference.Color.T2);
-            myIntent.PutExtra("URL", impressumUrlSrc);
+            myIntent.PutExtra("URL", dataSecurityUrlSrc);
             myIntent.PutExtra("BackgroundImageAssetPath", AppThemeProperties.CurrentConference.Color.BackgroundImageFilename);
             myIntent.PutExtra("BackgroundColorFallbackString", AppThemeProperties.CurrentConference.Color.C2);
             myIntent.PutExtra("FinishOnNoInternet", true);

@@ -58,6 +58,7 @@ namespace fenlarix.shared
             public static bool ShowEventlistFeedbackButton = false;
 
             public static readonly string ImpressumFileName = "SampleConferenceImpressum.html";
+            public static readonly string DataSecurityFileName = "SampleConferenceDatenschutz.html";
 
             public static readonly bool iPadVersionEnabled = true;
             public static readonly bool ShowDocumentsInEventMenu = false;

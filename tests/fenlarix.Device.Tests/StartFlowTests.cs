@@ -95,7 +95,9 @@ namespace fenlarix.Device.Tests
             device.Do("back");
             Assert.Contains("url https://feedback-form.example/to/survey", device.Do("click Feedback"));
             device.Do("back");
-            Assert.Contains("SampleConferenceImpressum.html", device.Do("click Datenschutz"));
+            var privacy = device.Do("click Datenschutz");
+            Assert.Contains("#TextViewTitle \"Datenschutz\"", privacy);
+            Assert.Contains("SampleConferenceDatenschutz.html", privacy);
             device.Do("back");
             device.Do("network off");
             var website = device.Do("click vendor-site.example");

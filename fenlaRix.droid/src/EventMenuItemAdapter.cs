@@ -35,7 +35,7 @@ namespace fenlaRix.droid
 
 		/// <summary>
 		/// With no app user, the Q&amp;A tile is never added. The Interactive and Live tiles still
-		/// are, and their click actions read _appUserView.id.
+		/// are, and open their pages without a user id.
 		/// </summary>
 		public EventMenuItemAdapter(Activity activity, EventView eventView) : this(activity, eventView, null)
 		{
@@ -254,7 +254,7 @@ namespace fenlaRix.droid
 					Intent sharedWebViewActivity = new Intent(_activity, typeof(SharedWebViewActivity));
 					sharedWebViewActivity.PutExtra("Title", _eventView.Module_Interactive_Title);
 					sharedWebViewActivity.PutExtra("ForegroundColorString", EventColors.T2);
-					string uriString = string.Format("{0}frontend/{1}/InteractiveV2?clientid={2}&mobile=true#/votingGroup", AppThemeProperties.CurrentConference.BackendURL, _eventView.id, _appUserView.id);
+					string uriString = string.Format("{0}frontend/{1}/InteractiveV2?clientid={2}&mobile=true#/votingGroup", AppThemeProperties.CurrentConference.BackendURL, _eventView.id, _appUserView?.id);
 					sharedWebViewActivity.PutExtra("URL", uriString);
 					sharedWebViewActivity.PutExtra("BackgroundImagePath", AndroidStorage.ImagePathBackground(_activity, _eventView));
 					sharedWebViewActivity.PutExtra("BackgroundColorFallbackString", EventColors.C2);
@@ -379,8 +379,8 @@ namespace fenlaRix.droid
 						sharedWebViewActivity.PutExtra("Title", _eventView.Module_Live_Title);
 						sharedWebViewActivity.PutExtra("ForegroundColorString", EventColors.T2);
 						// Every "{USER_ID}" placeholder in the configured video URL is replaced
-						// with the app user's id before the page loads.
-						string urlWithUserId = _eventView.VideoURL.Replace("{USER_ID}", _appUserView.id.ToString());
+						// with the app user's id (removed when there is none) before the page loads.
+						string urlWithUserId = _eventView.VideoURL.Replace("{USER_ID}", _appUserView?.id.ToString());
 						sharedWebViewActivity.PutExtra("URL", urlWithUserId);
 						sharedWebViewActivity.PutExtra("BackgroundImagePath", AndroidStorage.ImagePathBackground(_activity, _eventView));
 						sharedWebViewActivity.PutExtra("BackgroundColorFallbackString", EventColors.C2);
@@ -451,9 +451,10 @@ namespace fenlaRix.droid
 
 
 			// The decoded original is recycled right after scaling, because only the scaled copy
-			// is used. Callers own the returned bitmap.
+			// is used, unless scaling returned the original itself. Callers own the returned bitmap.
 			Bitmap resized = Bitmap.CreateScaledBitmap(originalB, originalWidth, originalHeight, true);
-			originalB.Recycle();
+			if (!resized.Equals(originalB))
+				originalB.Recycle();
 			return resized;
 		}
 	}

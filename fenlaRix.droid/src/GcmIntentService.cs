@@ -14,6 +14,7 @@ using Android.Support.V4.App;
 using fenlarix.shared.BusinessLayer;
 using Android.Gms.Gcm;
 using System.Linq;
+using System.Threading.Tasks;
 
 namespace fenlaRix.droid
 {
@@ -48,17 +49,22 @@ namespace fenlaRix.droid
             // is left to handle the message.
             if (!intent.Extras.IsEmpty && "gcm".Equals(messageType) && IsChatMessageIntent(intent) && App.RunningActivity == null)
             {
-                SendChatNotification(intent.Extras);
+                // Waits for the notification, so the wake lock is held until it is posted; a
+                // failure is logged and only this message is lost.
+                try
+                {
+                    SendChatNotification(intent.Extras).Wait();
+                }
+                catch (Exception e)
+                {
+                    LogUtil.Error(nameof(GcmIntentService), $"{nameof(OnHandleIntent)}():", e);
+                }
             }
             // Always releases the wake lock taken by the wakeful receiver, even when no
             // notification is shown; skipping this keeps the device awake.
             WakefulBroadcastReceiver.CompleteWakefulIntent(intent);
         }
-        /// <summary>
-        /// Async void: the caller does not wait for it, so the wake lock is released before this
-        /// finishes loading data and posting the notification.
-        /// </summary>
-        private async void SendChatNotification(Bundle extras)
+        private async Task SendChatNotification(Bundle extras)
         {
             var msgTitle = extras.GetString(KEY_TITLE);
             var msgBody = extras.GetString(KEY_BODY);

@@ -28,6 +28,11 @@ namespace fenlaRix.droid
 
             int totalHeight = 0;
             int countVertical = 0;
+            // Items fill rows of NumColumns (AutoFit, -1, before layout counts as one column); a
+            // row is as tall as its tallest item.
+            int columns = System.Math.Max(gridview.NumColumns, 1);
+            int rows = (listAdapter.Count + columns - 1) / columns;
+            int rowHeight = 0;
             // AtMost with the current width lets items wrap to the grid's width. Before layout,
             // Width is 0.
             int desiredWidth = View.MeasureSpec.MakeMeasureSpec(gridview.Width, MeasureSpecMode.AtMost);
@@ -44,20 +49,23 @@ namespace fenlaRix.droid
                 {
                 }
                 listItem.Measure(desiredWidth, View.MeasureSpec.MakeMeasureSpec(0, MeasureSpecMode.Unspecified));
-                totalHeight += listItem.MeasuredHeight;
+                rowHeight = System.Math.Max(rowHeight, listItem.MeasuredHeight);
+                if ((i + 1) % columns == 0 || i == listAdapter.Count - 1)
+                {
+                    totalHeight += rowHeight;
+                    rowHeight = 0;
+                }
                 Console.WriteLine("Item height = {0}", listItem.MeasuredHeight);
                 countVertical++;
                 Console.WriteLine("Count = {0} ", countVertical);
 
             }
             ViewGroup.LayoutParams par = gridview.LayoutParameters;
-            // Example: 3 items of height 100, vertical spacing 8, horizontal spacing 4 and left
-            // padding 2 give 300 + (16 + 10) + 8 + 4 = 338. Items are summed as if they sit in one
-            // column.
-            par.Height = totalHeight + (gridview.VerticalSpacing * (listAdapter.Count - 1) + 10) + gridview.HorizontalSpacing * (listAdapter.Count - 1) + gridview.PaddingLeft * (listAdapter.Count - 1);
-            Console.WriteLine("Vertical Height = {0}", gridview.VerticalSpacing * (listAdapter.Count - 1));
-            Console.WriteLine("Horizontal Height = {0}", gridview.HorizontalSpacing * (listAdapter.Count - 1));
-            Console.WriteLine("Padding Height = {0}", gridview.PaddingLeft * (listAdapter.Count - 1));
+            // Example: 3 items of height 100 in 2 columns, vertical spacing 8 and top and bottom
+            // padding 2 give 200 + (8 + 10) + 4 = 222.
+            par.Height = totalHeight + (gridview.VerticalSpacing * (rows - 1) + 10) + gridview.PaddingTop + gridview.PaddingBottom;
+            Console.WriteLine("Vertical Height = {0}", gridview.VerticalSpacing * (rows - 1));
+            Console.WriteLine("Padding Height = {0}", gridview.PaddingTop + gridview.PaddingBottom);
             Console.WriteLine("Grid Height without divider = {0}", totalHeight);
             Console.WriteLine("Total height = {0}", par.Height);
             return par.Height;

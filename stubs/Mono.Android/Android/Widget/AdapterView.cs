@@ -207,5 +207,8 @@ namespace Android.Widget
         public int VerticalSpacing { get; set; }
 
         public int HorizontalSpacing { get; set; }
+
+        /// <summary>The number of columns, or -1 (auto fit) until layout has worked it out.</summary>
+        public int NumColumns { get; set; } = -1;
     }
 }

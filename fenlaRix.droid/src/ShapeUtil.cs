@@ -10,12 +10,13 @@ namespace fenlaRix.droid {
             if (viewsToApplyBackground == null || viewsToApplyBackground.Length == 0) {
                 return;
             }
-            var gradientDrawable = new GradientDrawable();
-            gradientDrawable.SetShape(ShapeType.Rectangle);
-            gradientDrawable.SetCornerRadii(new float[8]);
-            gradientDrawable.SetColor((int)fillColor);
-            gradientDrawable.SetStroke(MeasureUtil.ConvertDpToPx(viewsToApplyBackground[0].Context, borderStrokeWidthDp), borderColor);
+            // Each view gets its own drawable, as a drawable keeps the bounds of one view.
             foreach (var view in viewsToApplyBackground) {
+                var gradientDrawable = new GradientDrawable();
+                gradientDrawable.SetShape(ShapeType.Rectangle);
+                gradientDrawable.SetCornerRadii(new float[8]);
+                gradientDrawable.SetColor((int)fillColor);
+                gradientDrawable.SetStroke(MeasureUtil.ConvertDpToPx(view.Context, borderStrokeWidthDp), borderColor);
                 view.Background = gradientDrawable;
             }
         }

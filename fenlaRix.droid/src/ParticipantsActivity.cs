@@ -34,7 +34,9 @@ namespace fenlaRix.droid
         private List<string> _selectedItemSocialMediaList;
         protected async override void OnCreate(Bundle bundle)
         {
-            base.OnCreate(bundle);
+            // The connect dialog keeps its person only in fields, so it is not restored after a
+            // restart; the user opens it again.
+            base.OnCreate(null);
             var eventViewStr = Intent.GetStringExtra("Event");
             _eventView = JsonConvert.DeserializeObject<EventView>(eventViewStr);
 

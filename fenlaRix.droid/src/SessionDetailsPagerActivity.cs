@@ -33,7 +33,9 @@ namespace fenlaRix.droid
         // the layout is set only once the evaluation has loaded.
         protected async override void OnCreate(Bundle bundle)
         {
-            base.OnCreate(bundle);
+            // The tab fragments keep their data only in fields, so they are not restored after a
+            // restart but built again from the intent.
+            base.OnCreate(null);
 
             string eventViewJSON = Intent.GetStringExtra("EventViewJSON");
             // A missing extra gives an empty event rather than null, so later member access works.

@@ -43,7 +43,9 @@ namespace fenlaRix.droid
         /// </summary>
         protected override async void OnCreate(Bundle bundle)
         {
-            base.OnCreate(bundle);
+            // The connect dialog keeps its person only in fields, so it is not restored after a
+            // restart; the user opens it again.
+            base.OnCreate(null);
 
             var json = Intent.GetStringExtra("Event");
             // A missing or invalid "Event" extra leaves _eventView unusable, and the code below
